@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class AnimationEnemyComeState : StateMachineBehaviour
+{
+    private Enemy curEnemy;
+
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        curEnemy = animator.GetComponentInParent<Enemy>();
+        curEnemy.curState = EnemyState.出场;
+
+    }
+
+    override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+
+    }
+}

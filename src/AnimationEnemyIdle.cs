@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class AnimationEnemyIdle : StateMachineBehaviour
+{
+    private Enemy curEnemy;
+
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        curEnemy = animator.GetComponentInParent<Enemy>();
+        curEnemy.curState = EnemyState.待机;
+    }
+
+    override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+    }
+}

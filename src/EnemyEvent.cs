@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// 怪属性
+/// </summary>
+[System.Serializable]
+public class EnemyEvent
+{
+    public EnemyType curEnemyType;
+    public EventEnemyProperty[] eventPropertys;
+
+}
+[System.Serializable]
+public class EventEnemyProperty
+{
+    public EventEnemyType eventType;
+    [VisibilityWithEnum("eventType", true, new int[] { (int)EventEnemyType.状态 })]
+    public EnemyState state;
+    [VisibilityWithEnum("eventType", false, new int[] { 1 })]
+    public float nextTm;
+      
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+   
+[System.Serializable]
+public class EventPlayerProperty
+{
+    public EventPlayerType eventType;
+    [VisibilityWithEnum("eventType", true, new int[] { (int)EventPlayerType.刷怪 })]
+    public EnemyCreat enemyCreatTf;
+    [VisibilityWithEnum("eventType", false, new int[] { (int)EventPlayerType.GameCamera })]
+    public float nextTm;
+    public EnemyCreat[] unlockEnemyCreats;
+    [VisibilityWithEnum("eventType", true, new int[] { (int)EventPlayerType.GameCamera })]
+    public GameCameraEvent curCameraEvent;
+        
+}

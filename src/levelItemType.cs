@@ -1,0 +1,6 @@
+public enum levelItemType
+{
+    普通,
+    波斯,
+    奖励
+}
