@@ -532,7 +532,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 		DataManager.Instance.ShowResidueTime();
 		WaitForTimeDOClick();
 		SetGunsIsCanShowRedPoint();
-		DataManager.Instance.JudgeTimeIsMoreMinit(DataManager.Instance.laetInEndlessTime, 2400000000L, timeCutText, isShowMinit: false, timeCutText1, timeCutText2, timeCutText3, timeCutText4);
+		DataManager.Instance.JudgeTimeIsMoreMinit(DataManager.Instance.laetInEndlessTime, 2400000000L, timeCutText, isShowTimeout: false, timeCutText1, timeCutText2, timeCutText3, timeCutText4);
 		DataManager.Instance.ShowResidueTime(discountTimeStr);
 		for (int i = 0; i < DataManager.Instance._savePlayers.haveGuns.Length; i++)
 		{
@@ -1367,7 +1367,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 
 	public void SetPlayGame()
 	{
-		if (curLevelID == DataManager.Instance.awardLevelId && DataManager.Instance.JudgeTimeIsMoreMinit(DataManager.Instance.laetInEndlessTime, 2400000000L, timeCutText, isShowMinit: false))
+		if (curLevelID == DataManager.Instance.awardLevelId && DataManager.Instance.JudgeTimeIsMoreMinit(DataManager.Instance.laetInEndlessTime, 2400000000L, timeCutText, isShowTimeout: false))
 		{
 			DataManager.Instance.ClossGuide();
 			awardTip.SetActive(value: true);

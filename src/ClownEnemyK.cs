@@ -258,14 +258,14 @@ public class ClownEnemyK : Enemy
 
             for (int i = 0; i < 4; i++)//随机生成四个假怪物
             {
-                int index = UnityEngine.Random.Range(0, skill1PointList.Count);
-                var enemyGo = Instantiate(fakeClownEnemyK, skill1PointList[index].position, Quaternion.identity);
+                int pointI = UnityEngine.Random.Range(0, skill1PointList.Count);
+                var enemyGo = Instantiate(fakeClownEnemyK, skill1PointList[pointI].position, Quaternion.identity);
                 ClownEnemyK fakeEnemy = enemyGo.GetComponent<ClownEnemyK>();
                 fakeEnemy.isFake = true;
                 fakeEnemy.fakeEnemyRealBody = this;
                 fakeEnemy.SpawnInit(null);
                 fakeEnemyList.Add(fakeEnemy);
-                skill1PointList.RemoveAt(index);//删除已随机的目标点，防止该目标点后续被随机
+                skill1PointList.RemoveAt(pointI);//删除已随机的目标点，防止该目标点后续被随机
             }
             this.targetTf = skill1PointList[UnityEngine.Random.Range(0, skill1PointList.Count)];
             curTransform.position = targetTf.position;

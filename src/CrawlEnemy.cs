@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using GameFramework;
 using DG.Tweening;
 
 public class CrawlEnemy : Enemy {
@@ -83,7 +82,7 @@ public class CrawlEnemy : Enemy {
     {
         if (isDead || isInvincible)
             return;
-        if (pap._propType==PropType.电扇)
+        if (pap._propType==PropType.电塔)
         {
             curHp = curHp - pap._damage;
             if (curHp <= 0)
@@ -198,7 +197,7 @@ public class CrawlEnemy : Enemy {
         {
             if (curAttackCd <= 0)
             {
-                if (curState == EnemyState.等待)
+                if (curState == EnemyState.待机)
                 {
                     ChangerEnemyState(EnemyState.攻击);
                     curAttackCd = attackCd;

@@ -442,7 +442,7 @@ public partial class Enemy : RoleBase
         {
             LevelManager.instance.killWomenEnemyNum++;
         }
-        else if (curMonsterId == MonsterId.普通怪)
+        else if (curMonsterId == MonsterId.瘦普通怪)
         {
             LevelManager.instance.killNomoreEnemyNum++;
         }

@@ -14,7 +14,7 @@ public class EnemyEvent
 public class EventEnemyProperty
 {
     public EventEnemyType eventType;
-    [VisibilityWithEnum("eventType", true, new int[] { (int)EventEnemyType.状态 })]
+    [VisibilityWithEnum("eventType", true, new int[] { (int)EventEnemyType.ChangeState })]
     public EnemyState state;
     [VisibilityWithEnum("eventType", false, new int[] { 1 })]
     public float nextTm;

@@ -83,7 +83,7 @@ public enum GameState
 }
 public enum GameGunType
 {
-    普通手枪, 步枪, 散弹枪, 机关枪, 电枪, 榴弹枪
+    普通手枪, 步枪, 散弹枪, 机关枪, 电枪, 榴弹枪, 冲锋枪
 
 }
 
@@ -195,7 +195,8 @@ public enum EventPlayerType
 {
     CreatEnemy,
     Stop,
-    Relive
+    Relive,
+    GameCamera
 }
 
 public enum CameraShakeType

@@ -4,7 +4,7 @@ using UnityEngine;
 public class EventPlayerProperty
 {
     public EventPlayerType eventType;
-    [VisibilityWithEnum("eventType", true, new int[] { (int)EventPlayerType.刷怪 })]
+    [VisibilityWithEnum("eventType", true, new int[] { (int)EventPlayerType.CreatEnemy })]
     public EnemyCreat enemyCreatTf;
     [VisibilityWithEnum("eventType", false, new int[] { (int)EventPlayerType.GameCamera })]
     public float nextTm;

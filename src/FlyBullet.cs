@@ -34,7 +34,7 @@ public class FlyBullet : MonoBehaviour
         isDead = false;
 
         isMove = true;
-        if (LevelManager.instance.curCombatMode == CombatMode.正常模式)
+        if (LevelManager.instance.curCombatMode == CombatMode.普通模式)
             tarPos = CameraManager.instance.curTransform.position;
         else if (LevelManager.instance.curCombatMode == CombatMode.人质模式)
         {
@@ -78,7 +78,7 @@ public class FlyBullet : MonoBehaviour
         attackParam.damage = damage;
         attackParam.enemySite = EnemySite.Body;
         attackParam.hitPoint = Vector3.zero;
-        if (LevelManager.instance.curCombatMode == CombatMode.正常模式)
+        if (LevelManager.instance.curCombatMode == CombatMode.普通模式)
         {
             Player.instance.ReceiveAttack(attackParam);
         }

@@ -1322,7 +1322,7 @@ public class GamePanel : MonoBehaviour
         }
         if (go == changeGunBtn.gameObject)
         {
-            if (CameraManager.instance.playerGun.curGunStateType == GunStateType.空闲状态)
+            if (CameraManager.instance.playerGun.curGunStateType == GunState.Idle)
             {
                 ChangeGun();
             }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GMGSDK;
 using UnityEngine;
 using UnityEngine.UI;
 

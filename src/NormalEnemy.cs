@@ -244,7 +244,7 @@ public class NormalEnemy : Enemy {
         {
             if (curAttackCd <= 0)
             {
-                if (curState == EnemyState.等待)
+                if (curState == EnemyState.待机)
                 {
                     ChangerEnemyState(EnemyState.攻击);
                     curAttackCd = attackCd;
@@ -291,7 +291,7 @@ public class NormalEnemy : Enemy {
             }
            
 		}
-        else if (LevelManager.instance.curCombatMode == CombatMode.杀敌模式)
+        else if (LevelManager.instance.curCombatMode == CombatMode.普通模式)
         {
             target = Player.instance.curTransform;
 
@@ -375,9 +375,9 @@ public class NormalEnemy : Enemy {
         {
 			if (this.isArriveGoal == false)
 			{
-				this.agent.speed *= this.InteractIntervaltimes;
+				this.agent.speed *= InteractIntervaltimes;
 			}
-			this.animator.speed *= this.InteractIntervaltimes;
+			this.animator.speed *= InteractIntervaltimes;
 		}
         else
         {
@@ -465,7 +465,7 @@ public class NormalEnemy : Enemy {
             return;
         }
 
-        if(pap._propType == PropType.闪电)
+        if(pap._propType == PropType.电塔)
         {
             curHp -= pap._damage;
             if(curHp <= 0)

@@ -1,4 +1,3 @@
-using GMGSDK;
 using UnityEngine;
 
 public enum PageItemType

@@ -14,7 +14,6 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.AI;
 using UnityEngine.UI;
-using GMGSDK;
 
 public class RemoteEnemy : Enemy
 {
@@ -160,9 +159,9 @@ public class RemoteEnemy : Enemy
         }
         else
         {
-            // In 制霸 and 人质模式 the goal comes from the spawn data, so this branch depends on
+            // In 普通模式 and 人质模式 the goal comes from the spawn data, so this branch depends on
             // curEnemyClass being set.
-            if (LevelManager.instance.curCombatMode == CombatMode.制霸 || LevelManager.instance.curCombatMode == CombatMode.人质模式)
+            if (LevelManager.instance.curCombatMode == CombatMode.普通模式 || LevelManager.instance.curCombatMode == CombatMode.人质模式)
             {
                 target = curEnemyClass.remoteEnemyTarget;
             }
@@ -341,14 +340,14 @@ public class RemoteEnemy : Enemy
 
     }
     /// <summary>
-    /// Only 电流陷阱 and 风车 props take effect here. A lethal hit sets HP to 0, plays 抖动, then switches
+    /// Only 电塔 and 风车 props take effect here. A lethal hit sets HP to 0, plays 抖动, then switches
     /// to 销毁 after LaserDamageShaketime. Dead or invincible enemies ignore props entirely.
     /// </summary>
     public override void ReceivePropAttack(PropAttackParam pap)
     {
         if (isDead || isInvincible)
             return;
-        if (pap._propType == PropType.电流陷阱)
+        if (pap._propType == PropType.电塔)
         {
             curHp -= pap._damage;
             if (curHp <= 0)
@@ -479,9 +478,9 @@ public class RemoteEnemy : Enemy
             }
             else
             {
-                // Later frames face the Player in 制霸, the Hostage in 人质模式, and the target
+                // Later frames face the Player in 普通模式, the Hostage in 人质模式, and the target
                 // otherwise. Only the yaw is kept, so the enemy stays upright.
-                if (LevelManager.instance.curCombatMode == CombatMode.制霸)
+                if (LevelManager.instance.curCombatMode == CombatMode.普通模式)
                 {
                     curTransform.rotation = Quaternion.LookRotation(Player.instance.curTransform.position - curTransform.position);
                     curTransform.eulerAngles = new Vector3(0, curTransform.eulerAngles.y, 0);

@@ -56,9 +56,9 @@ public class RoleBase : MonoBehaviour
     /// </summary>
     public float enemyDistance;
 
-    [VisibilityWithEnum("curRoleType", true, (int)RoleType.enemy)]
+    [VisibilityWithEnum("curRoleType", true, (int)RoleType.Enemy)]
     public float ShieldNum;
-    [VisibilityWithEnum("curRoleType", true, (int)RoleType.enemy)]
+    [VisibilityWithEnum("curRoleType", true, (int)RoleType.Enemy)]
     public float curShieldNum;
     //是否死亡
     [System.NonSerialized]

@@ -6,7 +6,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using GMGSDK.BigData;
 
 public class SlideEventTrigger : MonoBehaviour, IDragHandler,
                                     IInitializePotentialDragHandler, IEndDragHandler

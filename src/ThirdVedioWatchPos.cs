@@ -1,5 +1,4 @@
 using UnityEngine;
-using GMGSDK;
 
 /// <summary>
 /// 第三方视频观看位置枚举

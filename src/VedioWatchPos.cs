@@ -1,4 +1,3 @@
-using GMGSDK;
 
 /// <summary>
 /// 视频观看位置枚举

@@ -1,0 +1,90 @@
+// Drives the game as the host does: a fresh player (empty save folder), the first scene, frames,
+// clicks and keys; helpers to find objects and read state.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Game : IDisposable
+{
+    public const float Frame = 1f / 30f;
+    public readonly string SaveDir;
+
+    public Game(string saveDir = null)
+    {
+        SaveDir = saveDir ?? Path.Combine(Path.GetTempPath(), "shooter-test-" + Guid.NewGuid().ToString("N"));
+        Engine.Shutdown();
+        ResetSingletons();
+        Engine.Initialize(FindAssets(), SaveDir);
+        GMGSDK.TestChargeSucceeds = false;
+    }
+
+    /// <summary>Starts as the host does: the first scene, then frames.</summary>
+    public Game Start(string scene = "Load", float seconds = 5f)
+    {
+        SceneManager.LoadNow(scene);
+        Wait(seconds);
+        return this;
+    }
+
+    public void Wait(float seconds) { Engine.Run(seconds, Frame); }
+
+    public void Click(string nameOrPath)
+    {
+        PointerInput.Click(Find(nameOrPath));
+        Engine.Step(Frame);
+    }
+
+    public void Key(KeyCode key)
+    {
+        Input.PressKey(key);
+        Engine.Step(Frame);
+        Engine.Step(Frame);
+    }
+
+    public GameObject Find(string nameOrPath)
+    {
+        GameObject go = TryFind(nameOrPath);
+        Assert.True(go != null, "no active object " + nameOrPath);
+        return go;
+    }
+
+    public GameObject TryFind(string nameOrPath)
+    {
+        return UnityEngine.Object.FindObjectsOfType<Transform>()
+            .Where(t => t.name == nameOrPath || PathOf(t).EndsWith("/" + nameOrPath))
+            .Select(t => t.gameObject).LastOrDefault();
+    }
+
+    public T Panel<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+    /// <summary>The game's plain-class singletons outlive a scene, as in one Unity run; a new player starts without them.</summary>
+    static void ResetSingletons()
+    {
+        foreach (Type t in typeof(UIManager).Assembly.GetTypes().Where(t => t.BaseType != null && t.BaseType.IsGenericType))
+        {
+            FieldInfo f = t.BaseType.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            if (f != null && !t.BaseType.ContainsGenericParameters) f.SetValue(null, null);
+        }
+    }
+
+    static string FindAssets()
+    {
+        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            if (Directory.Exists(Path.Combine(dir.FullName, "Assets", "Scenes"))) return Path.Combine(dir.FullName, "Assets");
+        throw new DirectoryNotFoundException("Assets/Scenes");
+    }
+
+    public void Dispose()
+    {
+        Engine.Shutdown();
+    }
+}
