@@ -4,7 +4,6 @@
 //   wait <seconds> | click <object> | key <KeyCode> | drag <object> <dx> <dy> | show | quit
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -68,17 +67,12 @@ static class Program
         }
     }
 
-    /// <summary>An active object by name or by the end of its path (a/b/c).</summary>
     static GameObject Find(string nameOrPath)
     {
-        GameObject found = UnityEngine.Object.FindObjectsOfType<Transform>()
-            .Where(t => t.name == nameOrPath || PathOf(t).EndsWith("/" + nameOrPath))
-            .Select(t => t.gameObject).LastOrDefault();
+        GameObject found = PointerInput.Find(nameOrPath);
         if (found == null) throw new ArgumentException("no active object " + nameOrPath);
         return found;
     }
-
-    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
     static string FindAssets()
     {

@@ -782,7 +782,8 @@ public class DataManager : MonoBehaviour
 		if (mistiming2 > 36000000000)//1小时
 		{
 			isChangeReconMendeGun = true;
-			ChoiceLevelPanel.instance.isRestDiscountGun = true;
+			// The gun store also calls this when no level chooser has been opened yet.
+			if (ChoiceLevelPanel.instance != null) ChoiceLevelPanel.instance.isRestDiscountGun = true;
 			Instance.lastHourTime = signTimeNum.ToString();
 			Instance.SetLastHoruTime();
 		} else {

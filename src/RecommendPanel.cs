@@ -1,7 +1,7 @@
 /*
  * The page of the hourly discount gun in the level chooser. ChoiceLevelPanel fills gunID, isGold,
  * starNum, gunName, gunSp and gunPrice and activates the page from its recommend button; OnEnable
- * shows them (sprite, name, price with a gold or diamond icon, stars). closeBtn hides the page.
+ * shows them (sprite, name, price with a gold or diamond icon, stars).
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,12 +21,6 @@ public class RecommendPanel : MonoBehaviour
     public GameObject goldImg;
     public GameObject diamondImg;
     public Image[] stars;
-    public Button closeBtn;
-
-    void Start()
-    {
-        EventTriggerListener.Get(closeBtn.gameObject).SetEventHandle(EnumTouchEventType.OnClick, OnButtonClick);
-    }
 
     void OnEnable()
     {
@@ -38,14 +32,6 @@ public class RecommendPanel : MonoBehaviour
         for (int i = 0; i < stars.Length; i++)
         {
             stars[i].gameObject.SetActive(i < starNum);
-        }
-    }
-
-    void OnButtonClick(GameObject go, object _args, params object[] _params)
-    {
-        if (go == closeBtn.gameObject)
-        {
-            gameObject.SetActive(false);
         }
     }
 }

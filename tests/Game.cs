@@ -55,16 +55,9 @@ public sealed class Game : IDisposable
         return go;
     }
 
-    public GameObject TryFind(string nameOrPath)
-    {
-        return UnityEngine.Object.FindObjectsOfType<Transform>()
-            .Where(t => t.name == nameOrPath || PathOf(t).EndsWith("/" + nameOrPath))
-            .Select(t => t.gameObject).LastOrDefault();
-    }
+    public GameObject TryFind(string nameOrPath) { return PointerInput.Find(nameOrPath); }
 
     public T Panel<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
-
-    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
     /// <summary>The game's plain-class singletons outlive a scene, as in one Unity run; a new player starts without them.</summary>
     static void ResetSingletons()

@@ -14,6 +14,21 @@ namespace UnityEngine.EventSystems
         const float FrameTime = 1f / 30f;
         const float DragThreshold = 10f;
 
+        /// <summary>
+        /// The active object a player means by a name: its name, the end of its path (a/b/c), or the
+        /// text it shows on itself or its children (a button's label). The newest one wins.
+        /// </summary>
+        public static GameObject Find(string nameOrPath)
+        {
+            Transform[] all = Object.FindObjectsOfType<Transform>();
+            Transform found = all.LastOrDefault(t => t.name == nameOrPath || PathOf(t).EndsWith("/" + nameOrPath))
+                ?? all.LastOrDefault(t => t.GetComponentsInChildren<Text>().Any(x => x.text == nameOrPath)
+                    && t.GetComponent<IPointerClickHandler>() != null);
+            return found == null ? null : found.gameObject;
+        }
+
+        static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
         /// <summary>A tap on target: press (one frame), release (one frame).</summary>
         public static void Click(GameObject target)
         {

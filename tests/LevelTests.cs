@@ -1,0 +1,267 @@
+// Choosing a level and playing it: the level chooser's entries, the level start (GamePanel, player,
+// gun), the chapter-0 tutorial, aiming and shooting, reloading, zoom and the second gun.
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public class LevelTests
+{
+    /// <summary>A new player whose tutorial is done, with progress up to unlockedChapter.</summary>
+    static Game StartMenu(Game game, int unlockedChapter = 0, bool guide = false)
+    {
+        PlayerPrefs.SetInt("isNeedGuide", guide ? 1 : 0);
+        PlayerPrefs.SetInt("saveUnclockChapterI", unlockedChapter);
+        game.Start();
+        game.Click("playBtn");
+        game.Wait(0.5f);
+        return game;
+    }
+
+    static GameObject Open(EnumUIType type) { return UIManager.mInstance.GetUIObject(type); }
+
+    /// <summary>Holds a HUD button down for seconds (the fire button repeats while held).</summary>
+    static void Hold(Game game, string name, float seconds)
+    {
+        GameObject go = game.Find(name);
+        var data = new PointerEventData(EventSystem.current);
+        ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
+        game.Wait(seconds);
+        ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
+        game.Wait(Game.Frame);
+    }
+
+    [Fact]
+    public void PlayingAChapterReachesGamePanelWithThePlayersHp()
+    {
+        using (var game = StartMenu(new Game()))
+        {
+            game.Click("playgameBtn");
+            Assert.NotNull(Open(EnumUIType.PanelLoading));
+            game.Wait(3);
+            Assert.Null(Open(EnumUIType.PanelLoading));
+            Assert.Null(Open(EnumUIType.ChoiceLevelPanel));
+            Assert.NotNull(Open(EnumUIType.GamePanel));
+            Assert.Equal(0, DataManager.Instance.curSelectChapterI);
+            Assert.Equal(GameState.GameRun, GameManager.instance.gamestate);
+            // Role level 1 has 120 HP in Hero_Data; the bar is full.
+            Assert.Equal(120, Player.instance.curHp);
+            Assert.Equal(120, GamePanel.instance.totalBlood);
+            Assert.Equal(300, GamePanel.instance.RoleBloodRed.GetComponent<RectTransform>().sizeDelta.x);
+            // The camera follows the head, the selected UZI is drawn with a full magazine.
+            Assert.Equal(Player.instance.headPoint.position, CameraManager.instance.curTransform.position);
+            PlayerGun gun = CameraManager.instance.playerGun;
+            Assert.Equal(0, gun.curGunI);
+            Assert.Equal(30, gun.curBulletNum);
+            // The HUD shows the count as two digit images.
+            Assert.Equal(2, CountActive(GamePanel.instance.bulletNumTran));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    static int CountActive(Transform t)
+    {
+        int n = 0;
+        for (int i = 0; i < t.childCount; i++)
+            if (t.GetChild(i).gameObject.activeSelf) n++;
+        return n;
+    }
+
+    [Fact]
+    public void TheFirstChapterTeachesDragThenFireThenReload()
+    {
+        using (var game = StartMenu(new Game(), guide: true))
+        {
+            game.Click("playgameBtn");
+            game.Wait(3);
+            GuidePanel guide = game.Panel<GuidePanel>();
+            Assert.Equal("Drag on the screen to aim at the zombies.", guide.talkMes.text);
+            Assert.Equal(0, Time.timeScale);
+            PlayerGun gun = CameraManager.instance.playerGun;
+            game.Click("FightBtn");
+            Assert.Equal(30, gun.curBulletNum);
+
+            PointerInput.Drag(game.Find("DragObj"), 100, 0, 10);
+            Assert.Equal(1, Time.timeScale);
+            game.Wait(2.5f);
+            Assert.Equal("Hold the FIRE button to shoot!", guide.talkMes.text);
+            game.Click("FightBtn");
+            game.Wait(0.3f);
+            Assert.Equal(29, gun.curBulletNum);
+            Assert.False(guide.gameObject.activeSelf);
+
+            game.Wait(6.5f);
+            Assert.Equal("Out of bullets? Tap here to reload.", guide.talkMes.text);
+            game.Click("ChangeBullit");
+            game.Wait(2);
+            Assert.Equal(30, gun.curBulletNum);
+            Assert.False(guide.gameObject.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void HeadAndBodyShotsTakeTheGunsHeadAndBodyDamage()
+    {
+        using (var game = StartMenu(new Game()))
+        {
+            game.Click("playgameBtn");
+            game.Wait(4);
+            Enemy enemy = Assert.Single(LevelManager.instance.LevelEnemys);
+            Assert.Equal(100, enemy.curHp);
+            // The aim assist has turned the camera to the enemy's head: UZI damage 20, headshot x2.
+            game.Click("FightBtn");
+            game.Wait(0.3f);
+            Assert.Equal(60, enemy.curHp);
+            // A small drag down puts the crosshair on the body.
+            PointerInput.Drag(game.Find("SlideArea"), 0, -24, 10);
+            game.Click("FightBtn");
+            game.Wait(0.3f);
+            Assert.Equal(40, enemy.curHp);
+            Assert.Equal(0, DataManager.Instance.HeadKillNum);
+            // Back up to the head: the lethal headshot counts as one.
+            PointerInput.Drag(game.Find("SlideArea"), 0, 24, 10);
+            game.Click("FightBtn");
+            game.Wait(0.3f);
+            Assert.True(enemy.isWillDead);
+            Assert.Equal(1, LevelManager.instance.curHeadKillNum);
+            Assert.Equal(1, DataManager.Instance.HeadKillNum);
+            Assert.Equal(0, DataManager.Instance.nomoreKillNum);
+            Assert.Equal(27, CameraManager.instance.playerGun.curBulletNum);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void TheMagazineEmptiesThenReloadsAndTheReloadButtonRefills()
+    {
+        using (var game = StartMenu(new Game()))
+        {
+            game.Click("playgameBtn");
+            game.Wait(3);
+            PlayerGun gun = CameraManager.instance.playerGun;
+            // Aim at the sky so the shots hit nothing.
+            PointerInput.Drag(game.Find("SlideArea"), 0, 300, 10);
+            Hold(game, "FightBtn", 3.5f);
+            Assert.Equal(GunState.RefreshBullet, gun.curGunStateType);
+            Assert.Equal(0, gun.curBulletNum);
+            game.Click("FightBtn");
+            Assert.Equal(0, gun.curBulletNum);
+            game.Wait(1.6f);
+            Assert.Equal(30, gun.curBulletNum);
+            Assert.Equal(GunState.Idle, gun.curGunStateType);
+
+            game.Click("FightBtn");
+            game.Wait(0.3f);
+            Assert.Equal(29, gun.curBulletNum);
+            game.Click("ChangeBullit");
+            game.Wait(1.6f);
+            Assert.Equal(30, gun.curBulletNum);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void ZoomAndTheVipSecondGunSwitchFromTheirButtons()
+    {
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetInt("isBuyVip", 1);
+            PlayerPrefs.SetInt("SaveGunI5IsHave", 1);
+            PlayerPrefs.SetInt("SaveSelectGunIs2", 5);
+            StartMenu(game, 2);
+            game.Click("playgameBtn");
+            game.Wait(3);
+            Camera cam = CameraManager.instance.mainCameraTf;
+            game.Click("miaozun");
+            Assert.Equal(30, cam.fieldOfView);
+            game.Click("miaozun");
+            Assert.Equal(60, cam.fieldOfView);
+
+            PlayerGun gun = CameraManager.instance.playerGun;
+            game.Click("changeGunBtn");
+            game.Wait(1);
+            Assert.Equal(5, gun.curGunI);
+            Assert.Equal("SCAR(Clone)", gun.curGunProperty.name);
+            Assert.Equal(GameGunType.步枪, gun.curGunProperty.curGuntype);
+            game.Click("changeGunBtn");
+            game.Wait(1);
+            Assert.Equal(0, gun.curGunI);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void LockedEntriesDoNotStartAndUnlockedOnesDo()
+    {
+        using (var game = StartMenu(new Game()))
+        {
+            game.Click("Endless1/endlessBtn");
+            Assert.Equal("9Level Get Into!", ChoiceLevelPanel.instance.unlockLevel.text);
+            game.Click("Award1/awardBtn");
+            game.Click("Snipe1/snipeBtn");
+            Assert.Equal(0, ChoiceLevelPanel.instance.curLevelID);
+            Assert.False(ChoiceLevelPanel.instance.SnipePanel.activeSelf);
+            // Chapters beyond the progress cannot be chosen.
+            game.Click("leftBtn");
+            Assert.Equal(0, ChoiceLevelPanel.instance.curLevelID);
+        }
+        using (var game = StartMenu(new Game(), 9))
+        {
+            Assert.Equal(9, ChoiceLevelPanel.instance.curLevelID);
+            game.Click("Endless1/endlessBtn");
+            game.Click("playgameBtn");
+            game.Wait(3);
+            Assert.Equal(53, DataManager.Instance.curSelectChapterI);
+            Assert.Equal(ChapterType.无尽关卡, LevelManager.instance.curChapterType);
+            Assert.True(GamePanel.instance.Bochi.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void TheAwardLevelStartsOnlyAfterItsFourMinuteCooldown()
+    {
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetString("laetInEndlessTime", DateTime.Now.AddMinutes(-3).Ticks.ToString());
+            StartMenu(game, 4);
+            game.Click("Award1/awardBtn");
+            game.Click("playgameBtn");
+            Assert.False(ChoiceLevelPanel.instance.awardTip.activeSelf);
+            Assert.Null(Open(EnumUIType.PanelLoading));
+        }
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetString("laetInEndlessTime", DateTime.Now.AddMinutes(-5).Ticks.ToString());
+            StartMenu(game, 4);
+            game.Click("Award1/awardBtn");
+            game.Click("playgameBtn");
+            Assert.True(ChoiceLevelPanel.instance.awardTip.activeSelf);
+            game.Click("IKnow");
+            game.Wait(3);
+            Assert.Equal(52, DataManager.Instance.curSelectChapterI);
+            Assert.True(GamePanel.instance.CutTimeShow.activeSelf);
+            Assert.True(DateTime.Now.Ticks - long.Parse(PlayerPrefs.GetString("laetInEndlessTime")) < TimeSpan.TicksPerMinute);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void ASnipeLevelShowsItsGoalAndArmsARifle()
+    {
+        using (var game = StartMenu(new Game(), 6))
+        {
+            game.Click("Snipe1/snipeBtn");
+            Assert.True(ChoiceLevelPanel.instance.SnipePanel.activeSelf);
+            game.Click("snipePlayBtn");
+            game.Wait(3);
+            Assert.Equal(54, DataManager.Instance.curSelectChapterI);
+            Assert.Equal("Kill 3 zombies before time runs out!", GamePanel.instance.tipText.text);
+            // No rifle owned: the ENFILD (gun 14) is lent for the level.
+            Assert.Equal(14, CameraManager.instance.playerGun.curGunI);
+            Assert.True(GamePanel.instance.CutTimeShow.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+}

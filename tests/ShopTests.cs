@@ -1,0 +1,350 @@
+// The shop, real-money purchases (billing stand-in answers unpaid unless a test says paid), the free
+// daily item, limited sales, rewarded videos and the Facebook share, driven from the main menu.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+    static DataManager D { get { return DataManager.Instance; } }
+
+    static bool IsOpen(EnumUIType type) { return UIManager.mInstance.GetUIObject(type) != null; }
+
+    static bool HasGun(int gunId) { return D._savePlayers.haveGuns.First(g => g.gunId == gunId).isHave; }
+
+    static string Ticks(TimeSpan ago) { return (DateTime.Now - ago).Ticks.ToString(); }
+
+    /// <summary>From the main menu: the shop with the first-purchase offer closed.</summary>
+    static void OpenShop(Game game)
+    {
+        game.Click("goldBtn");
+        game.Click("ExitBtn");
+    }
+
+    /// <summary>Closes the award page with its done button and checks it went back to `back`.</summary>
+    static void Done(Game game, EnumUIType back)
+    {
+        game.Click("doneBtn");
+        Assert.False(IsOpen(EnumUIType.AwardPagePanel));
+        Assert.Equal(back, D.uiPanels.Last());
+    }
+
+    [Fact]
+    public void TopPanelButtonsOpenShopWithFirstPurchaseOffer()
+    {
+        using (var game = new Game())
+        {
+            game.Start();
+            game.Click("goldBtn");
+            Assert.Equal(1, D.goldAndDiamond);
+            Assert.True(IsOpen(EnumUIType.GoldAndDiamondShopPanel));
+            Assert.False(IsOpen(EnumUIType.PanelMain));
+            Assert.Equal(PayType.Diamond0_99, D.myPayType);
+            Assert.Equal("$ 0.99", game.Panel<GunsBagPanel>().payPrice.text);
+            game.Key(KeyCode.Escape);
+            Assert.False(IsOpen(EnumUIType.GunsBag));
+            game.Key(KeyCode.Escape);
+            Assert.False(IsOpen(EnumUIType.GoldAndDiamondShopPanel));
+            Assert.True(IsOpen(EnumUIType.PanelMain));
+            game.Click("DiamondBtn");
+            Assert.Equal(2, D.goldAndDiamond);
+            Assert.True(IsOpen(EnumUIType.GoldAndDiamondShopPanel));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void UnpaidPurchasesGrantNothingAndShopStaysUsable()
+    {
+        using (var game = new Game())
+        {
+            game.Start();
+            game.Click("goldBtn");
+            game.Click("buyBtn");
+            Assert.True(IsOpen(EnumUIType.GunsBag));
+            game.Click("ExitBtn");
+            foreach (string item in new[] { "gold20000", "gold65000", "gold150000", "gunsbag/item", "moneyBag/item" })
+                game.Click(item + "/btnBuy");
+            game.Click("diamondBtn");
+            foreach (string item in new[] { "diamond165", "diamond715", "diamond1500", "VipObj/item", "flashGunBag/item", "manicGunBag/item", "mouthCrad/item" })
+                game.Click(item + "/btnBuy");
+            Assert.False(IsOpen(EnumUIType.AwardPagePanel));
+            Assert.Equal(0, D.goldNum);
+            Assert.Equal(0, D.diamondNum);
+            Assert.False(D.isBuy_0_99_Diamond || D.isBuyVip || D.isBuyGunsBag || D.isBuyFlashGun || D.isBuyManicGun || D.isBuyMouthCard);
+            Assert.False(HasGun(16) || HasGun(17) || D.gunsBagId.Any(i => D._savePlayers.haveGuns[i].isHave));
+            Assert.False(GMGSDK.IsVIP);
+            Assert.True(game.Panel<GoldAndDiamondShopPanel>().VipObj.activeSelf);
+            Assert.False(D.isPaying);
+            game.Key(KeyCode.Escape);
+            Assert.True(IsOpen(EnumUIType.PanelMain));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void PaidShopItemsGrantTheirPacksThroughAwardPage()
+    {
+        using (var game = new Game())
+        {
+            game.Start();
+            GMGSDK.TestChargeSucceeds = true;
+            game.Click("goldBtn");
+            game.Click("buyBtn");
+            Assert.True(D.isBuy_0_99_Diamond);
+            Assert.Equal(100, D.diamondNum);
+            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            game.Click("gold20000/btnBuy");
+            Assert.Equal("+20000", game.Panel<AwardPagePanel>().awardText.text);
+            Assert.Equal(20000, D.goldNum);
+            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            game.Click("gunsbag/item/btnBuy");
+            Assert.True(D.isBuyGunsBag);
+            Assert.True(D.gunsBagId.All(i => D._savePlayers.haveGuns[i].isHave));
+            Assert.Equal(3100, D.diamondNum);
+            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Assert.False(game.Panel<GoldAndDiamondShopPanel>().gunsbag.activeSelf);
+            game.Click("diamondBtn");
+            game.Click("VipObj/item/btnBuy");
+            Assert.True(D.isBuyVip);
+            Assert.True(GMGSDK.IsVIP);
+            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Assert.False(game.Panel<GoldAndDiamondShopPanel>().VipObj.activeSelf);
+            game.Click("manicGunBag/item/btnBuy");
+            Assert.True(HasGun(17));
+            Assert.True(D.isBuyManicGun);
+            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void GunsBagPanelOffersPackByPayType()
+    {
+        using (var game = new Game())
+        {
+            game.Start();
+            game.Click("playBtn");
+            game.Click("VipBtn");
+            Assert.Equal("$ 17.99", game.Panel<GunsBagPanel>().payPrice.text);
+            game.Click("buyBtn");
+            Assert.True(IsOpen(EnumUIType.GunsBag));
+            Assert.False(D.isBuyVip);
+            game.Click("ExitBtn");
+            Assert.False(IsOpen(EnumUIType.GunsBag));
+            game.Click("mouthCardBtn");
+            Assert.Equal("$ 4.99", game.Panel<GunsBagPanel>().payPrice.text);
+            GMGSDK.TestChargeSucceeds = true;
+            game.Click("buyBtn");
+            Assert.False(IsOpen(EnumUIType.GunsBag));
+            Assert.True(D.isBuyMouthCard);
+            Assert.Equal(100, D.diamondNum);
+            Done(game, EnumUIType.ChoiceLevelPanel);
+            Assert.False(game.Panel<ChoiceLevelPanel>().mouthCardBtn.gameObject.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void GoldLackPageOffersDiamondsWhenExpBagCannotBePaid()
+    {
+        using (var game = new Game())
+        {
+            game.Start();
+            OpenShop(game);
+            game.Click("diamondBtn");
+            game.Click("expBagBtn");
+            GoldLackPagePanel lack = game.Panel<GoldLackPagePanel>();
+            Assert.NotNull(lack);
+            Assert.True(lack.diamondImg.activeSelf);
+            Assert.False(lack.goldImg.activeSelf);
+            Assert.Equal("$ 11.99", lack.price.text);
+            game.Click("buyBtn");
+            Assert.True(IsOpen(EnumUIType.GoldLackPagePanel));
+            Assert.Equal(0, D.diamondNum);
+            GMGSDK.TestChargeSucceeds = true;
+            game.Click("buyBtn");
+            Assert.False(IsOpen(EnumUIType.GoldLackPagePanel));
+            Assert.Equal(1500, D.diamondNum);
+            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void LimitedSalesRollDailyAndCountDownFiveHours()
+    {
+        using (var game = new Game())
+        {
+            game.Start();
+            game.Click("playBtn");
+            game.Click("limitSaleBtn");
+            GoldAndDiamondShopPanel shop = game.Panel<GoldAndDiamondShopPanel>();
+            Assert.True(shop.LimitSalePanel.activeSelf);
+            Assert.InRange(D.SuperSaleNum, 1, 3);
+            Assert.InRange(D.LimitSaleNum, 1, 2);
+            Assert.Equal(new[] { D.SuperSaleNum == 1, D.SuperSaleNum == 2, D.SuperSaleNum == 3 },
+                new[] { shop.gunsBag.activeSelf, shop.goldDiaBag.activeSelf, shop.diamondBag.activeSelf });
+            Assert.StartsWith("04:59:", shop.cutTime.text);
+            Assert.InRange(long.Parse(PlayerPrefs.GetString("lastOpenSuperSaleTime")), DateTime.Now.AddMinutes(-1).Ticks, DateTime.Now.Ticks);
+            game.Click("buySuperSale");
+            game.Click("buyLimitItem");
+            Assert.False(D.isBuySuperSale || D.isBuyLimitSale);
+            Assert.Equal(0, D.diamondNum + D.goldNum);
+            game.Click("exitLimitSale");
+            Assert.False(shop.LimitSalePanel.activeSelf);
+        }
+        // Within the day the roll is kept; an hour in, the super sale (1500 diamonds) is paid.
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetString("lastOpenSuperSaleTime", Ticks(TimeSpan.FromHours(1)));
+            PlayerPrefs.SetInt("SuperSaleNum", 3);
+            PlayerPrefs.SetInt("LimitSaleNum", 2);
+            game.Start();
+            game.Click("playBtn");
+            game.Click("limitSaleBtn");
+            GoldAndDiamondShopPanel shop = game.Panel<GoldAndDiamondShopPanel>();
+            Assert.True(shop.diamondBag.activeSelf && shop.goldLimit.activeSelf);
+            Assert.StartsWith("03:59:", shop.cutTime.text);
+            GMGSDK.TestChargeSucceeds = true;
+            game.Click("buySuperSale");
+            Assert.Equal(1500, D.diamondNum);
+            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Assert.True(D.isBuySuperSale);
+            Assert.False(shop.buySuperSale.gameObject.activeSelf);
+            Assert.True(shop.SuperPriceCantBuy.activeSelf && shop.buyLimitItem.gameObject.activeSelf);
+        }
+        // Past five hours the super sale is over; past a day it is rolled again.
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetString("lastOpenSuperSaleTime", Ticks(TimeSpan.FromHours(6)));
+            game.Start();
+            game.Click("playBtn");
+            game.Click("limitSaleBtn");
+            GoldAndDiamondShopPanel shop = game.Panel<GoldAndDiamondShopPanel>();
+            Assert.Equal("Time Out", shop.cutTime.text);
+            Assert.True(D.isBuySuperSale);
+            Assert.False(shop.buySuperSale.gameObject.activeSelf);
+        }
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetString("lastOpenSuperSaleTime", Ticks(TimeSpan.FromHours(25)));
+            PlayerPrefs.SetInt("isBuySuperSale", 1);
+            game.Start();
+            game.Click("playBtn");
+            game.Click("limitSaleBtn");
+            Assert.False(D.isBuySuperSale);
+            Assert.StartsWith("04:59:", game.Panel<GoldAndDiamondShopPanel>().cutTime.text);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void FreeDailyItemGrantsGoldOncePerDay()
+    {
+        string dir;
+        using (var game = new Game())
+        {
+            dir = game.SaveDir;
+            game.Start();
+            Assert.True(game.Panel<TopPanel>().redPoint.activeSelf);
+            OpenShop(game);
+            game.Click("freegiftBtn");
+            game.Click("freeDiamond/btnBuy");
+            Assert.Equal("+1800", game.Panel<AwardPagePanel>().awardText.text);
+            Assert.Equal(1800, D.goldNum);
+            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            game.Click("freeDiamond/btnBuy");
+            Assert.False(IsOpen(EnumUIType.AwardPagePanel));
+            Assert.Equal(1800, D.goldNum);
+            Assert.StartsWith("23:59:", game.Panel<GoldAndDiamondShopPanel>().freeText.text);
+            game.Key(KeyCode.Escape);
+            Assert.False(game.Panel<TopPanel>().redPoint.activeSelf);
+        }
+        using (var game = new Game(dir))
+        {
+            PlayerPrefs.SetString("lastGetFreeGiftTime", Ticks(TimeSpan.FromHours(25)));
+            game.Start();
+            OpenShop(game);
+            game.Click("freegiftBtn");
+            game.Click("freeDiamond/btnBuy");
+            Assert.Equal(3600, D.goldNum);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void UnderframeVideoGrantsDiamonds()
+    {
+        using (var game = new Game())
+        {
+            game.Start();
+            game.Click("videoBtn");
+            Assert.Equal("+10", game.Panel<AwardPagePanel>().awardText.text);
+            Assert.Equal(10, D.diamondNum);
+            Done(game, EnumUIType.PanelMain);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void ShopVideosGrantFiveTimesADayEach()
+    {
+        using (var game = new Game())
+        {
+            game.Start();
+            OpenShop(game);
+            game.Click("freegiftBtn");
+            for (int i = 0; i < 6; i++)
+            {
+                game.Click("videoDiamondBtn");
+                if (IsOpen(EnumUIType.AwardPagePanel)) Done(game, EnumUIType.GoldAndDiamondShopPanel);
+                game.Click("videoGoldBtn");
+                if (IsOpen(EnumUIType.AwardPagePanel)) Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            }
+            Assert.Equal(50, D.diamondNum);
+            Assert.Equal(2500, D.goldNum);
+            WatchVideoGetGift gift = game.Panel<WatchVideoGetGift>();
+            Assert.True(gift.shadow1.activeSelf && gift.shadow2.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void VideoAwardPageInLevelChooserGrantsTenDiamonds()
+    {
+        using (var game = new Game())
+        {
+            game.Start();
+            game.Click("playBtn");
+            ChoiceLevelPanel choice = game.Panel<ChoiceLevelPanel>();
+            choice.isEveryShow = true;
+            choice.SetShowVideoAwardPage();
+            int watched = TaskManager.instence.curWatchVideoNum;
+            game.Click("videoPage/watchBtn");
+            Assert.Equal(10, D.diamondNum);
+            Assert.Equal(watched + 1, TaskManager.instence.curWatchVideoNum);
+            Done(game, EnumUIType.ChoiceLevelPanel);
+            game.Click("videoPage/closeBtn");
+            Assert.False(choice.videoPage.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void FacebookShareAnswersNotSharedAndGrantsNothing()
+    {
+        using (var game = new Game())
+        {
+            game.Start();
+            game.Click("playBtn");
+            game.Click("faceBookBtn");
+            Assert.False(IsOpen(EnumUIType.AwardPagePanel));
+            Assert.Equal(0, D.diamondNum);
+            Assert.Equal(0, D.shareFacebook);
+            Assert.True(game.Panel<ChoiceLevelPanel>().faceBookBtn.gameObject.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+}
