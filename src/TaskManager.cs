@@ -270,6 +270,19 @@ public class TaskManager : MonoBehaviour
     void Start()
     {
         instence = this;
+        // 每天重置任务
+        if (DataManager.Instance.JudgeTimeIsMoreOneDay(DataManager.Instance.lastTaskTime))
+        {
+            SetClearTaskDate();
+            foreach (TaskMess task in DataManager.Instance.choiseTasks)
+            {
+                task.isFinishi = false;
+                task.isGetAward = false;
+            }
+            DataManager.Instance.lastTaskTime = System.DateTime.Now.Ticks.ToString();
+            DataManager.Instance.SetLastTaskTime();
+            DataManager.Instance.SetSaveData();
+        }
         SetLoadTaskDate();
         SetSaveTaskDate();
 

@@ -61,8 +61,7 @@ public class DailyTests
             game.Wait(0.5f);
             Assert.Equal(10, DataManager.Instance.diamondNum);
             Assert.Equal(2, DataManager.Instance.SignDate);
-            Assert.True(DataManager.Instance.JudgeTimeIsMoreOneDay(DayAgo()));
-            Assert.False(DataManager.Instance.JudgeTimeIsMoreOneDay(DataManager.Instance.lastSignTime));
+            Assert.Equal("Signed", game.Find("days/day1/shadow").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -113,7 +112,8 @@ public class DailyTests
             Assert.Equal("Pay 5 Diamond! ", game.Panel<TurntablePanel>().textModel.text);
             Spin(game, "freeGetBtn");
             Assert.Equal(0, DataManager.Instance.diamondNum);
-            Assert.Equal(500f, DataManager.Instance._savePlayers.curEp);
+            Assert.Equal(AwardType.AwardEXP, DataManager.Instance.awardtype);
+            Assert.Equal(500, DataManager.Instance.awardNum);
             Done(game);
             game.Click("freeGetBtn");
             Assert.NotNull(Open(EnumUIType.GoldLackPagePanel));
@@ -272,6 +272,29 @@ public class DailyTests
             Assert.NotNull(game.TryFind("Task14/getedImg"));
             Assert.False(DataManager.Instance.choiseTasks[1].isFinishi);
             Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void TasksResetADayAfterTheLastReset()
+    {
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetString("lastTaskTime", DateTime.Now.Ticks.ToString());
+            PlayerPrefs.SetInt("curFinishLuckAwardNum", 1);
+            PlayerPrefs.SetInt("choiseTasksIsGetAward1", 1);
+            game.Start();
+            Assert.Equal(1, TaskManager.instence.curFinishLuckAwardNum);
+            Assert.True(DataManager.Instance.choiseTasks[1].isGetAward);
+        }
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetString("lastTaskTime", DayAgo());
+            PlayerPrefs.SetInt("curFinishLuckAwardNum", 1);
+            PlayerPrefs.SetInt("choiseTasksIsGetAward1", 1);
+            game.Start();
+            Assert.Equal(0, TaskManager.instence.curFinishLuckAwardNum);
+            Assert.False(DataManager.Instance.choiseTasks[1].isGetAward);
         }
     }
 

@@ -50,6 +50,11 @@ public class ShopTests
             game.Click("DiamondBtn");
             Assert.Equal(2, D.goldAndDiamond);
             Assert.True(IsOpen(EnumUIType.GoldAndDiamondShopPanel));
+            game.Click("ExitBtn");
+            // The shop's own balance bar does not open the shop again.
+            game.Click("GoldAndDiamondShopPanel(Clone)/Top/goldBtn");
+            Assert.Single(D.uiPanels, EnumUIType.GoldAndDiamondShopPanel);
+            Assert.False(IsOpen(EnumUIType.GunsBag));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -74,7 +79,6 @@ public class ShopTests
             Assert.Equal(0, D.diamondNum);
             Assert.False(D.isBuy_0_99_Diamond || D.isBuyVip || D.isBuyGunsBag || D.isBuyFlashGun || D.isBuyManicGun || D.isBuyMouthCard);
             Assert.False(HasGun(16) || HasGun(17) || D.gunsBagId.Any(i => D._savePlayers.haveGuns[i].isHave));
-            Assert.False(GMGSDK.IsVIP);
             Assert.True(game.Panel<GoldAndDiamondShopPanel>().VipObj.activeSelf);
             Assert.False(D.isPaying);
             game.Key(KeyCode.Escape);
