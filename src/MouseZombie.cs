@@ -13,6 +13,7 @@ public class MouseZombie : Enemy {
 
         if (showTm <= 0)
         {
+            LevelManager.instance.RefeshEnemyList(false, this);
             Destroy(gameObject);
         }
         else

@@ -161,6 +161,7 @@ public class RelivePanel : MonoBehaviour
         GamePanel.instance.isCanStop = true;
 
         DataManager.Instance.lastWatchVideocount++;
+        DataManager.Instance.lastWatchVideoTime = System.DateTime.Now.Ticks.ToString();
         DataManager.Instance.SetLastWatchVideoTime();
     }
 

@@ -3,7 +3,8 @@
  * curSpring moves along it through RoleBase.SetMoveToNext: SetPlayerMove turns the role toward its
  * path point curPathPoint and tweens it there at moveSpeed (the tweens are the role's moveTween,
  * so RoleBase.SetRoleStopMove pauses and resumes them). On arrival the point becomes the role's
- * curStayPathPoint and, unless it is the last point, the role goes on to the next one.
+ * curStayPathPoint and, unless it is the last point, the role goes on to the next one; an enemy
+ * at the last point has arrived (isArriveGoal) and stands idle, ready to attack.
  */
 using System;
 using DG.Tweening;
@@ -32,6 +33,12 @@ public class Spring : MonoBehaviour
             {
                 role.curPathPoint++;
                 role.SetMoveToNext();
+            }
+            else if (role is Enemy)
+            {
+                // An enemy at the end of its path has reached its goal: it stands there and attacks.
+                role.isArriveGoal = true;
+                ((Enemy)role).ChangerEnemyState(EnemyState.待机);
             }
         });
     }

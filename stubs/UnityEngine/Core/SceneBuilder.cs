@@ -2,7 +2,8 @@
 // components, then every component's fields are filled from the description, with blank
 // placeholders for art that the description leaves out, then the roots are activated in file
 // order. "@path" names an object inside the same description; another string in a field of an
-// object type names an asset under Assets/.
+// object type names an asset under Assets/. A component given as an array of objects puts one
+// component of that type on the object per entry.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -112,6 +113,13 @@ namespace UnityEngine
                 {
                     Type type = FindType(p.Name);
                     if (type == null) throw new ArgumentException("Unknown component type '" + p.Name + "' on " + name);
+                    if (p.Value.ValueKind == JsonValueKind.Array)
+                    {
+                        // Several components of one type on the object: one per entry, in order.
+                        foreach (JsonElement entry in p.Value.EnumerateArray())
+                            pending.Add(new Pending { target = go.AddComponent(type), json = entry, owner = go });
+                        continue;
+                    }
                     Component c = go.GetComponent(type);
                     if (c == null || c.GetType() != type) c = go.AddComponent(type);
                     pending.Add(new Pending { target = c, json = p.Value, owner = go });

@@ -1,0 +1,404 @@
+// The end of a level: a won chapter's rewards, unlock and chests; death, relive (diamonds, video) and
+// the lost panel back to the menus; the award level's countdown, the snipe levels and the endless waves.
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class LevelEndTests
+{
+    /// <summary>A new player whose tutorial is done, with progress up to unlockedChapter, in the level chooser.</summary>
+    static Game Menu(Game game, int unlockedChapter = 0)
+    {
+        PlayerPrefs.SetInt("isNeedGuide", 0);
+        PlayerPrefs.SetInt("saveUnclockChapterI", unlockedChapter);
+        game.Start();
+        game.Click("playBtn");
+        game.Wait(0.5f);
+        return game;
+    }
+
+    static GameObject Open(EnumUIType type) { return UIManager.mInstance.GetUIObject(type); }
+
+    /// <summary>Aims at a living enemy's head (turning the camera rig as a drag would) and fires, frame by
+    /// frame, until done; after 6 shots at one enemy it moves on to the next.</summary>
+    static void ShootUntil(Game game, Func<bool> done, float seconds = 60)
+    {
+        int shots = 0;
+        for (float t = 0; t < seconds && !done(); t += Game.Frame)
+        {
+            var living = LevelManager.instance.LevelEnemys.FindAll(e => !e.isWillDead);
+            if (living.Count > 0 && CameraManager.instance.playerGun.curGunStateType == GunState.Idle)
+            {
+                Enemy target = living[shots++ / 6 % living.Count];
+                CameraManager.instance.curTransform.LookAt(target.headPoint.position);
+                game.Click("FightBtn");
+            }
+            else
+            {
+                game.Wait(Game.Frame);
+            }
+        }
+        Assert.True(done());
+    }
+
+    /// <summary>Stands still until the enemies have killed the player.</summary>
+    static void Die(Game game)
+    {
+        for (int i = 0; i < 150 && GameManager.instance.gamestate != GameState.Failed; i++)
+            game.Wait(1);
+        game.Wait(0.5f);
+        Assert.Equal(0, Player.instance.curHp);
+        Assert.NotNull(Open(EnumUIType.RelivePanel));
+    }
+
+    [Fact]
+    public void AWonChapterCreditsItsRewardUnlocksTheNextAndGoesToTheChests()
+    {
+        string dir;
+        using (var game = Menu(new Game()))
+        {
+            dir = game.SaveDir;
+            game.Click("playgameBtn");
+            game.Wait(3);
+            ShootUntil(game, () => LevelManager.instance.isAllEnemyDead());
+            Assert.Null(Open(EnumUIType.WinPanel));
+            int dropped = DataManager.Instance.goldNum;
+            game.Wait(0.1f);
+            WinPanel win = Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
+            Assert.Equal(GameState.Win, GameManager.instance.gamestate);
+            // Chapter 0's inspector reward: 200 gold, 100 EXP and, on the first clear, 5 diamonds.
+            Assert.Equal("200", win.goldAward.text);
+            Assert.Equal(dropped + 200, DataManager.Instance.goldNum);
+            Assert.Equal(100, DataManager.Instance._savePlayers.curEp);
+            Assert.Equal(5, DataManager.Instance.diamondNum);
+            Assert.True(DataManager.Instance.isCanOpenVipBox);
+            Assert.Equal(1, DataManager.Instance.saveUnclockChapterI);
+            Assert.Equal(0, DataManager.Instance.savePassChapterI);
+            Assert.False(win.continueBtn.gameObject.activeSelf);
+
+            // Return is locked for 2 s, then goes through the Clear scene to the chests.
+            game.Click("returnBtn");
+            Assert.Null(Open(EnumUIType.PanelLoading));
+            game.Wait(2);
+            game.Click("returnBtn");
+            game.Wait(5);
+            Assert.Equal("Clear", SceneManager.GetActiveScene().name);
+            Assert.NotNull(Open(EnumUIType.BoxPanel));
+            Assert.Null(Open(EnumUIType.GamePanel));
+            Assert.Null(Open(EnumUIType.WinPanel));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+        // Progress, gold and EXP are kept; the chooser now offers chapter 1.
+        using (var game = new Game(dir))
+        {
+            game.Start();
+            Assert.Equal(1, DataManager.Instance.saveUnclockChapterI);
+            Assert.Equal(5, DataManager.Instance.diamondNum);
+            Assert.Equal(100, DataManager.Instance._savePlayers.curEp);
+            Assert.True(DataManager.Instance.goldNum >= 200);
+            game.Click("playBtn");
+            game.Wait(0.5f);
+            Assert.Equal(1, ChoiceLevelPanel.instance.curLevelID);
+        }
+    }
+
+    [Fact]
+    public void ReplayingAClearedChapterGivesNoDiamondsAndUnlocksNothing()
+    {
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetInt("savePassChapterI", 1);
+            Menu(game, 2);
+            game.Click("rightBtn");
+            game.Click("rightBtn");
+            Assert.Equal(0, ChoiceLevelPanel.instance.curLevelID);
+            game.Click("playgameBtn");
+            game.Wait(3);
+            ShootUntil(game, () => Open(EnumUIType.WinPanel) != null);
+            Assert.Equal(0, DataManager.Instance.diamondNum);
+            Assert.False(DataManager.Instance.isCanOpenVipBox);
+            Assert.Equal(2, DataManager.Instance.saveUnclockChapterI);
+            Assert.Equal(1, DataManager.Instance.savePassChapterI);
+            Assert.Equal(100, DataManager.Instance._savePlayers.curEp);
+        }
+    }
+
+    [Fact]
+    public void ALostChapterOffersReliveAndDiamondsRestoreHp()
+    {
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetInt("DiamondNum", 12);
+            Menu(game);
+            game.Click("playgameBtn");
+            game.Wait(3);
+            Die(game);
+            Assert.Equal(GameState.Failed, GameManager.instance.gamestate);
+            // The gun bag offer comes first; closing it starts the countdown.
+            Assert.NotNull(Open(EnumUIType.GunsBag));
+            game.Click("ExitBtn");
+            game.Wait(3);
+            game.Click("payDiamond");
+            Assert.Equal(7, DataManager.Instance.diamondNum);
+            Assert.Equal(7, PlayerPrefs.GetInt("DiamondNum"));
+            Assert.Equal(120, Player.instance.curHp);
+            Assert.Equal(GameState.GameRun, GameManager.instance.gamestate);
+            Assert.Null(Open(EnumUIType.RelivePanel));
+            // The countdown ended with the panel: no lost panel follows.
+            game.Wait(10);
+            Assert.Null(Open(EnumUIType.LostPanel));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void ShortOfDiamondsTheCountdownEndsInLostPanelWhichReturnsToTheChooser()
+    {
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetInt("DiamondNum", 3);
+            Menu(game);
+            game.Click("playgameBtn");
+            game.Wait(3);
+            Die(game);
+            game.Click("ExitBtn");
+            game.Click("payDiamond");
+            Assert.NotNull(Open(EnumUIType.GoldLackPagePanel));
+            Assert.Equal(3, DataManager.Instance.diamondNum);
+            Assert.Equal(0, Player.instance.curHp);
+            Assert.Equal(0, Time.timeScale);
+            game.Click("backBtn");
+            Assert.Equal(1, Time.timeScale);
+            game.Wait(10.5f);
+            Assert.Null(Open(EnumUIType.RelivePanel));
+            Assert.NotNull(Open(EnumUIType.LostPanel));
+            game.Wait(2);
+            game.Click("returnBtn");
+            game.Wait(5);
+            Assert.NotNull(Open(EnumUIType.ChoiceLevelPanel));
+            Assert.Null(Open(EnumUIType.GamePanel));
+            Assert.Null(Open(EnumUIType.LostPanel));
+            Assert.Equal(0, DataManager.Instance.saveUnclockChapterI);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void TheLostPanelsGunButtonOpensTheStoreOnTheRecommendedGun()
+    {
+        using (var game = Menu(new Game()))
+        {
+            game.Click("playgameBtn");
+            game.Wait(3);
+            Die(game);
+            game.Click("ExitBtn");
+            game.Click("back");
+            Assert.NotNull(Open(EnumUIType.LostPanel));
+            game.Wait(2);
+            game.Click("LostPanel(Clone)/gunsBtn");
+            game.Wait(5);
+            Assert.NotNull(Open(EnumUIType.GunStorePagePanel));
+            Assert.Null(Open(EnumUIType.GamePanel));
+            int recommended = DataManager.Instance.reconmendGun[DataManager.Instance.disCountGunIndex].gunId;
+            Assert.Equal(recommended, DataManager.Instance.selectGunid);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void ReliveByVideoIsLimitedToThreeADay()
+    {
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetInt("lastWatchVideocount", 2);
+            PlayerPrefs.SetString("lastWatchVideoTime", DateTime.Now.AddHours(-1).Ticks.ToString());
+            Menu(game);
+            game.Click("playgameBtn");
+            game.Wait(3);
+            Die(game);
+            game.Click("ExitBtn");
+            game.Click("watchVideo");
+            Assert.Equal(120, Player.instance.curHp);
+            Assert.Equal(3, PlayerPrefs.GetInt("lastWatchVideocount"));
+            Assert.True(DateTime.Now.Ticks - long.Parse(PlayerPrefs.GetString("lastWatchVideoTime")) < TimeSpan.TicksPerMinute);
+            // The third video today was the last one.
+            Die(game);
+            game.Click("ExitBtn");
+            game.Click("watchVideo");
+            Assert.Equal(0, Player.instance.curHp);
+            Assert.NotNull(Open(EnumUIType.RelivePanel));
+        }
+        // A day later the count starts again.
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetInt("lastWatchVideocount", 3);
+            PlayerPrefs.SetString("lastWatchVideoTime", DateTime.Now.AddDays(-2).Ticks.ToString());
+            Menu(game);
+            game.Click("playgameBtn");
+            game.Wait(3);
+            Die(game);
+            game.Click("ExitBtn");
+            game.Click("watchVideo");
+            Assert.Equal(120, Player.instance.curHp);
+            Assert.Equal(1, DataManager.Instance.lastWatchVideocount);
+        }
+    }
+
+    [Fact]
+    public void TheAwardLevelEndsWithItsCountdownAndPaysGoldPerKill()
+    {
+        using (var game = new Game())
+        {
+            PlayerPrefs.SetString("laetInEndlessTime", DateTime.Now.AddMinutes(-5).Ticks.ToString());
+            Menu(game, 4);
+            game.Click("Award1/awardBtn");
+            game.Click("playgameBtn");
+            game.Click("IKnow");
+            game.Wait(3);
+            ShootUntil(game, () => DataManager.Instance.HeadKillNum + DataManager.Instance.nomoreKillNum == 2);
+            Assert.True(GamePanel.instance.CutTimeShow.activeSelf);
+            game.Wait(50);
+            Assert.Null(Open(EnumUIType.WinPanel));
+            int gold = DataManager.Instance.goldNum;
+            game.Wait(10);
+            WinPanel win = Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
+            Assert.Equal("0", GamePanel.instance.CutTimeShow.GetComponent<CutTimeShow>().timeText.text);
+            // Page 1 pays 10 gold per kill.
+            Assert.Equal("20", win.goldAward.text);
+            Assert.Equal(gold + 20, DataManager.Instance.goldNum);
+            Assert.Equal(1, TaskManager.instence.curFinishAwardLevelNum);
+            game.Wait(2);
+            game.Click("returnBtn");
+            game.Wait(5);
+            Assert.NotNull(Open(EnumUIType.TaskPanel));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void ASnipeWinPaysItsRewardAndAClipThenContinuesToTheNextSnipeLevel()
+    {
+        using (var game = Menu(new Game(), 6))
+        {
+            game.Click("Snipe1/snipeBtn");
+            game.Click("snipePlayBtn");
+            game.Wait(3);
+            // The targets keep their distance, walking between the chapter's turn points.
+            game.Wait(20);
+            Assert.Equal(120, Player.instance.curHp);
+            Assert.All(LevelManager.instance.LevelEnemys, e => Assert.True(e.transform.position.z > 20));
+            ShootUntil(game, () => LevelManager.instance.curKillNum == 3);
+            int gold = DataManager.Instance.goldNum;
+            game.Wait(0.1f);
+            WinPanel win = Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
+            // Snipe level 1: 500 gold, 10 diamonds, 300 EXP and one clip of a random gun.
+            Assert.Equal(gold + 500, DataManager.Instance.goldNum);
+            Assert.Equal(10, DataManager.Instance.diamondNum);
+            Assert.Equal(300, DataManager.Instance._savePlayers.curEp);
+            Assert.Single(DataManager.Instance.mGunsClips, c => c.curGunClip == 1);
+            Assert.Equal(2, DataManager.Instance.snipeLevelId);
+            Assert.Equal(6, DataManager.Instance.saveUnclockChapterI);
+            Assert.True(win.continueBtn.gameObject.activeSelf);
+            game.Wait(2);
+            game.Click("continueBtn");
+            game.Wait(3);
+            Assert.Equal(55, DataManager.Instance.curSelectChapterI);
+            Assert.NotNull(Open(EnumUIType.GamePanel));
+            Assert.Null(Open(EnumUIType.WinPanel));
+            Assert.Equal(14, CameraManager.instance.playerGun.curGunI);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void AfterTheThirdSnipeLevelSnipingWaitsAnHourUnlessVip()
+    {
+        string dir;
+        using (var game = new Game())
+        {
+            dir = game.SaveDir;
+            // Levels 1 and 2 of this round were just won.
+            PlayerPrefs.SetInt("snipeLevelId", 3);
+            PlayerPrefs.SetString("lastPlaySnipelevel", DateTime.Now.Ticks.ToString());
+            Menu(game, 6);
+            game.Click("Snipe1/snipeBtn");
+            game.Click("snipePlayBtn");
+            game.Wait(3);
+            Assert.Equal(56, DataManager.Instance.curSelectChapterI);
+            ShootUntil(game, () => Open(EnumUIType.WinPanel) != null);
+            // The last of the three: no continue, and the next round's targets are one level stronger.
+            Assert.False(Open(EnumUIType.WinPanel).GetComponent<WinPanel>().continueBtn.gameObject.activeSelf);
+            Assert.Equal(4, DataManager.Instance.snipeLevelId);
+            Assert.Equal(2, DataManager.Instance.snipePlayCount);
+        }
+        using (var game = Menu(new Game(dir), 6))
+        {
+            Assert.True(game.Find("Snipe1/cutTime").activeSelf);
+            game.Click("Snipe1/snipeBtn");
+            game.Click("snipePlayBtn");
+            Assert.NotNull(Open(EnumUIType.GunsBag));
+            Assert.Equal(PayType.Vip, DataManager.Instance.myPayType);
+            Assert.Null(Open(EnumUIType.PanelLoading));
+        }
+        using (var game = new Game(dir))
+        {
+            PlayerPrefs.SetString("lastPlaySnipelevel", DateTime.Now.AddHours(-2).Ticks.ToString());
+            Menu(game, 6);
+            game.Click("Snipe1/snipeBtn");
+            game.Click("snipePlayBtn");
+            game.Wait(3);
+            Assert.Equal(54, DataManager.Instance.curSelectChapterI);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void ASnipeLevelLostOnTimeGoesToLostPanelWithoutRelive()
+    {
+        using (var game = Menu(new Game(), 6))
+        {
+            game.Click("Snipe1/snipeBtn");
+            game.Click("snipePlayBtn");
+            game.Wait(95);
+            Assert.NotNull(Open(EnumUIType.LostPanel));
+            Assert.Null(Open(EnumUIType.RelivePanel));
+            Assert.Equal(1, DataManager.Instance.snipeLevelId);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void EndlessWavesCountUpAndPayExpUntilThePlayerQuits()
+    {
+        using (var game = Menu(new Game(), 9))
+        {
+            game.Click("Endless1/endlessBtn");
+            game.Click("playgameBtn");
+            game.Wait(3);
+            Assert.Equal("1", GamePanel.instance.bochiNum.text);
+            ShootUntil(game, () => GamePanel.instance.endlessLevel.activeSelf);
+            EndlessLevel endless = GamePanel.instance.endlessLevel.GetComponent<EndlessLevel>();
+            Assert.Equal("1", endless.boci.text);
+            Assert.Equal("50", endless.getExp.text);
+            Assert.Equal(0, Time.timeScale);
+            game.Click("continueGame");
+            Assert.Equal(1, Time.timeScale);
+            Assert.Equal("2", GamePanel.instance.bochiNum.text);
+            // The EXP credited is the next wave's entry (SetAddAward reads awards[count]).
+            Assert.Equal(100, DataManager.Instance._savePlayers.curEp);
+            Assert.True(Array.Exists(GameObject.FindObjectsOfType<WoodenBox>(), b => b.isAwardBox && b.gameObject.activeSelf));
+
+            ShootUntil(game, () => GamePanel.instance.endlessLevel.activeSelf);
+            Assert.Equal("2", endless.boci.text);
+            game.Click("quitGame");
+            game.Wait(5);
+            // 100 + 150 EXP in all: role level 2 (150 EXP) with 100 over.
+            Assert.Equal(2, DataManager.Instance._savePlayers.level);
+            Assert.Equal(100, DataManager.Instance._savePlayers.curEp);
+            Assert.NotNull(Open(EnumUIType.ChoiceLevelPanel));
+            Assert.Null(Open(EnumUIType.GamePanel));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+}
