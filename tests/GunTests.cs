@@ -27,6 +27,9 @@ public class GunTests
         using (var game = new Game())
         {
             dir = game.SaveDir;
+            // The hourly discount gun is AK47 (not one bought here at full price).
+            PlayerPrefs.SetInt("disCountGunIndex", 0);
+            PlayerPrefs.SetString("LastHoruTime", DateTime.Now.Ticks.ToString());
             game.Start();
             GunStorePagePanel store = OpenStore(game);
             game.Click("gunGird/Gun1");

@@ -5,7 +5,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void StartShowsLoadingThenMainMenuWithSavedGold()
+    public void StartShowsLoadingThenMainMenuWithSavedGoldAndEscapeGoesBack()
     {
         string dir;
         using (var game = new Game())
@@ -24,6 +24,11 @@ public class StartTests
         {
             game.Start();
             Assert.Equal("1234", game.Panel<TopPanel>().gold.text);
+            game.Click("playBtn");
+            Assert.NotNull(UIManager.mInstance.GetUIObject(EnumUIType.ChoiceLevelPanel));
+            game.Key(KeyCode.Escape);
+            Assert.Null(UIManager.mInstance.GetUIObject(EnumUIType.ChoiceLevelPanel));
+            Assert.NotNull(UIManager.mInstance.GetUIObject(EnumUIType.PanelMain));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
