@@ -61,6 +61,10 @@ public class EnemyCreat : MonoBehaviour
         /// Handed to Player.SetPlayerEvent when this spawner starts (none if empty).
         /// </summary>
         public EventPlayerProperty[] playerEvents;
+        /// <summary>
+        /// Handed to Enemy.SetEnemyEvent for each spawned enemy of that type.
+        /// </summary>
+        public EnemyEvent[] enemyEvents;
         public EnemyWave[] waves;
     }
 
@@ -103,7 +107,7 @@ public class EnemyCreat : MonoBehaviour
             for (int i = 0; i < items.Length; i++)
             {
                 yield return new WaitForSeconds(items[i].delayTm);
-                waveEnemys.Add(CreatEnemy(items[i], w));
+                waveEnemys.Add(CreatEnemy(items[i], w, chapter.enemyEvents));
             }
             if (w == chapter.waves.Length - 1 && chapter.isLastEnemyCreat)
             {
@@ -133,7 +137,7 @@ public class EnemyCreat : MonoBehaviour
         }
     }
 
-    Enemy CreatEnemy(EnemyCreatItem item, int waveI)
+    Enemy CreatEnemy(EnemyCreatItem item, int waveI, EnemyEvent[] enemyEvents)
     {
         Transform pos = item.enemyClass.CreatPos;
         Enemy enemy = Instantiate(item.enemyPre, pos.position, pos.rotation).GetComponent<Enemy>();
@@ -143,6 +147,13 @@ public class EnemyCreat : MonoBehaviour
         {
             enemy.curSpring = item.spring;
             enemy.SetMoveToNext();
+        }
+        for (int i = 0; i < enemyEvents.Length; i++)
+        {
+            if (enemyEvents[i].curEnemyType == enemy.monsterType)
+            {
+                enemy.SetEnemyEvent(enemyEvents[i].eventPropertys);
+            }
         }
         return enemy;
     }

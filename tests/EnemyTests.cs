@@ -340,6 +340,23 @@ public class EnemyTests
     }
 
     [Fact]
+    public void ACrawlersEnemyEventsStopItThenLetItGoOn()
+    {
+        using (var game = Play(new Game(), 9))
+        {
+            WaitFor(game, () => First<CrawlEnemy>() != null);
+            CrawlEnemy crawler = First<CrawlEnemy>();
+            game.Wait(0.5f);
+            Vector3 stopped = crawler.transform.position;
+            Assert.True(crawler.isStopDoEvent);
+            WaitFor(game, () => !crawler.isStopDoEvent, 3);
+            game.Wait(1);
+            Assert.NotEqual(stopped, crawler.transform.position);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
     public void TheClownBossChapterPausesOnItsBannerThenTheClownFights()
     {
         using (var game = Play(new Game(), 5))

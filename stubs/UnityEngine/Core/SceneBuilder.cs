@@ -2,8 +2,8 @@
 // components, then every component's fields are filled from the description, with blank
 // placeholders for art that the description leaves out, then the roots are activated in file
 // order. "@path" names an object inside the same description; another string in a field of an
-// object type names an asset under Assets/. A component given as an array of objects puts one
-// component of that type on the object per entry.
+// object type names an asset under Assets/. A component given as a JSON array adds one component
+// per entry. The game's own scripts are not art: a field of such a type left out stays null.
 using System;
 using System.Collections;
 using System.Collections.Generic;
