@@ -16,8 +16,6 @@ public class DailyTests
         return game;
     }
 
-    static GameObject Open(EnumUIType type) { return UIManager.mInstance.GetUIObject(type); }
-
     static void Done(Game game)
     {
         game.Click("AwardPagePanel(Clone)/doneBtn");
@@ -43,13 +41,13 @@ public class DailyTests
             Assert.Equal(500, DataManager.Instance.goldNum);
             Assert.Equal(1, DataManager.Instance.SignDate);
             Done(game);
-            Assert.NotNull(Open(EnumUIType.SevenDaySignInPagePanel));
+            Assert.NotNull(Game.Open(EnumUIType.SevenDaySignInPagePanel));
             game.Key(KeyCode.Escape);
-            Assert.Null(Open(EnumUIType.SevenDaySignInPagePanel));
+            Assert.Null(Game.Open(EnumUIType.SevenDaySignInPagePanel));
             // The same day: the page opens without a reward.
             game.Click("sevensDayBtn");
             game.Wait(0.5f);
-            Assert.Null(Open(EnumUIType.AwardPagePanel));
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
             Assert.Equal(500, DataManager.Instance.goldNum);
             Assert.Equal(1, DataManager.Instance.SignDate);
         }
@@ -85,7 +83,7 @@ public class DailyTests
             OpenChooser(game);
             game.Click("sevensDayBtn");
             game.Wait(0.5f);
-            Assert.Null(Open(EnumUIType.AwardPagePanel));
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
             Assert.Equal(7, DataManager.Instance.SignDate);
             Assert.Equal(0, DataManager.Instance.goldNum + DataManager.Instance.diamondNum);
             Assert.Equal(0, Engine.ExceptionCount);
@@ -116,7 +114,7 @@ public class DailyTests
             Assert.Equal(500, DataManager.Instance.awardNum);
             Done(game);
             game.Click("freeGetBtn");
-            Assert.NotNull(Open(EnumUIType.GoldLackPagePanel));
+            Assert.NotNull(Game.Open(EnumUIType.GoldLackPagePanel));
             Assert.Equal(2, DataManager.Instance.snipCount);
             Assert.Equal(2, TaskManager.instence.curFinishLuckAwardNum);
             Assert.Equal(0, Engine.ExceptionCount);
@@ -168,7 +166,7 @@ public class DailyTests
             Assert.Equal(panel.getRewardId, prize.id);
             Assert.Equal(prize.rType, DataManager.Instance.awardtype);
             Assert.Equal(prize.RewardNum, DataManager.Instance.awardNum);
-            Assert.NotNull(Open(EnumUIType.AwardPagePanel));
+            Assert.NotNull(Game.Open(EnumUIType.AwardPagePanel));
             Assert.Equal(0, DataManager.Instance.snipFreeDaliyCount);
             Assert.Equal(6, DataManager.Instance.snipCount);
             Assert.Equal(0, Engine.ExceptionCount);
@@ -184,7 +182,7 @@ public class DailyTests
             Assert.True(DataManager.Instance.onLineTime > 170f);
             DataManager.Instance.onLineTime = 2f;
             game.Click("onLineReward");
-            Assert.Null(Open(EnumUIType.AwardPagePanel));
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
             game.Wait(2.5f);
             Assert.Equal("00:00", DataManager.Instance.onLineTimeStr);
             game.Click("onLineReward");
@@ -257,10 +255,10 @@ public class DailyTests
             Assert.Null(game.TryFind("Task14/getBtn"));
             Assert.NotNull(game.TryFind("Task14/getedImg"));
             Done(game);
-            Assert.NotNull(Open(EnumUIType.TaskPanel));
+            Assert.NotNull(Game.Open(EnumUIType.TaskPanel));
             Assert.Null(game.TryFind("Task14/getBtn"));
             game.Key(KeyCode.Escape);
-            Assert.NotNull(Open(EnumUIType.ChoiceLevelPanel));
+            Assert.NotNull(Game.Open(EnumUIType.ChoiceLevelPanel));
         }
         using (var game = OpenChooser(new Game(dir)))
         {
@@ -322,7 +320,7 @@ public class DailyTests
             Done(game);
             game.Click("woodBut");
             game.Wait(1);
-            Assert.Null(Open(EnumUIType.AwardPagePanel));
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
             int before = Credit();
             game.Click("cuprumBut");
             game.Wait(1);
@@ -330,15 +328,15 @@ public class DailyTests
             Done(game);
             // Not a VIP: the gold chest offers the VIP pack instead.
             game.Click("goldBut");
-            Assert.NotNull(Open(EnumUIType.GunsBag));
+            Assert.NotNull(Game.Open(EnumUIType.GunsBag));
             Assert.Equal(PayType.Vip, DataManager.Instance.myPayType);
             game.Click("buyBtn");
             Assert.False(DataManager.Instance.isBuyVip);
             game.Click("ExitBtn");
-            Assert.Null(Open(EnumUIType.GunsBag));
+            Assert.Null(Game.Open(EnumUIType.GunsBag));
             game.Click("BoxPanel(Clone)/backBtn");
-            Assert.Null(Open(EnumUIType.BoxPanel));
-            Assert.NotNull(Open(EnumUIType.TaskPanel));
+            Assert.Null(Game.Open(EnumUIType.BoxPanel));
+            Assert.NotNull(Game.Open(EnumUIType.TaskPanel));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -355,7 +353,7 @@ public class DailyTests
             game.Wait(0.5f);
             Assert.True(DataManager.Instance.isBuyVip);
             Done(game);
-            Assert.Null(Open(EnumUIType.GunsBag));
+            Assert.Null(Game.Open(EnumUIType.GunsBag));
             int diamonds = DataManager.Instance.diamondNum;
             game.Click("goldBut");
             game.Wait(1);
@@ -364,7 +362,7 @@ public class DailyTests
             Done(game);
             game.Click("goldBut");
             game.Wait(1);
-            Assert.Null(Open(EnumUIType.AwardPagePanel));
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -381,8 +379,8 @@ public class DailyTests
             Assert.Equal(500, PlayerPrefs.GetInt("GoldNum"));
             Assert.Equal("500", game.Panel<TopPanel>().gold.text);
             game.Key(KeyCode.Escape);
-            Assert.Null(Open(EnumUIType.AwardPagePanel));
-            Assert.NotNull(Open(EnumUIType.SevenDaySignInPagePanel));
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
+            Assert.NotNull(Game.Open(EnumUIType.SevenDaySignInPagePanel));
             Assert.Equal(EnumUIType.SevenDaySignInPagePanel, DataManager.Instance.uiPanels[DataManager.Instance.uiPanels.Count - 1]);
             Assert.Equal(500, DataManager.Instance.goldNum);
             Assert.Equal(0, Engine.ExceptionCount);

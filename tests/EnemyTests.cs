@@ -12,13 +12,9 @@ public class EnemyTests
     /// <summary>A new player (tutorial done) who plays chapter with gun; the level has run 3 s.</summary>
     static Game Play(Game game, int chapter, int gun = 0)
     {
-        PlayerPrefs.SetInt("isNeedGuide", 0);
-        PlayerPrefs.SetInt("saveUnclockChapterI", chapter);
         PlayerPrefs.SetInt("SaveGunI" + gun + "IsHave", 1);
         PlayerPrefs.SetInt("SaveSelectGunIs", gun);
-        game.Start();
-        game.Click("playBtn");
-        game.Wait(0.5f);
+        game.Chooser(chapter);
         game.Click("playgameBtn");
         game.Wait(3);
         return game;

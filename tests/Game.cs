@@ -59,6 +59,20 @@ public sealed class Game : IDisposable
 
     public T Panel<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
 
+    /// <summary>The open panel of that type, or null.</summary>
+    public static GameObject Open(EnumUIType type) { return UIManager.mInstance.GetUIObject(type); }
+
+    /// <summary>Starts a new player whose tutorial is done (unless guide), with progress up to unlockedChapter, in the level chooser.</summary>
+    public Game Chooser(int unlockedChapter = 0, bool guide = false)
+    {
+        PlayerPrefs.SetInt("isNeedGuide", guide ? 1 : 0);
+        PlayerPrefs.SetInt("saveUnclockChapterI", unlockedChapter);
+        Start();
+        Click("playBtn");
+        Wait(0.5f);
+        return this;
+    }
+
     /// <summary>The game's plain-class singletons outlive a scene, as in one Unity run; a new player starts without them.</summary>
     static void ResetSingletons()
     {

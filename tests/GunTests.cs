@@ -16,8 +16,6 @@ public class GunTests
         return game.Panel<GunStorePagePanel>();
     }
 
-    static bool IsOpen(EnumUIType type) { return UIManager.mInstance.GetUIObject(type) != null; }
-
     static DataManager.SaveGunProperty Gun(int id) { return DataManager.Instance._savePlayers.haveGuns[id]; }
 
     [Fact]
@@ -39,17 +37,17 @@ public class GunTests
 
             DataManager.Instance.goldNum = gold - 1;
             game.Click("BuyBtn");
-            Assert.True(IsOpen(EnumUIType.GoldLackPagePanel));
+            Assert.True((Game.Open(EnumUIType.GoldLackPagePanel) != null));
             Assert.False(Gun(1).isHave);
             Assert.Equal(gold - 1, DataManager.Instance.goldNum);
             game.Click("GoldLackPagePanel(Clone)/backBtn");
-            Assert.False(IsOpen(EnumUIType.GoldLackPagePanel));
+            Assert.False((Game.Open(EnumUIType.GoldLackPagePanel) != null));
 
             DataManager.Instance.goldNum = gold + 5;
             game.Click("BuyBtn");
             Assert.True(Gun(1).isHave);
             Assert.Equal(5, DataManager.Instance.goldNum);
-            Assert.True(IsOpen(EnumUIType.AwardPagePanel));
+            Assert.True((Game.Open(EnumUIType.AwardPagePanel) != null));
             game.Click("doneBtn");
             Assert.True(store.UseBtn.gameObject.activeSelf);
             Assert.False(store.BuyBtn.gameObject.activeSelf);
@@ -57,7 +55,7 @@ public class GunTests
             game.Click("gunGird/Gun4");
             int diamonds = Gun(4).payDiamond;
             game.Click("BuyBtn");
-            Assert.True(IsOpen(EnumUIType.GoldLackPagePanel));
+            Assert.True((Game.Open(EnumUIType.GoldLackPagePanel) != null));
             Assert.False(Gun(4).isHave);
             game.Click("GoldLackPagePanel(Clone)/backBtn");
             DataManager.Instance.diamondNum = diamonds;
@@ -120,7 +118,7 @@ public class GunTests
             Assert.Equal(ConfigData.Instance().gunConfigData[0][1].damage.ToString(), store.curGunDemager.text);
 
             game.Click("UpgradeBtn");
-            Assert.True(IsOpen(EnumUIType.GoldLackPagePanel));
+            Assert.True((Game.Open(EnumUIType.GoldLackPagePanel) != null));
             Assert.Equal(1, Gun(0).gunLevel);
             Assert.Equal(0, Engine.ExceptionCount);
         }
@@ -222,7 +220,7 @@ public class GunTests
             Assert.Equal("EXCHANGE", store.clipsNumText.text);
             game.Click("DuiHaunBtn");
             Assert.True(Gun(clips.gunId).isHave);
-            Assert.True(IsOpen(EnumUIType.AwardPagePanel));
+            Assert.True((Game.Open(EnumUIType.AwardPagePanel) != null));
             Assert.Equal(0, DataManager.Instance.goldNum);
             Assert.Equal(0, Engine.ExceptionCount);
         }
@@ -269,13 +267,13 @@ public class GunTests
             game.Wait(1);
             Assert.Equal(2, DataManager.Instance._savePlayers.level);
             Assert.Equal(10, DataManager.Instance._savePlayers.curEp, 1);
-            Assert.True(IsOpen(EnumUIType.UpdratePanel));
+            Assert.True((Game.Open(EnumUIType.UpdratePanel) != null));
             UpgradePanel up = game.Panel<UpgradePanel>();
             Assert.Equal("Lv.2", up.Lv.text);
             Assert.Equal(100, DataManager.Instance.goldNum);
             Assert.False(up.goBtn.gameObject.activeSelf);
             game.Click("UpdratePanel(Clone)/backBtn");
-            Assert.False(IsOpen(EnumUIType.UpdratePanel));
+            Assert.False((Game.Open(EnumUIType.UpdratePanel) != null));
             Assert.Equal(0, Engine.ExceptionCount);
         }
         using (var game = new Game(dir))
@@ -283,7 +281,7 @@ public class GunTests
             game.Start();
             Assert.Equal(2, DataManager.Instance._savePlayers.level);
             Assert.Equal(100, DataManager.Instance.goldNum);
-            Assert.False(IsOpen(EnumUIType.UpdratePanel));
+            Assert.False((Game.Open(EnumUIType.UpdratePanel) != null));
         }
     }
 

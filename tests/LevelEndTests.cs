@@ -7,19 +7,6 @@ using Xunit;
 
 public class LevelEndTests
 {
-    /// <summary>A new player whose tutorial is done, with progress up to unlockedChapter, in the level chooser.</summary>
-    static Game Menu(Game game, int unlockedChapter = 0)
-    {
-        PlayerPrefs.SetInt("isNeedGuide", 0);
-        PlayerPrefs.SetInt("saveUnclockChapterI", unlockedChapter);
-        game.Start();
-        game.Click("playBtn");
-        game.Wait(0.5f);
-        return game;
-    }
-
-    static GameObject Open(EnumUIType type) { return UIManager.mInstance.GetUIObject(type); }
-
     /// <summary>Aims at a living enemy's head (turning the camera rig as a drag would) and fires, frame by
     /// frame, until done; after 6 shots at one enemy it moves on to the next.</summary>
     static void ShootUntil(Game game, Func<bool> done, float seconds = 60)
@@ -49,23 +36,23 @@ public class LevelEndTests
             game.Wait(1);
         game.Wait(0.5f);
         Assert.Equal(0, Player.instance.curHp);
-        Assert.NotNull(Open(EnumUIType.RelivePanel));
+        Assert.NotNull(Game.Open(EnumUIType.RelivePanel));
     }
 
     [Fact]
     public void AWonChapterCreditsItsRewardUnlocksTheNextAndGoesToTheChests()
     {
         string dir;
-        using (var game = Menu(new Game()))
+        using (var game = new Game().Chooser())
         {
             dir = game.SaveDir;
             game.Click("playgameBtn");
             game.Wait(3);
             ShootUntil(game, () => LevelManager.instance.isAllEnemyDead());
-            Assert.Null(Open(EnumUIType.WinPanel));
+            Assert.Null(Game.Open(EnumUIType.WinPanel));
             int dropped = DataManager.Instance.goldNum;
             game.Wait(0.1f);
-            WinPanel win = Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
+            WinPanel win = Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
             Assert.Equal(GameState.Win, GameManager.instance.gamestate);
             // Chapter 0's inspector reward: 200 gold, 100 EXP and, on the first clear, 5 diamonds.
             Assert.Equal("200", win.goldAward.text);
@@ -79,14 +66,14 @@ public class LevelEndTests
 
             // Return is locked for 2 s, then goes through the Clear scene to the chests.
             game.Click("returnBtn");
-            Assert.Null(Open(EnumUIType.PanelLoading));
+            Assert.Null(Game.Open(EnumUIType.PanelLoading));
             game.Wait(2);
             game.Click("returnBtn");
             game.Wait(5);
             Assert.Equal("Clear", SceneManager.GetActiveScene().name);
-            Assert.NotNull(Open(EnumUIType.BoxPanel));
-            Assert.Null(Open(EnumUIType.GamePanel));
-            Assert.Null(Open(EnumUIType.WinPanel));
+            Assert.NotNull(Game.Open(EnumUIType.BoxPanel));
+            Assert.Null(Game.Open(EnumUIType.GamePanel));
+            Assert.Null(Game.Open(EnumUIType.WinPanel));
             Assert.Equal(0, Engine.ExceptionCount);
         }
         // Progress, gold and EXP are kept; the chooser now offers chapter 1.
@@ -109,13 +96,13 @@ public class LevelEndTests
         using (var game = new Game())
         {
             PlayerPrefs.SetInt("savePassChapterI", 1);
-            Menu(game, 2);
+            game.Chooser(2);
             game.Click("rightBtn");
             game.Click("rightBtn");
             Assert.Equal(0, ChoiceLevelPanel.instance.curLevelID);
             game.Click("playgameBtn");
             game.Wait(3);
-            ShootUntil(game, () => Open(EnumUIType.WinPanel) != null);
+            ShootUntil(game, () => Game.Open(EnumUIType.WinPanel) != null);
             Assert.Equal(0, DataManager.Instance.diamondNum);
             Assert.False(DataManager.Instance.isCanOpenVipBox);
             Assert.Equal(2, DataManager.Instance.saveUnclockChapterI);
@@ -130,13 +117,13 @@ public class LevelEndTests
         using (var game = new Game())
         {
             PlayerPrefs.SetInt("DiamondNum", 12);
-            Menu(game);
+            game.Chooser();
             game.Click("playgameBtn");
             game.Wait(3);
             Die(game);
             Assert.Equal(GameState.Failed, GameManager.instance.gamestate);
             // The gun bag offer comes first; closing it starts the countdown.
-            Assert.NotNull(Open(EnumUIType.GunsBag));
+            Assert.NotNull(Game.Open(EnumUIType.GunsBag));
             game.Click("ExitBtn");
             game.Wait(3);
             game.Click("payDiamond");
@@ -144,10 +131,10 @@ public class LevelEndTests
             Assert.Equal(7, PlayerPrefs.GetInt("DiamondNum"));
             Assert.Equal(120, Player.instance.curHp);
             Assert.Equal(GameState.GameRun, GameManager.instance.gamestate);
-            Assert.Null(Open(EnumUIType.RelivePanel));
+            Assert.Null(Game.Open(EnumUIType.RelivePanel));
             // The countdown ended with the panel: no lost panel follows.
             game.Wait(10);
-            Assert.Null(Open(EnumUIType.LostPanel));
+            Assert.Null(Game.Open(EnumUIType.LostPanel));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -158,27 +145,27 @@ public class LevelEndTests
         using (var game = new Game())
         {
             PlayerPrefs.SetInt("DiamondNum", 3);
-            Menu(game);
+            game.Chooser();
             game.Click("playgameBtn");
             game.Wait(3);
             Die(game);
             game.Click("ExitBtn");
             game.Click("payDiamond");
-            Assert.NotNull(Open(EnumUIType.GoldLackPagePanel));
+            Assert.NotNull(Game.Open(EnumUIType.GoldLackPagePanel));
             Assert.Equal(3, DataManager.Instance.diamondNum);
             Assert.Equal(0, Player.instance.curHp);
             Assert.Equal(0, Time.timeScale);
             game.Click("backBtn");
             Assert.Equal(1, Time.timeScale);
             game.Wait(10.5f);
-            Assert.Null(Open(EnumUIType.RelivePanel));
-            Assert.NotNull(Open(EnumUIType.LostPanel));
+            Assert.Null(Game.Open(EnumUIType.RelivePanel));
+            Assert.NotNull(Game.Open(EnumUIType.LostPanel));
             game.Wait(2);
             game.Click("returnBtn");
             game.Wait(5);
-            Assert.NotNull(Open(EnumUIType.ChoiceLevelPanel));
-            Assert.Null(Open(EnumUIType.GamePanel));
-            Assert.Null(Open(EnumUIType.LostPanel));
+            Assert.NotNull(Game.Open(EnumUIType.ChoiceLevelPanel));
+            Assert.Null(Game.Open(EnumUIType.GamePanel));
+            Assert.Null(Game.Open(EnumUIType.LostPanel));
             Assert.Equal(0, DataManager.Instance.saveUnclockChapterI);
             Assert.Equal(0, Engine.ExceptionCount);
         }
@@ -187,19 +174,19 @@ public class LevelEndTests
     [Fact]
     public void TheLostPanelsGunButtonOpensTheStoreOnTheRecommendedGun()
     {
-        using (var game = Menu(new Game()))
+        using (var game = new Game().Chooser())
         {
             game.Click("playgameBtn");
             game.Wait(3);
             Die(game);
             game.Click("ExitBtn");
             game.Click("back");
-            Assert.NotNull(Open(EnumUIType.LostPanel));
+            Assert.NotNull(Game.Open(EnumUIType.LostPanel));
             game.Wait(2);
             game.Click("LostPanel(Clone)/gunsBtn");
             game.Wait(5);
-            Assert.NotNull(Open(EnumUIType.GunStorePagePanel));
-            Assert.Null(Open(EnumUIType.GamePanel));
+            Assert.NotNull(Game.Open(EnumUIType.GunStorePagePanel));
+            Assert.Null(Game.Open(EnumUIType.GamePanel));
             int recommended = DataManager.Instance.reconmendGun[DataManager.Instance.disCountGunIndex].gunId;
             Assert.Equal(recommended, DataManager.Instance.selectGunid);
             Assert.Equal(0, Engine.ExceptionCount);
@@ -213,7 +200,7 @@ public class LevelEndTests
         {
             PlayerPrefs.SetInt("lastWatchVideocount", 2);
             PlayerPrefs.SetString("lastWatchVideoTime", DateTime.Now.AddHours(-1).Ticks.ToString());
-            Menu(game);
+            game.Chooser();
             game.Click("playgameBtn");
             game.Wait(3);
             Die(game);
@@ -227,14 +214,14 @@ public class LevelEndTests
             game.Click("ExitBtn");
             game.Click("watchVideo");
             Assert.Equal(0, Player.instance.curHp);
-            Assert.NotNull(Open(EnumUIType.RelivePanel));
+            Assert.NotNull(Game.Open(EnumUIType.RelivePanel));
         }
         // A day later the count starts again.
         using (var game = new Game())
         {
             PlayerPrefs.SetInt("lastWatchVideocount", 3);
             PlayerPrefs.SetString("lastWatchVideoTime", DateTime.Now.AddDays(-2).Ticks.ToString());
-            Menu(game);
+            game.Chooser();
             game.Click("playgameBtn");
             game.Wait(3);
             Die(game);
@@ -251,7 +238,7 @@ public class LevelEndTests
         using (var game = new Game())
         {
             PlayerPrefs.SetString("laetInEndlessTime", DateTime.Now.AddMinutes(-5).Ticks.ToString());
-            Menu(game, 4);
+            game.Chooser(4);
             game.Click("Award1/awardBtn");
             game.Click("playgameBtn");
             game.Click("IKnow");
@@ -259,10 +246,10 @@ public class LevelEndTests
             ShootUntil(game, () => DataManager.Instance.HeadKillNum + DataManager.Instance.nomoreKillNum == 2);
             Assert.True(GamePanel.instance.CutTimeShow.activeSelf);
             game.Wait(50);
-            Assert.Null(Open(EnumUIType.WinPanel));
+            Assert.Null(Game.Open(EnumUIType.WinPanel));
             int gold = DataManager.Instance.goldNum;
             game.Wait(10);
-            WinPanel win = Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
+            WinPanel win = Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
             Assert.Equal("0", GamePanel.instance.CutTimeShow.GetComponent<CutTimeShow>().timeText.text);
             // Page 1 pays 10 gold per kill.
             Assert.Equal("20", win.goldAward.text);
@@ -271,7 +258,7 @@ public class LevelEndTests
             game.Wait(2);
             game.Click("returnBtn");
             game.Wait(5);
-            Assert.NotNull(Open(EnumUIType.TaskPanel));
+            Assert.NotNull(Game.Open(EnumUIType.TaskPanel));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -279,7 +266,7 @@ public class LevelEndTests
     [Fact]
     public void ASnipeWinPaysItsRewardAndAClipThenContinuesToTheNextSnipeLevel()
     {
-        using (var game = Menu(new Game(), 6))
+        using (var game = new Game().Chooser(6))
         {
             game.Click("Snipe1/snipeBtn");
             game.Click("snipePlayBtn");
@@ -291,7 +278,7 @@ public class LevelEndTests
             ShootUntil(game, () => LevelManager.instance.curKillNum == 3);
             int gold = DataManager.Instance.goldNum;
             game.Wait(0.1f);
-            WinPanel win = Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
+            WinPanel win = Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
             // Snipe level 1: 500 gold, 10 diamonds, 300 EXP and one clip of a random gun.
             Assert.Equal(gold + 500, DataManager.Instance.goldNum);
             Assert.Equal(10, DataManager.Instance.diamondNum);
@@ -304,8 +291,8 @@ public class LevelEndTests
             game.Click("continueBtn");
             game.Wait(3);
             Assert.Equal(55, DataManager.Instance.curSelectChapterI);
-            Assert.NotNull(Open(EnumUIType.GamePanel));
-            Assert.Null(Open(EnumUIType.WinPanel));
+            Assert.NotNull(Game.Open(EnumUIType.GamePanel));
+            Assert.Null(Game.Open(EnumUIType.WinPanel));
             Assert.Equal(14, CameraManager.instance.playerGun.curGunI);
             Assert.Equal(0, Engine.ExceptionCount);
         }
@@ -321,30 +308,30 @@ public class LevelEndTests
             // Levels 1 and 2 of this round were just won.
             PlayerPrefs.SetInt("snipeLevelId", 3);
             PlayerPrefs.SetString("lastPlaySnipelevel", DateTime.Now.Ticks.ToString());
-            Menu(game, 6);
+            game.Chooser(6);
             game.Click("Snipe1/snipeBtn");
             game.Click("snipePlayBtn");
             game.Wait(3);
             Assert.Equal(56, DataManager.Instance.curSelectChapterI);
-            ShootUntil(game, () => Open(EnumUIType.WinPanel) != null);
+            ShootUntil(game, () => Game.Open(EnumUIType.WinPanel) != null);
             // The last of the three: no continue, and the next round's targets are one level stronger.
-            Assert.False(Open(EnumUIType.WinPanel).GetComponent<WinPanel>().continueBtn.gameObject.activeSelf);
+            Assert.False(Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>().continueBtn.gameObject.activeSelf);
             Assert.Equal(4, DataManager.Instance.snipeLevelId);
             Assert.Equal(2, DataManager.Instance.snipePlayCount);
         }
-        using (var game = Menu(new Game(dir), 6))
+        using (var game = new Game(dir).Chooser(6))
         {
             Assert.True(game.Find("Snipe1/cutTime").activeSelf);
             game.Click("Snipe1/snipeBtn");
             game.Click("snipePlayBtn");
-            Assert.NotNull(Open(EnumUIType.GunsBag));
+            Assert.NotNull(Game.Open(EnumUIType.GunsBag));
             Assert.Equal(PayType.Vip, DataManager.Instance.myPayType);
-            Assert.Null(Open(EnumUIType.PanelLoading));
+            Assert.Null(Game.Open(EnumUIType.PanelLoading));
         }
         using (var game = new Game(dir))
         {
             PlayerPrefs.SetString("lastPlaySnipelevel", DateTime.Now.AddHours(-2).Ticks.ToString());
-            Menu(game, 6);
+            game.Chooser(6);
             game.Click("Snipe1/snipeBtn");
             game.Click("snipePlayBtn");
             game.Wait(3);
@@ -356,13 +343,13 @@ public class LevelEndTests
     [Fact]
     public void ASnipeLevelLostOnTimeGoesToLostPanelWithoutRelive()
     {
-        using (var game = Menu(new Game(), 6))
+        using (var game = new Game().Chooser(6))
         {
             game.Click("Snipe1/snipeBtn");
             game.Click("snipePlayBtn");
             game.Wait(95);
-            Assert.NotNull(Open(EnumUIType.LostPanel));
-            Assert.Null(Open(EnumUIType.RelivePanel));
+            Assert.NotNull(Game.Open(EnumUIType.LostPanel));
+            Assert.Null(Game.Open(EnumUIType.RelivePanel));
             Assert.Equal(1, DataManager.Instance.snipeLevelId);
             Assert.Equal(0, Engine.ExceptionCount);
         }
@@ -371,7 +358,7 @@ public class LevelEndTests
     [Fact]
     public void EndlessWavesCountUpAndPayExpUntilThePlayerQuits()
     {
-        using (var game = Menu(new Game(), 9))
+        using (var game = new Game().Chooser(9))
         {
             game.Click("Endless1/endlessBtn");
             game.Click("playgameBtn");
@@ -396,8 +383,8 @@ public class LevelEndTests
             // 100 + 150 EXP in all: role level 2 (150 EXP) with 100 over.
             Assert.Equal(2, DataManager.Instance._savePlayers.level);
             Assert.Equal(100, DataManager.Instance._savePlayers.curEp);
-            Assert.NotNull(Open(EnumUIType.ChoiceLevelPanel));
-            Assert.Null(Open(EnumUIType.GamePanel));
+            Assert.NotNull(Game.Open(EnumUIType.ChoiceLevelPanel));
+            Assert.Null(Game.Open(EnumUIType.GamePanel));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }

@@ -7,19 +7,6 @@ using Xunit;
 
 public class LevelTests
 {
-    /// <summary>A new player whose tutorial is done, with progress up to unlockedChapter.</summary>
-    static Game StartMenu(Game game, int unlockedChapter = 0, bool guide = false)
-    {
-        PlayerPrefs.SetInt("isNeedGuide", guide ? 1 : 0);
-        PlayerPrefs.SetInt("saveUnclockChapterI", unlockedChapter);
-        game.Start();
-        game.Click("playBtn");
-        game.Wait(0.5f);
-        return game;
-    }
-
-    static GameObject Open(EnumUIType type) { return UIManager.mInstance.GetUIObject(type); }
-
     /// <summary>Holds a HUD button down for seconds (the fire button repeats while held).</summary>
     static void Hold(Game game, string name, float seconds)
     {
@@ -34,14 +21,14 @@ public class LevelTests
     [Fact]
     public void PlayingAChapterReachesGamePanelWithThePlayersHp()
     {
-        using (var game = StartMenu(new Game()))
+        using (var game = new Game().Chooser())
         {
             game.Click("playgameBtn");
-            Assert.NotNull(Open(EnumUIType.PanelLoading));
+            Assert.NotNull(Game.Open(EnumUIType.PanelLoading));
             game.Wait(3);
-            Assert.Null(Open(EnumUIType.PanelLoading));
-            Assert.Null(Open(EnumUIType.ChoiceLevelPanel));
-            Assert.NotNull(Open(EnumUIType.GamePanel));
+            Assert.Null(Game.Open(EnumUIType.PanelLoading));
+            Assert.Null(Game.Open(EnumUIType.ChoiceLevelPanel));
+            Assert.NotNull(Game.Open(EnumUIType.GamePanel));
             Assert.Equal(0, DataManager.Instance.curSelectChapterI);
             Assert.Equal(GameState.GameRun, GameManager.instance.gamestate);
             // Role level 1 has 120 HP in Hero_Data; the bar is full.
@@ -70,7 +57,7 @@ public class LevelTests
     [Fact]
     public void TheFirstChapterTeachesDragThenFireThenReload()
     {
-        using (var game = StartMenu(new Game(), guide: true))
+        using (var game = new Game().Chooser(guide: true))
         {
             game.Click("playgameBtn");
             game.Wait(3);
@@ -103,7 +90,7 @@ public class LevelTests
     [Fact]
     public void HeadAndBodyShotsTakeTheGunsHeadAndBodyDamage()
     {
-        using (var game = StartMenu(new Game()))
+        using (var game = new Game().Chooser())
         {
             game.Click("playgameBtn");
             game.Wait(4);
@@ -135,7 +122,7 @@ public class LevelTests
     [Fact]
     public void TheMagazineEmptiesThenReloadsAndTheReloadButtonRefills()
     {
-        using (var game = StartMenu(new Game()))
+        using (var game = new Game().Chooser())
         {
             game.Click("playgameBtn");
             game.Wait(3);
@@ -169,7 +156,7 @@ public class LevelTests
             PlayerPrefs.SetInt("isBuyVip", 1);
             PlayerPrefs.SetInt("SaveGunI5IsHave", 1);
             PlayerPrefs.SetInt("SaveSelectGunIs2", 5);
-            StartMenu(game, 2);
+            game.Chooser(2);
             game.Click("playgameBtn");
             game.Wait(3);
             Camera cam = CameraManager.instance.mainCameraTf;
@@ -194,7 +181,7 @@ public class LevelTests
     [Fact]
     public void LockedEntriesDoNotStartAndUnlockedOnesDo()
     {
-        using (var game = StartMenu(new Game()))
+        using (var game = new Game().Chooser())
         {
             game.Click("Endless1/endlessBtn");
             Assert.Equal("9Level Get Into!", ChoiceLevelPanel.instance.unlockLevel.text);
@@ -206,7 +193,7 @@ public class LevelTests
             game.Click("leftBtn");
             Assert.Equal(0, ChoiceLevelPanel.instance.curLevelID);
         }
-        using (var game = StartMenu(new Game(), 9))
+        using (var game = new Game().Chooser(9))
         {
             Assert.Equal(9, ChoiceLevelPanel.instance.curLevelID);
             game.Click("Endless1/endlessBtn");
@@ -225,16 +212,16 @@ public class LevelTests
         using (var game = new Game())
         {
             PlayerPrefs.SetString("laetInEndlessTime", DateTime.Now.AddMinutes(-3).Ticks.ToString());
-            StartMenu(game, 4);
+            game.Chooser(4);
             game.Click("Award1/awardBtn");
             game.Click("playgameBtn");
             Assert.False(ChoiceLevelPanel.instance.awardTip.activeSelf);
-            Assert.Null(Open(EnumUIType.PanelLoading));
+            Assert.Null(Game.Open(EnumUIType.PanelLoading));
         }
         using (var game = new Game())
         {
             PlayerPrefs.SetString("laetInEndlessTime", DateTime.Now.AddMinutes(-5).Ticks.ToString());
-            StartMenu(game, 4);
+            game.Chooser(4);
             game.Click("Award1/awardBtn");
             game.Click("playgameBtn");
             Assert.True(ChoiceLevelPanel.instance.awardTip.activeSelf);
@@ -250,7 +237,7 @@ public class LevelTests
     [Fact]
     public void ASnipeLevelShowsItsGoalAndArmsARifle()
     {
-        using (var game = StartMenu(new Game(), 6))
+        using (var game = new Game().Chooser(6))
         {
             game.Click("Snipe1/snipeBtn");
             Assert.True(ChoiceLevelPanel.instance.SnipePanel.activeSelf);

@@ -9,8 +9,6 @@ public class ShopTests
 {
     static DataManager D { get { return DataManager.Instance; } }
 
-    static bool IsOpen(EnumUIType type) { return UIManager.mInstance.GetUIObject(type) != null; }
-
     static bool HasGun(int gunId) { return D._savePlayers.haveGuns.First(g => g.gunId == gunId).isHave; }
 
     static string Ticks(TimeSpan ago) { return (DateTime.Now - ago).Ticks.ToString(); }
@@ -26,7 +24,7 @@ public class ShopTests
     static void Done(Game game, EnumUIType back)
     {
         game.Click("doneBtn");
-        Assert.False(IsOpen(EnumUIType.AwardPagePanel));
+        Assert.False((Game.Open(EnumUIType.AwardPagePanel) != null));
         Assert.Equal(back, D.uiPanels.Last());
     }
 
@@ -38,23 +36,23 @@ public class ShopTests
             game.Start();
             game.Click("goldBtn");
             Assert.Equal(1, D.goldAndDiamond);
-            Assert.True(IsOpen(EnumUIType.GoldAndDiamondShopPanel));
-            Assert.False(IsOpen(EnumUIType.PanelMain));
+            Assert.True((Game.Open(EnumUIType.GoldAndDiamondShopPanel) != null));
+            Assert.False((Game.Open(EnumUIType.PanelMain) != null));
             Assert.Equal(PayType.Diamond0_99, D.myPayType);
             Assert.Equal("$ 0.99", game.Panel<GunsBagPanel>().payPrice.text);
             game.Key(KeyCode.Escape);
-            Assert.False(IsOpen(EnumUIType.GunsBag));
+            Assert.False((Game.Open(EnumUIType.GunsBag) != null));
             game.Key(KeyCode.Escape);
-            Assert.False(IsOpen(EnumUIType.GoldAndDiamondShopPanel));
-            Assert.True(IsOpen(EnumUIType.PanelMain));
+            Assert.False((Game.Open(EnumUIType.GoldAndDiamondShopPanel) != null));
+            Assert.True((Game.Open(EnumUIType.PanelMain) != null));
             game.Click("DiamondBtn");
             Assert.Equal(2, D.goldAndDiamond);
-            Assert.True(IsOpen(EnumUIType.GoldAndDiamondShopPanel));
+            Assert.True((Game.Open(EnumUIType.GoldAndDiamondShopPanel) != null));
             game.Click("ExitBtn");
             // The shop's own balance bar does not open the shop again.
             game.Click("GoldAndDiamondShopPanel(Clone)/Top/goldBtn");
             Assert.Single(D.uiPanels, EnumUIType.GoldAndDiamondShopPanel);
-            Assert.False(IsOpen(EnumUIType.GunsBag));
+            Assert.False((Game.Open(EnumUIType.GunsBag) != null));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -67,14 +65,14 @@ public class ShopTests
             game.Start();
             game.Click("goldBtn");
             game.Click("buyBtn");
-            Assert.True(IsOpen(EnumUIType.GunsBag));
+            Assert.True((Game.Open(EnumUIType.GunsBag) != null));
             game.Click("ExitBtn");
             foreach (string item in new[] { "gold20000", "gold65000", "gold150000", "gunsbag/item", "moneyBag/item" })
                 game.Click(item + "/btnBuy");
             game.Click("diamondBtn");
             foreach (string item in new[] { "diamond165", "diamond715", "diamond1500", "VipObj/item", "flashGunBag/item", "manicGunBag/item", "mouthCrad/item" })
                 game.Click(item + "/btnBuy");
-            Assert.False(IsOpen(EnumUIType.AwardPagePanel));
+            Assert.False((Game.Open(EnumUIType.AwardPagePanel) != null));
             Assert.Equal(0, D.goldNum);
             Assert.Equal(0, D.diamondNum);
             Assert.False(D.isBuy_0_99_Diamond || D.isBuyVip || D.isBuyGunsBag || D.isBuyFlashGun || D.isBuyManicGun || D.isBuyMouthCard);
@@ -82,7 +80,7 @@ public class ShopTests
             Assert.True(game.Panel<GoldAndDiamondShopPanel>().VipObj.activeSelf);
             Assert.False(D.isPaying);
             game.Key(KeyCode.Escape);
-            Assert.True(IsOpen(EnumUIType.PanelMain));
+            Assert.True((Game.Open(EnumUIType.PanelMain) != null));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -133,15 +131,15 @@ public class ShopTests
             game.Click("VipBtn");
             Assert.Equal("$ 17.99", game.Panel<GunsBagPanel>().payPrice.text);
             game.Click("buyBtn");
-            Assert.True(IsOpen(EnumUIType.GunsBag));
+            Assert.True((Game.Open(EnumUIType.GunsBag) != null));
             Assert.False(D.isBuyVip);
             game.Click("ExitBtn");
-            Assert.False(IsOpen(EnumUIType.GunsBag));
+            Assert.False((Game.Open(EnumUIType.GunsBag) != null));
             game.Click("mouthCardBtn");
             Assert.Equal("$ 4.99", game.Panel<GunsBagPanel>().payPrice.text);
             GMGSDK.TestChargeSucceeds = true;
             game.Click("buyBtn");
-            Assert.False(IsOpen(EnumUIType.GunsBag));
+            Assert.False((Game.Open(EnumUIType.GunsBag) != null));
             Assert.True(D.isBuyMouthCard);
             Assert.Equal(100, D.diamondNum);
             Done(game, EnumUIType.ChoiceLevelPanel);
@@ -165,11 +163,11 @@ public class ShopTests
             Assert.False(lack.goldImg.activeSelf);
             Assert.Equal("$ 11.99", lack.price.text);
             game.Click("buyBtn");
-            Assert.True(IsOpen(EnumUIType.GoldLackPagePanel));
+            Assert.True((Game.Open(EnumUIType.GoldLackPagePanel) != null));
             Assert.Equal(0, D.diamondNum);
             GMGSDK.TestChargeSucceeds = true;
             game.Click("buyBtn");
-            Assert.False(IsOpen(EnumUIType.GoldLackPagePanel));
+            Assert.False((Game.Open(EnumUIType.GoldLackPagePanel) != null));
             Assert.Equal(1500, D.diamondNum);
             Done(game, EnumUIType.GoldAndDiamondShopPanel);
             Assert.Equal(0, Engine.ExceptionCount);
@@ -260,7 +258,7 @@ public class ShopTests
             Assert.Equal(1800, D.goldNum);
             Done(game, EnumUIType.GoldAndDiamondShopPanel);
             game.Click("freeDiamond/btnBuy");
-            Assert.False(IsOpen(EnumUIType.AwardPagePanel));
+            Assert.False((Game.Open(EnumUIType.AwardPagePanel) != null));
             Assert.Equal(1800, D.goldNum);
             Assert.StartsWith("23:59:", game.Panel<GoldAndDiamondShopPanel>().freeText.text);
             game.Key(KeyCode.Escape);
@@ -303,9 +301,9 @@ public class ShopTests
             for (int i = 0; i < 6; i++)
             {
                 game.Click("videoDiamondBtn");
-                if (IsOpen(EnumUIType.AwardPagePanel)) Done(game, EnumUIType.GoldAndDiamondShopPanel);
+                if ((Game.Open(EnumUIType.AwardPagePanel) != null)) Done(game, EnumUIType.GoldAndDiamondShopPanel);
                 game.Click("videoGoldBtn");
-                if (IsOpen(EnumUIType.AwardPagePanel)) Done(game, EnumUIType.GoldAndDiamondShopPanel);
+                if ((Game.Open(EnumUIType.AwardPagePanel) != null)) Done(game, EnumUIType.GoldAndDiamondShopPanel);
             }
             Assert.Equal(50, D.diamondNum);
             Assert.Equal(2500, D.goldNum);
@@ -344,7 +342,7 @@ public class ShopTests
             game.Start();
             game.Click("playBtn");
             game.Click("faceBookBtn");
-            Assert.False(IsOpen(EnumUIType.AwardPagePanel));
+            Assert.False((Game.Open(EnumUIType.AwardPagePanel) != null));
             Assert.Equal(0, D.diamondNum);
             Assert.Equal(0, D.shareFacebook);
             Assert.True(game.Panel<ChoiceLevelPanel>().faceBookBtn.gameObject.activeSelf);
