@@ -1542,9 +1542,9 @@ public class ChoiceLevelPanel : MonoBehaviour
 			DataManager.Instance.OnlineAwardCount = 0;
 			onLineReward.gameObject.SetActive(value: false);
 			DataManager.Instance.lastOnlineTime = nowSignTime;
-			DataManager.Instance.SetLastOnlineTime();
 			break;
 		}
+		DataManager.Instance.SetLastOnlineTime();
 		DataManager.Instance.SetSaveData();
 		DataManager.Instance.SetLoadData();
 	}

@@ -78,11 +78,10 @@ public class EndlessLevel : MonoBehaviour{
         SetAddAward();
     }
     public void SetAddAward(){
-        if(count < awards.Length){
-            DataManager.Instance._savePlayers.curEp = DataManager.Instance._savePlayers.curEp + awards[count].exp;
-        }else{
-            DataManager.Instance._savePlayers.curEp = DataManager.Instance._savePlayers.curEp + awards[14].exp;
-        }
+        DataManager.Instance._savePlayers.curEp = DataManager.Instance._savePlayers.curEp + exp;
+        DataManager.Instance.goldNum += gold;
+        DataManager.Instance.diamondNum += diamond;
+        DataManager.Instance.SetSaveData();
     }
 
     public void OnClickExitSure()

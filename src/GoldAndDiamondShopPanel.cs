@@ -242,6 +242,10 @@ public class GoldAndDiamondShopPanel : MonoBehaviour
         {
             expBagDoubleObj.SetActive(false);
         }
+        if (DataManager.Instance.goldAndDiamond == 2)
+        {
+            SetDiamond();
+        }
     }
 
     void OnButtonClick(GameObject go, object _args, params object[] _params)

@@ -17,7 +17,7 @@ public class Payment : MonoBehaviour
     }
 
     //发起计费，结果交给回调（回调里发放物品并把isPaying设回false）
-    public void StartBuyItem(ItemIdEnum itemId, ItemIdEnum itemIdFor, int consumePath, Action<bool> callback)
+    public virtual void StartBuyItem(ItemIdEnum itemId, ItemIdEnum itemIdFor, int consumePath, Action<bool> callback)
     {
         int chargeId = 0;
         for (int i = 0; i < DataManager.Instance.PayConfigItems.Length; i++)

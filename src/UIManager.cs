@@ -48,13 +48,14 @@ public class UIManager : Singleton<UIManager>
         }
     }
 
-    //关闭界面，销毁并移除记录
+    //关闭界面，立即隐藏，销毁并移除记录
     public void CloseUI(EnumUIType uiType)
     {
         GameObject uiObject;
         if (dicOpenUIs.TryGetValue(uiType, out uiObject))
         {
             dicOpenUIs.Remove(uiType);
+            uiObject.SetActive(false);
             UnityEngine.Object.Destroy(uiObject);
         }
     }

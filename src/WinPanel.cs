@@ -220,6 +220,7 @@ public class WinPanel : MonoBehaviour
             diamondAward.text = DataManager.Instance.awarddiamondNum.ToString();
             DataManager.Instance.diamondNum += DataManager.Instance.awarddiamondNum;
             goldAward.text = DataManager.Instance.awardgoldNum.ToString();
+            awardNumber = DataManager.Instance.awardgoldNum / 2;
             DataManager.Instance.goldNum += DataManager.Instance.awardgoldNum;
             ExpAward.text = DataManager.Instance.awardExp.ToString();
             DataManager.Instance._savePlayers.curEp = DataManager.Instance._savePlayers.curEp + DataManager.Instance.awardExp;
@@ -254,6 +255,7 @@ public class WinPanel : MonoBehaviour
 
             //存储
             goldAward.text = DataManager.Instance.awardgoldNum.ToString();
+            awardNumber = DataManager.Instance.awardgoldNum / 2;
             ExpAward.text = DataManager.Instance.awardExp.ToString();
             clipAward.text = DataManager.Instance.awardClips.ToString();
             DataManager.Instance.goldNum += DataManager.Instance.awardgoldNum;

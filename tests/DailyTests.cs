@@ -205,6 +205,26 @@ public class DailyTests
     }
 
     [Fact]
+    public void OnlineRewardKeepsItsStepAcrossARestartTheSameDay()
+    {
+        string dir;
+        using (var game = OpenChooser(new Game()))
+        {
+            dir = game.SaveDir;
+            DataManager.Instance.onLineTime = 0f;
+            game.Click("onLineReward");
+            Assert.Equal(300, DataManager.Instance.goldNum);
+        }
+        using (var game = OpenChooser(new Game(dir)))
+        {
+            DataManager.Instance.onLineTime = 0f;
+            game.Click("onLineReward");
+            Assert.Equal(300, DataManager.Instance.goldNum);
+            Assert.Equal(400f, DataManager.Instance._savePlayers.curEp);
+        }
+    }
+
+    [Fact]
     public void OnlineRewardReturnsADayAfterTheLastStep()
     {
         using (var game = new Game())
@@ -347,7 +367,7 @@ public class DailyTests
         using (var game = new Game())
         {
             BoxPanel boxes = OpenBoxes(game);
-            GMGSDK.TestChargeSucceeds = true;
+            game.PayAsPaid();
             game.Click("goldBut");
             game.Click("buyBtn");
             game.Wait(0.5f);

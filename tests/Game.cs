@@ -22,7 +22,6 @@ public sealed class Game : IDisposable
         Engine.Shutdown();
         ResetSingletons();
         Engine.Initialize(FindAssets(), SaveDir);
-        GMGSDK.TestChargeSucceeds = false;
     }
 
     /// <summary>Starts as the host does: the first scene, then frames.</summary>
@@ -71,6 +70,53 @@ public sealed class Game : IDisposable
         Click("playBtn");
         Wait(0.5f);
         return this;
+    }
+
+    /// <summary>From now on the game's purchases are answered paid: a payment of the tests' own, in place of the game's,
+    /// that charges through it and takes any answer as paid. The billing stand-in itself always answers unpaid.</summary>
+    public void PayAsPaid()
+    {
+        Payment.Instance = Payment.Instance.gameObject.AddComponent<PaidPayment>();
+    }
+
+    class PaidPayment : Payment
+    {
+        public override void StartBuyItem(ItemIdEnum itemId, ItemIdEnum itemIdFor, int consumePath, Action<bool> callback)
+        {
+            base.StartBuyItem(itemId, itemIdFor, consumePath, paid => callback(true));
+        }
+    }
+
+    /// <summary>Aims at a living enemy's head (turning the camera rig as a drag would) and fires, frame by
+    /// frame, until done; after 6 shots at one enemy it moves on to the next.</summary>
+    public void ShootUntil(Func<bool> done, float seconds = 60)
+    {
+        int shots = 0;
+        for (float t = 0; t < seconds && !done(); t += Frame)
+        {
+            var living = LevelManager.instance.LevelEnemys.FindAll(e => !e.isWillDead);
+            if (living.Count > 0 && CameraManager.instance.playerGun.curGunStateType == GunState.Idle)
+            {
+                Enemy target = living[shots++ / 6 % living.Count];
+                CameraManager.instance.curTransform.LookAt(target.headPoint.position);
+                Click("FightBtn");
+            }
+            else
+            {
+                Wait(Frame);
+            }
+        }
+        Assert.True(done());
+    }
+
+    /// <summary>Stands still until the enemies have killed the player.</summary>
+    public void Die()
+    {
+        for (int i = 0; i < 150 && GameManager.instance.gamestate != GameState.Failed; i++)
+            Wait(1);
+        Wait(0.5f);
+        Assert.Equal(0, Player.instance.curHp);
+        Assert.NotNull(Open(EnumUIType.RelivePanel));
     }
 
     /// <summary>The game's plain-class singletons outlive a scene, as in one Unity run; a new player starts without them.</summary>

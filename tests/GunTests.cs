@@ -88,7 +88,7 @@ public class GunTests
             Assert.False(Gun(16).isHave);
             Assert.False(DataManager.Instance.isBuyFlashGun);
 
-            GMGSDK.TestChargeSucceeds = true;
+            game.PayAsPaid();
             game.Click("BuyBtn");
             Assert.True(Gun(16).isHave);
             Assert.True(DataManager.Instance.isBuyFlashGun);

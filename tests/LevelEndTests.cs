@@ -7,38 +7,6 @@ using Xunit;
 
 public class LevelEndTests
 {
-    /// <summary>Aims at a living enemy's head (turning the camera rig as a drag would) and fires, frame by
-    /// frame, until done; after 6 shots at one enemy it moves on to the next.</summary>
-    static void ShootUntil(Game game, Func<bool> done, float seconds = 60)
-    {
-        int shots = 0;
-        for (float t = 0; t < seconds && !done(); t += Game.Frame)
-        {
-            var living = LevelManager.instance.LevelEnemys.FindAll(e => !e.isWillDead);
-            if (living.Count > 0 && CameraManager.instance.playerGun.curGunStateType == GunState.Idle)
-            {
-                Enemy target = living[shots++ / 6 % living.Count];
-                CameraManager.instance.curTransform.LookAt(target.headPoint.position);
-                game.Click("FightBtn");
-            }
-            else
-            {
-                game.Wait(Game.Frame);
-            }
-        }
-        Assert.True(done());
-    }
-
-    /// <summary>Stands still until the enemies have killed the player.</summary>
-    static void Die(Game game)
-    {
-        for (int i = 0; i < 150 && GameManager.instance.gamestate != GameState.Failed; i++)
-            game.Wait(1);
-        game.Wait(0.5f);
-        Assert.Equal(0, Player.instance.curHp);
-        Assert.NotNull(Game.Open(EnumUIType.RelivePanel));
-    }
-
     [Fact]
     public void AWonChapterCreditsItsRewardUnlocksTheNextAndGoesToTheChests()
     {
@@ -48,7 +16,7 @@ public class LevelEndTests
             dir = game.SaveDir;
             game.Click("playgameBtn");
             game.Wait(3);
-            ShootUntil(game, () => LevelManager.instance.isAllEnemyDead());
+            game.ShootUntil(() => LevelManager.instance.isAllEnemyDead());
             Assert.Null(Game.Open(EnumUIType.WinPanel));
             int dropped = DataManager.Instance.goldNum;
             game.Wait(0.1f);
@@ -91,6 +59,25 @@ public class LevelEndTests
     }
 
     [Fact]
+    public void TheWinPanelsVideoPaysTheGoldAwardOnceMore()
+    {
+        using (var game = new Game().Chooser())
+        {
+            game.Click("playgameBtn");
+            game.Wait(3);
+            game.ShootUntil(() => Game.Open(EnumUIType.WinPanel) != null);
+            WinPanel win = Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
+            int award = int.Parse(win.goldAward.text);
+            int gold = DataManager.Instance.goldNum;
+            game.Wait(2);
+            game.Click("watchVideo");
+            Assert.Equal(gold + award, DataManager.Instance.goldNum);
+            Assert.Equal((2 * award).ToString(), win.goldAward.text);
+            Assert.Equal(gold + award, PlayerPrefs.GetInt("GoldNum"));
+        }
+    }
+
+    [Fact]
     public void ReplayingAClearedChapterGivesNoDiamondsAndUnlocksNothing()
     {
         using (var game = new Game())
@@ -102,7 +89,7 @@ public class LevelEndTests
             Assert.Equal(0, ChoiceLevelPanel.instance.curLevelID);
             game.Click("playgameBtn");
             game.Wait(3);
-            ShootUntil(game, () => Game.Open(EnumUIType.WinPanel) != null);
+            game.ShootUntil(() => Game.Open(EnumUIType.WinPanel) != null);
             Assert.Equal(0, DataManager.Instance.diamondNum);
             Assert.False(DataManager.Instance.isCanOpenVipBox);
             Assert.Equal(2, DataManager.Instance.saveUnclockChapterI);
@@ -120,7 +107,7 @@ public class LevelEndTests
             game.Chooser();
             game.Click("playgameBtn");
             game.Wait(3);
-            Die(game);
+            game.Die();
             Assert.Equal(GameState.Failed, GameManager.instance.gamestate);
             // The gun bag offer comes first; closing it starts the countdown.
             Assert.NotNull(Game.Open(EnumUIType.GunsBag));
@@ -148,7 +135,7 @@ public class LevelEndTests
             game.Chooser();
             game.Click("playgameBtn");
             game.Wait(3);
-            Die(game);
+            game.Die();
             game.Click("ExitBtn");
             game.Click("payDiamond");
             Assert.NotNull(Game.Open(EnumUIType.GoldLackPagePanel));
@@ -178,7 +165,7 @@ public class LevelEndTests
         {
             game.Click("playgameBtn");
             game.Wait(3);
-            Die(game);
+            game.Die();
             game.Click("ExitBtn");
             game.Click("back");
             Assert.NotNull(Game.Open(EnumUIType.LostPanel));
@@ -203,14 +190,14 @@ public class LevelEndTests
             game.Chooser();
             game.Click("playgameBtn");
             game.Wait(3);
-            Die(game);
+            game.Die();
             game.Click("ExitBtn");
             game.Click("watchVideo");
             Assert.Equal(120, Player.instance.curHp);
             Assert.Equal(3, PlayerPrefs.GetInt("lastWatchVideocount"));
             Assert.True(DateTime.Now.Ticks - long.Parse(PlayerPrefs.GetString("lastWatchVideoTime")) < TimeSpan.TicksPerMinute);
             // The third video today was the last one.
-            Die(game);
+            game.Die();
             game.Click("ExitBtn");
             game.Click("watchVideo");
             Assert.Equal(0, Player.instance.curHp);
@@ -224,7 +211,7 @@ public class LevelEndTests
             game.Chooser();
             game.Click("playgameBtn");
             game.Wait(3);
-            Die(game);
+            game.Die();
             game.Click("ExitBtn");
             game.Click("watchVideo");
             Assert.Equal(120, Player.instance.curHp);
@@ -243,7 +230,7 @@ public class LevelEndTests
             game.Click("playgameBtn");
             game.Click("IKnow");
             game.Wait(3);
-            ShootUntil(game, () => DataManager.Instance.HeadKillNum + DataManager.Instance.nomoreKillNum == 2);
+            game.ShootUntil(() => DataManager.Instance.HeadKillNum + DataManager.Instance.nomoreKillNum == 2);
             Assert.True(GamePanel.instance.CutTimeShow.activeSelf);
             game.Wait(50);
             Assert.Null(Game.Open(EnumUIType.WinPanel));
@@ -275,7 +262,7 @@ public class LevelEndTests
             game.Wait(20);
             Assert.Equal(120, Player.instance.curHp);
             Assert.All(LevelManager.instance.LevelEnemys, e => Assert.True(e.transform.position.z > 20));
-            ShootUntil(game, () => LevelManager.instance.curKillNum == 3);
+            game.ShootUntil(() => LevelManager.instance.curKillNum == 3);
             int gold = DataManager.Instance.goldNum;
             game.Wait(0.1f);
             WinPanel win = Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
@@ -313,7 +300,7 @@ public class LevelEndTests
             game.Click("snipePlayBtn");
             game.Wait(3);
             Assert.Equal(56, DataManager.Instance.curSelectChapterI);
-            ShootUntil(game, () => Game.Open(EnumUIType.WinPanel) != null);
+            game.ShootUntil(() => Game.Open(EnumUIType.WinPanel) != null);
             // The last of the three: no continue, and the next round's targets are one level stronger.
             Assert.False(Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>().continueBtn.gameObject.activeSelf);
             Assert.Equal(4, DataManager.Instance.snipeLevelId);
@@ -341,22 +328,27 @@ public class LevelEndTests
     }
 
     [Fact]
-    public void ASnipeLevelLostOnTimeGoesToLostPanelWithoutRelive()
+    public void ASnipeLevelLostOnTimeGoesToLostPanelWithoutReliveThenToTheChooserWithThePlayersGun()
     {
         using (var game = new Game().Chooser(6))
         {
+            string gun = ChoiceLevelPanel.instance.gunNameText.text;
             game.Click("Snipe1/snipeBtn");
             game.Click("snipePlayBtn");
             game.Wait(95);
             Assert.NotNull(Game.Open(EnumUIType.LostPanel));
             Assert.Null(Game.Open(EnumUIType.RelivePanel));
             Assert.Equal(1, DataManager.Instance.snipeLevelId);
+            game.Wait(2);
+            game.Click("returnBtn");
+            game.Wait(5);
+            Assert.Equal(gun, ChoiceLevelPanel.instance.gunNameText.text);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
     [Fact]
-    public void EndlessWavesCountUpAndPayExpUntilThePlayerQuits()
+    public void EndlessWavesPayWhatTheirPanelsShowOnContinueAndOnQuit()
     {
         using (var game = new Game().Chooser(9))
         {
@@ -364,28 +356,33 @@ public class LevelEndTests
             game.Click("playgameBtn");
             game.Wait(3);
             Assert.Equal("1", GamePanel.instance.bochiNum.text);
-            ShootUntil(game, () => GamePanel.instance.endlessLevel.activeSelf);
             EndlessLevel endless = GamePanel.instance.endlessLevel.GetComponent<EndlessLevel>();
+            game.ShootUntil(() => GamePanel.instance.endlessLevel.activeSelf);
             Assert.Equal("1", endless.boci.text);
-            Assert.Equal("50", endless.getExp.text);
             Assert.Equal(0, Time.timeScale);
-            game.Click("continueGame");
+            PaysWhatItShows(game, endless, "continueGame");
             Assert.Equal(1, Time.timeScale);
             Assert.Equal("2", GamePanel.instance.bochiNum.text);
-            // The EXP credited is the next wave's entry (SetAddAward reads awards[count]).
-            Assert.Equal(100, DataManager.Instance._savePlayers.curEp);
             Assert.True(Array.Exists(GameObject.FindObjectsOfType<WoodenBox>(), b => b.isAwardBox && b.gameObject.activeSelf));
 
-            ShootUntil(game, () => GamePanel.instance.endlessLevel.activeSelf);
+            game.ShootUntil(() => GamePanel.instance.endlessLevel.activeSelf);
             Assert.Equal("2", endless.boci.text);
-            game.Click("quitGame");
+            PaysWhatItShows(game, endless, "quitGame");
             game.Wait(5);
-            // 100 + 150 EXP in all: role level 2 (150 EXP) with 100 over.
-            Assert.Equal(2, DataManager.Instance._savePlayers.level);
-            Assert.Equal(100, DataManager.Instance._savePlayers.curEp);
             Assert.NotNull(Game.Open(EnumUIType.ChoiceLevelPanel));
             Assert.Null(Game.Open(EnumUIType.GamePanel));
             Assert.Equal(0, Engine.ExceptionCount);
         }
+    }
+
+    /// <summary>The button credits the wave's gold, diamonds and EXP that the panel shows, and saves them.</summary>
+    static void PaysWhatItShows(Game game, EndlessLevel panel, string button)
+    {
+        DataManager d = DataManager.Instance;
+        int[] expected = { d.goldNum + int.Parse(panel.getGold.text), d.diamondNum + int.Parse(panel.getDiamond.text),
+            (int)d._savePlayers.curEp + int.Parse(panel.getExp.text) };
+        game.Click(button);
+        Assert.Equal(expected, new[] { d.goldNum, d.diamondNum, (int)d._savePlayers.curEp });
+        Assert.Equal(expected, new[] { PlayerPrefs.GetInt("GoldNum"), PlayerPrefs.GetInt("DiamondNum"), (int)PlayerPrefs.GetFloat("CurEp") });
     }
 }

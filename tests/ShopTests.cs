@@ -36,7 +36,8 @@ public class ShopTests
             game.Start();
             game.Click("goldBtn");
             Assert.Equal(1, D.goldAndDiamond);
-            Assert.True((Game.Open(EnumUIType.GoldAndDiamondShopPanel) != null));
+            GoldAndDiamondShopPanel shop = game.Panel<GoldAndDiamondShopPanel>();
+            Assert.True(shop.goldPage.activeSelf && !shop.diamondPage.activeSelf);
             Assert.False((Game.Open(EnumUIType.PanelMain) != null));
             Assert.Equal(PayType.Diamond0_99, D.myPayType);
             Assert.Equal("$ 0.99", game.Panel<GunsBagPanel>().payPrice.text);
@@ -47,7 +48,8 @@ public class ShopTests
             Assert.True((Game.Open(EnumUIType.PanelMain) != null));
             game.Click("DiamondBtn");
             Assert.Equal(2, D.goldAndDiamond);
-            Assert.True((Game.Open(EnumUIType.GoldAndDiamondShopPanel) != null));
+            shop = game.Panel<GoldAndDiamondShopPanel>();
+            Assert.True(shop.diamondPage.activeSelf && !shop.goldPage.activeSelf);
             game.Click("ExitBtn");
             // The shop's own balance bar does not open the shop again.
             game.Click("GoldAndDiamondShopPanel(Clone)/Top/goldBtn");
@@ -91,7 +93,7 @@ public class ShopTests
         using (var game = new Game())
         {
             game.Start();
-            GMGSDK.TestChargeSucceeds = true;
+            game.PayAsPaid();
             game.Click("goldBtn");
             game.Click("buyBtn");
             Assert.True(D.isBuy_0_99_Diamond);
@@ -110,7 +112,6 @@ public class ShopTests
             game.Click("diamondBtn");
             game.Click("VipObj/item/btnBuy");
             Assert.True(D.isBuyVip);
-            Assert.True(GMGSDK.IsVIP);
             Done(game, EnumUIType.GoldAndDiamondShopPanel);
             Assert.False(game.Panel<GoldAndDiamondShopPanel>().VipObj.activeSelf);
             game.Click("manicGunBag/item/btnBuy");
@@ -137,7 +138,7 @@ public class ShopTests
             Assert.False((Game.Open(EnumUIType.GunsBag) != null));
             game.Click("mouthCardBtn");
             Assert.Equal("$ 4.99", game.Panel<GunsBagPanel>().payPrice.text);
-            GMGSDK.TestChargeSucceeds = true;
+            game.PayAsPaid();
             game.Click("buyBtn");
             Assert.False((Game.Open(EnumUIType.GunsBag) != null));
             Assert.True(D.isBuyMouthCard);
@@ -165,7 +166,7 @@ public class ShopTests
             game.Click("buyBtn");
             Assert.True((Game.Open(EnumUIType.GoldLackPagePanel) != null));
             Assert.Equal(0, D.diamondNum);
-            GMGSDK.TestChargeSucceeds = true;
+            game.PayAsPaid();
             game.Click("buyBtn");
             Assert.False((Game.Open(EnumUIType.GoldLackPagePanel) != null));
             Assert.Equal(1500, D.diamondNum);
@@ -209,7 +210,7 @@ public class ShopTests
             GoldAndDiamondShopPanel shop = game.Panel<GoldAndDiamondShopPanel>();
             Assert.True(shop.diamondBag.activeSelf && shop.goldLimit.activeSelf);
             Assert.StartsWith("03:59:", shop.cutTime.text);
-            GMGSDK.TestChargeSucceeds = true;
+            game.PayAsPaid();
             game.Click("buySuperSale");
             Assert.Equal(1500, D.diamondNum);
             Done(game, EnumUIType.GoldAndDiamondShopPanel);

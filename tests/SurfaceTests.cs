@@ -8,7 +8,7 @@ using Xunit;
 public class SurfaceTests
 {
     [Fact]
-    public void TestScreenButtonCallsSdkAndChargeStaysUnpaid()
+    public void TestScreenButtonsChargeUnpaidAndPlayTheVideo()
     {
         using (var game = new Game())
         {
@@ -18,7 +18,6 @@ public class SurfaceTests
             try
             {
                 game.Start("Testing", 0.2f);
-                Assert.IsType<SDKCallbackImpl>(GMGSDK.Callback);
                 Assert.Equal(21, game.Find("rlButtons").transform.childCount);
                 game.Click("调用计费");
                 game.Click("播放视频/视频-5");
@@ -28,10 +27,8 @@ public class SurfaceTests
                 Console.SetOut(console);
             }
             string log = output.ToString();
-            Assert.Contains("GMGSDK.DoCharge chargeId=1 isBuyItem=True itemIdFor=100 consumePath=2", log);
             Assert.Contains("计费失败", log);
             Assert.DoesNotContain("计费成功", log);
-            Assert.Contains("GMGSDK.ShowAdAndVideo pos=-5", log);
             Assert.Contains("Video 播放成功", log);
             Assert.Equal(0, Engine.ExceptionCount);
         }

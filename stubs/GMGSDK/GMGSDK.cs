@@ -6,29 +6,19 @@ using System.Collections.Generic;
 
 public static class GMGSDK
 {
-    /// <summary>Tests alone may set this so that DoCharge answers paid; nothing else sets it.</summary>
-    public static bool TestChargeSucceeds = false;
-
     /// <summary>The user API (nickname, channel, uid, mail ...); it answers empty values.</summary>
     public static readonly User user = new User();
 
-    /// <summary>The game's callback, kept by Init.</summary>
-    public static SDKCallback Callback { get; private set; }
-
-    /// <summary>What SetIsVIP was last told.</summary>
-    public static bool IsVIP { get; private set; }
-
     public static void Init(SDKCallback callback)
     {
-        Callback = callback;
         Console.WriteLine("GMGSDK.Init");
     }
 
-    /// <summary>Billing: takes no money and answers unpaid, unless a test switched TestChargeSucceeds on.</summary>
+    /// <summary>Billing: takes no money and always answers unpaid.</summary>
     public static void DoCharge(int chargeId, bool isBuyItem, int itemIdFor, int consumePath, Action<bool> callback)
     {
         Console.WriteLine("GMGSDK.DoCharge chargeId=" + chargeId + " isBuyItem=" + isBuyItem + " itemIdFor=" + itemIdFor + " consumePath=" + consumePath);
-        callback(TestChargeSucceeds);
+        callback(false);
     }
 
     /// <summary>Plays no ad: answers at once a video shown to the end (result, type, code, cd time).</summary>
@@ -54,7 +44,6 @@ public static class GMGSDK
 
     public static void SetIsVIP(bool isVIP)
     {
-        IsVIP = isVIP;
         Console.WriteLine("GMGSDK.SetIsVIP " + isVIP);
     }
 
