@@ -25,7 +25,7 @@ static class Program
         {
             string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
-            if (words[0] == "quit" || Application.quitRequested) break;
+            if (words[0] == "quit") break;
             Console.WriteLine("> " + line.Trim());
             try
             {
@@ -51,7 +51,7 @@ static class Program
                 Engine.Step(FrameTime);
                 break;
             case "drag":
-                PointerInput.Drag(Find(words[1]), float.Parse(words[2]), float.Parse(words[3]), 10);
+                PointerInput.Drag(Find(words[1]), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[3], System.Globalization.CultureInfo.InvariantCulture), 10);
                 Engine.Step(FrameTime);
                 break;
             case "key":

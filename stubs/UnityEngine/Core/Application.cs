@@ -6,36 +6,21 @@ namespace UnityEngine
 {
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-
-    public enum SystemLanguage { Chinese = 6, English = 10, Unknown = 43 }
-
     public static class Application
     {
         public static string dataPath { get; internal set; } = "Assets";
         public static string persistentDataPath { get; internal set; } = ".";
-        public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
         public static bool isPlaying { get { return true; } }
-        public static int targetFrameRate { get; set; } = 30;
-        public static bool runInBackground { get; set; }
         public static string version { get { return "1.0"; } }
-        public static string identifier { get { return "game"; } }
-        public static string productName { get { return "game"; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
-        public static bool quitRequested { get; private set; }
 
-        public static void Quit() { quitRequested = true; }
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
@@ -43,38 +28,28 @@ namespace UnityEngine
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
         public static int sleepTimeout { get; set; }
-        public static float dpi { get { return 320f; } }
-        public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
     }
 
     public static class SystemInfo
     {
         public static int systemMemorySize { get { return 4096; } }
         public static int graphicsMemorySize { get { return 1024; } }
-        public static string deviceUniqueIdentifier { get { return "device"; } }
-        public static string deviceModel { get { return "stand-in"; } }
-        public static string operatingSystem { get { return "Android"; } }
     }
 
     public static class QualitySettings
     {
-        static int level = 2;
-        public static int GetQualityLevel() { return level; }
-        public static void SetQualityLevel(int index) { level = index; }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
-        public static int vSyncCount { get; set; }
+        public static void SetQualityLevel(int index) { }
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
@@ -82,8 +57,6 @@ namespace UnityEngine
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void Break() { }
-        public static bool isDebugBuild { get { return false; } }
     }
 
     public static class Gizmos
@@ -91,6 +64,5 @@ namespace UnityEngine
         public static Color color { get; set; }
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
         public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 }

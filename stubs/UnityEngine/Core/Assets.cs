@@ -1,5 +1,5 @@
-// Stand-ins for Unity's asset types. Art is blank here: a Sprite, Texture, AudioClip, Material,
-// Mesh or Font only carries its name and the values scripts set on it. TextAsset holds the text of
+// Stand-ins for Unity's asset types. Art is blank here: a Sprite, Texture, AudioClip, Material or
+// Mesh only carries its name and the values scripts set on it. TextAsset holds the text of
 // a file under Assets/Resources.
 using System.Collections.Generic;
 
@@ -24,11 +24,6 @@ namespace UnityEngine
         public Texture2D texture { get; set; } = new Texture2D();
         public Rect rect { get { return new Rect(0, 0, texture.width, texture.height); } }
         public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(1, 1, 0)); } }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { texture = texture, name = texture != null ? texture.name : "" };
-        }
     }
 
     public class AudioClip : Object
@@ -47,9 +42,6 @@ namespace UnityEngine
         public Color color = Color.white;
         public Texture mainTexture;
         public Shader shader;
-        public Vector2 mainTextureOffset;
-        public Vector2 mainTextureScale = Vector2.one;
-        public int renderQueue;
 
         public Material() { }
         public Material(Shader shader) { this.shader = shader; }
@@ -66,31 +58,18 @@ namespace UnityEngine
         public void SetInt(string property, int value) { properties[property] = value; }
         public void SetColor(string property, Color value) { properties[property] = value; if (property == "_Color") color = value; }
         public Color GetColor(string property) { return properties.TryGetValue(property, out object v) ? (Color)v : color; }
-        public void SetTexture(string property, Texture value) { properties[property] = value; if (property == "_MainTex") mainTexture = value; }
-        public Texture GetTexture(string property) { return properties.TryGetValue(property, out object v) ? (Texture)v : mainTexture; }
-        public void SetTextureOffset(string property, Vector2 value) { mainTextureOffset = value; }
-        public void SetVector(string property, Vector4 value) { properties[property] = value; }
-        public bool HasProperty(string property) { return true; }
-        public void EnableKeyword(string keyword) { }
-        public void DisableKeyword(string keyword) { }
     }
 
     public class Mesh : Object
     {
-        public Vector3[] vertices = new Vector3[0];
-        public int[] triangles = new int[0];
-        public int subMeshCount = 1;
         public void CombineMeshes(CombineInstance[] combine) { }
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) { }
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices) { }
-        public void RecalculateBounds() { }
-        public void RecalculateNormals() { }
     }
 
     public struct CombineInstance
     {
         public Mesh mesh;
-        public int subMeshIndex;
         public Matrix4x4 transform;
     }
 
@@ -98,8 +77,6 @@ namespace UnityEngine
     {
         public static Matrix4x4 identity { get { return new Matrix4x4(); } }
     }
-
-    public class Font : Object { }
 
     public class TextAsset : Object
     {
@@ -114,6 +91,4 @@ namespace UnityEngine
     {
         public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
     }
-
-    public class RuntimeAnimatorController : Object { }
 }

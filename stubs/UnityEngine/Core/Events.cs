@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Events: UnityEvent with runtime listeners and the persistent calls that
-// the editor's wiring stores (here: listed in the scene and prefab descriptions, DESIGN.md).
+// the editor's wiring stores (here: listed in the scene and prefab descriptions, see SceneBuilder.cs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -57,8 +57,6 @@ namespace UnityEngine.Events
     {
         [SerializeField] internal List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
-        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
-        public string GetPersistentMethodName(int index) { return m_PersistentCalls[index].methodName; }
         public virtual void RemoveAllListeners() { }
 
         protected void InvokePersistent(params object[] args)

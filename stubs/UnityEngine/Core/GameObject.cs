@@ -158,17 +158,5 @@ namespace UnityEngine
             }
             return Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
-        }
     }
 }

@@ -15,18 +15,5 @@ namespace UnityEngine
             int i = System.Array.IndexOf(names, layerName);
             return layerName == "" ? -1 : i;
         }
-
-        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0) mask |= 1 << l;
-            }
-            return mask;
-        }
     }
 }

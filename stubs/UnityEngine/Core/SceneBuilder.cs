@@ -1,9 +1,18 @@
-// Reads the scene and prefab descriptions (DESIGN.md): objects are built inactive with their
+// Reads the scene and prefab descriptions: objects are built inactive with their
 // components, then every component's fields are filled from the description, with blank
 // placeholders for art that the description leaves out, then the roots are activated in file
 // order. "@path" names an object inside the same description; another string in a field of an
 // object type names an asset under Assets/. A component given as a JSON array adds one component
 // per entry. The game's own scripts are not art: a field of such a type left out stays null.
+// The format: a scene, Assets/Scenes/<name>.json, is { "<root object>": <object>, ... }; a prefab,
+// Assets/<path>.prefab.json, is one <object>; an <object> is
+//   { "<Component type>": { "<field>": value, ... }, ..., "children": { "<name>": <object>, ... } }
+// with "GameObject": { "active", "tag", "layer" } for the object itself. Values are as JsonUtility
+// writes them (a field may be named without its m_ prefix); an asset is named by its path under
+// Assets/ without extension; "@path" is a path from the scene's roots or below the prefab's root
+// ("@" alone: the prefab's root). A UnityEvent field lists its persistent calls:
+//   [{ "target": "<object path>", "component": "<type>", "method": "<name>", "argument": <value> }]
+// ("component" defaults to GameObject; without "argument" the method gets the event's argument).
 using System;
 using System.Collections;
 using System.Collections.Generic;

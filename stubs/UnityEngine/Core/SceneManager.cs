@@ -15,9 +15,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get { return 0; } }
-        public bool isLoaded { get { return name != null; } }
-        public bool IsValid() { return name != null; }
     }
 
     public static class SceneManager
@@ -66,7 +63,6 @@ namespace UnityEngine.SceneManagement
             foreach (GameObject go in Engine.SceneObjects().Where(g => g.transform.parent == null && !g.keptOnLoad).ToArray())
                 Engine.DestroyNow(go);
             active = new Scene { name = sceneName };
-            Time.LevelLoaded();
             SceneBuilder.BuildScene(File.ReadAllText(path));
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }
@@ -97,8 +93,6 @@ namespace UnityEngine
         }
 
         public static void UnloadAsset(Object assetToUnload) { }
-
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
 
         /// <summary>An asset under Assets/ by its path without extension, as scene data names it.</summary>
         internal static Object LoadAsset(string path, Type type)

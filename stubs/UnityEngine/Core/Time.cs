@@ -8,12 +8,9 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        static float levelLoadTime;
 
         internal static void Advance(float dt)
         {
@@ -25,11 +22,9 @@ namespace UnityEngine
             realtimeSinceStartup += dt;
         }
 
-        internal static void LevelLoaded() { levelLoadTime = time; }
-
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0;
+            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0;
             timeScale = 1f;
             frameCount = 0;
         }

@@ -16,7 +16,6 @@ namespace UnityEngine
         public Vector3 localPosition = Vector3.zero;
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
-        public bool hasChanged { get; set; }
 
         public Transform parent
         {
@@ -64,8 +63,6 @@ namespace UnityEngine
         static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-        public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -99,12 +96,6 @@ namespace UnityEngine
             localPosition = source.localPosition;
             localRotation = source.localRotation;
             localScale = source.localScale;
-        }
-
-        public void SetPositionAndRotation(Vector3 pos, Quaternion rot)
-        {
-            position = pos;
-            rotation = rot;
         }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
@@ -142,13 +133,6 @@ namespace UnityEngine
             else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
         }
 
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-
         public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
         public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
         public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
@@ -173,8 +157,6 @@ namespace UnityEngine
             return t;
         }
 
-        public Transform FindChild(string path) { return Find(path); }
-
         public Transform GetChild(int index) { return children[index]; }
 
         public int GetSiblingIndex() { return parentValue == null ? 0 : parentValue.children.IndexOf(this); }
@@ -187,18 +169,6 @@ namespace UnityEngine
         }
 
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
-        public void DetachChildren()
-        {
-            foreach (Transform c in children.ToArray()) c.SetParent(null);
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true;
-            return false;
-        }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
@@ -210,24 +180,8 @@ namespace UnityEngine
         public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 offsetMin;
-        public Vector2 offsetMax;
-
-        public Vector3 anchoredPosition3D
-        {
-            get { return new Vector3(anchoredPosition.x, anchoredPosition.y, localPosition.z); }
-            set { anchoredPosition = new Vector2(value.x, value.y); }
-        }
 
         public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
-
-        public enum Axis { Horizontal, Vertical }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) sizeDelta.x = size;
-            else sizeDelta.y = size;
-        }
 
         internal override void CopyLocal(Transform source)
         {

@@ -91,8 +91,6 @@ namespace UnityEngine
         }
 
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public bool applyRootMotion { get; set; }
 
         Dictionary<string, float> Values
         {
@@ -102,11 +100,7 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { Values[name] = value; }
         public void SetFloat(string name, float value) { Values[name] = value; }
         public void SetBool(string name, bool value) { Values[name] = value ? 1f : 0f; }
-        public void SetTrigger(string name) { Values[name] = 1f; triggers.Add(name); }
-        public void ResetTrigger(string name) { Values[name] = 0f; }
-        public int GetInteger(string name) { return (int)GetFloat(name); }
         public float GetFloat(string name) { return Values.TryGetValue(name, out float v) ? v : 0f; }
-        public bool GetBool(string name) { return GetFloat(name) != 0f; }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {

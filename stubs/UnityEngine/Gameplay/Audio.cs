@@ -26,7 +26,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public void Stop() { }
         public void Pause() { }
-        public void UnPause() { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }

@@ -24,8 +24,6 @@ namespace UnityEngine
         public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
         public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
         public float depth { get { return m_Depth; } set { m_Depth = value; } }
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
         public float aspect { get { return Screen.width / (float)Screen.height; } }
 
         // Half the view's height and width at distance 1 (perspective) or in world units (orthographic).
@@ -64,17 +62,5 @@ namespace UnityEngine
         {
             return ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
         }
-
-        public Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z); }
-
-        public Vector3 ViewportToScreenPoint(Vector3 position) { return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z); }
-
-        public Ray ViewportPointToRay(Vector3 position)
-        {
-            Vector3 near = ViewportToWorldPoint(new Vector3(position.x, position.y, m_NearClipPlane));
-            return new Ray(near, m_Orthographic ? transform.forward : near - transform.position);
-        }
-
-        public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
     }
 }

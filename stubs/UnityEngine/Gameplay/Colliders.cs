@@ -254,7 +254,6 @@ namespace UnityEngine
         }
 
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
         public float mass { get { return m_Mass; } set { m_Mass = value; } }
         public float drag { get { return m_Drag; } set { m_Drag = value; } }
         public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
@@ -262,9 +261,6 @@ namespace UnityEngine
         public RigidbodyConstraints constraints { get { return m_Constraints; } set { m_Constraints = value; } }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {

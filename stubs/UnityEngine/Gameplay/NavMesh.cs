@@ -32,7 +32,6 @@ namespace UnityEngine.AI
         public bool updateRotation { get; set; } = true;
         public bool isStopped { get; set; }
         public bool hasPath { get; private set; }
-        public bool pathPending { get { return false; } }
         public Vector3 destination { get; set; }
         public Vector3 velocity { get; private set; }
 
@@ -63,13 +62,6 @@ namespace UnityEngine.AI
         {
             hasPath = false;
             velocity = Vector3.zero;
-        }
-
-        public bool Warp(Vector3 newPosition)
-        {
-            transform.position = newPosition;
-            ResetPath();
-            return true;
         }
 
         internal override void OnEngineDisable() { ResetPath(); }

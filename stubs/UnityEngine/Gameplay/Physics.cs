@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Physics and RaycastHit: ray, line, sphere and capsule casts and sphere
-// overlaps against the enabled colliders of active objects on the asked layers (triggers included,
+// Stand-in for UnityEngine.Physics and RaycastHit: ray, line, sphere and capsule casts against
+// the enabled colliders of active objects on the asked layers (triggers included,
 // as Physics.queriesHitTriggers is on by default), and the trigger messages. Before each frame's
 // Update it moves the rigidbodies, then sends OnTriggerEnter / OnTriggerExit(Collider other) to the
 // scripts of both colliders' objects (and of their Rigidbody's object) when a trigger collider and
@@ -116,15 +116,6 @@ namespace UnityEngine
         public static RaycastHit[] CapsuleCastAll(Vector3 point1, Vector3 point2, float radius, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
         {
             return Cast(point1, point2, radius, direction, maxDistance, layerMask, q, true);
-        }
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-        {
-            return Colliders(layerMask, q).Where(c =>
-            {
-                Shape s = c.WorldShape();
-                return (s.Core(position) - position).magnitude <= s.r + radius;
-            }).ToArray();
         }
 
         static bool First(RaycastHit[] hits, out RaycastHit hit)

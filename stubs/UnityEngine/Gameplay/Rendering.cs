@@ -18,10 +18,8 @@ namespace UnityEngine
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
-        public string sortingLayerName { get; set; } = "Default";
         public int lightmapIndex { get; set; } = -1;
         public Vector4 lightmapScaleOffset { get; set; } = new Vector4(1, 1, 0, 0);
-        public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 
         public Material[] sharedMaterials
@@ -72,11 +70,7 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         [SerializeField] Vector3[] m_Positions = new Vector3[0];
-        public bool useWorldSpace = true;
-        public float startWidth = 1f;
-        public float endWidth = 1f;
         public Color startColor = Color.white;
-        public Color endColor = Color.white;
 
         public int positionCount
         {
@@ -85,13 +79,11 @@ namespace UnityEngine
         }
 
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-        public Vector3 GetPosition(int index) { return m_Positions[index]; }
     }
 
     public class TrailRenderer : Renderer
     {
         public float time = 5f;
-        public bool emitting = true;
         public void Clear() { }
     }
 
@@ -103,11 +95,7 @@ namespace UnityEngine
             public float duration = 5f;
             public bool loop = true;
             public bool playOnAwake = true;
-            public float startLifetime = 5f;
-            public float startSpeed = 5f;
-            public float startSize = 1f;
             public Color startColor = Color.white;
-            public float simulationSpeed = 1f;
         }
 
         [SerializeField] MainModule m_Main = new MainModule();
@@ -134,7 +122,6 @@ namespace UnityEngine
     {
         public LightType type = LightType.Directional;
         public Color color = Color.white;
-        public float intensity = 1f;
         public float range = 10f;
     }
 
@@ -147,11 +134,9 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public AnimationClip clip;
-        public bool playAutomatically = true;
         string playingName;
 
         public bool isPlaying { get { return playingName != null && isActiveAndEnabled; } }
-        public bool IsPlaying(string name) { return isPlaying && playingName == name; }
         public bool Play() { playingName = clip != null ? clip.name : ""; return true; }
         public bool Play(string animation) { playingName = animation; return true; }
         public void CrossFade(string animation) { Play(animation); }

@@ -60,8 +60,5 @@ namespace UnityEngine.UI
 
     public class GraphicRaycaster : UIBehaviour
     {
-        [SerializeField] bool m_IgnoreReversedGraphics = true;
-
-        public bool ignoreReversedGraphics { get { return m_IgnoreReversedGraphics; } set { m_IgnoreReversedGraphics = value; } }
     }
 }
