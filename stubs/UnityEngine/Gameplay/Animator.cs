@@ -11,9 +11,9 @@
 // - states: the first is the default state, entered on the first update after the Animator becomes
 //   active. length is in seconds (default 1); loop only shows in AnimatorStateInfo.loop.
 // - enter: conditions "name=value" joined by commas, all of which must hold (bools as true/false or
-//   1/0; a bare "name" means true or a set trigger). Checked on every update from any state, like Any
+//   1/0; a bare "name" means true). Checked on every update from any state, like Any
 //   State transitions without a transition to self: the first listed state, other than the current
-//   one, whose conditions all hold is entered, and the triggers it used are reset. A state without
+//   one, whose conditions all hold is entered. A state without
 //   enter is reached only as the default, by next or by Play.
 // - next: when the state's normalizedTime reaches 1 it moves there (an exit-time transition).
 // - normalizedTime = time in the state / length, running past 1 (the integer part counts the loops).
@@ -75,7 +75,6 @@ namespace UnityEngine
         [SerializeField] AnimatorParameterEntry[] m_Parameters = new AnimatorParameterEntry[0];
         [SerializeField] float m_Speed = 1f;
         Dictionary<string, float> values;
-        readonly HashSet<string> triggers = new HashSet<string>();
         Dictionary<int, StateMachineBehaviour[]> instances;
         int current = -1;
         float time;
@@ -192,18 +191,15 @@ namespace UnityEngine
 
         void Tick(float dt)
         {
-            int target = pending, entered = -1;
+            int target = pending;
             float at = pendingTime;
             pending = -1;
-            if (target < 0) target = entered = Entered();
+            if (target < 0) target = Entered();
             if (target < 0 && current < 0) target = 0;
             if (target < 0 && current >= 0 && m_States[current].next != "" && Info(current, time).normalizedTime >= 1f)
                 target = Array.FindIndex(m_States, s => s.name == m_States[current].next);
             if (target >= 0)
             {
-                if (entered >= 0)
-                    foreach (var c in Conditions(m_States[entered]))
-                        if (triggers.Remove(c.Key)) Values[c.Key] = 0f;
                 if (current >= 0)
                     foreach (StateMachineBehaviour b in Behaviours(current)) b.OnStateExit(this, Info(current, time), 0);
                 current = target;
@@ -230,7 +226,6 @@ namespace UnityEngine
             current = pending = -1;
             time = 0f;
             values = null;
-            triggers.Clear();
         }
     }
 }
