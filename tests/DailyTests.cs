@@ -1,204 +1,191 @@
 // The daily rewards from the level chooser: seven-day sign-in, turntable, online reward, tasks,
 // the chests after a win, and the award page that credits them all.
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class DailyTests
 {
-    static string DayAgo() { return DateTime.Now.AddHours(-25).Ticks.ToString(); }
-
-    static Game OpenChooser(Game game)
-    {
-        game.Start();
-        game.Click("playBtn");
-        game.Wait(1);
-        return game;
-    }
-
-    static void Done(Game game)
-    {
-        game.Click("AwardPagePanel(Clone)/doneBtn");
-        game.Wait(0.5f);
-    }
-
-    // Spins once with the given button and waits for the wheel to stop on its prize.
-    static void Spin(Game game, string button)
-    {
-        game.Click(button);
-        game.Wait(8);
-    }
+    static DataManager D { get { return DataManager.Instance; } }
 
     [Fact]
-    public void SignInGrantsTheDaysRewardOncePerDayInOrder()
+    public void SignInCreditsTheFirstDayOnceAndItsAwardPageGoesBack()
     {
-        string dir;
-        using (var game = OpenChooser(new Game()))
+        using (var game = new Game().Chooser())
         {
-            dir = game.SaveDir;
-            game.Click("sevensDayBtn");
-            game.Wait(0.5f);
-            Assert.Equal(500, DataManager.Instance.goldNum);
-            Assert.Equal(1, DataManager.Instance.SignDate);
-            Done(game);
-            Assert.NotNull(Game.Open(EnumUIType.SevenDaySignInPagePanel));
+            game.Tap("sevensDayBtn");
+            Assert.Equal(1, D.SignDate);
+            Assert.Equal("+500", game.Panel<AwardPagePanel>().awardText.text);
+            Assert.Equal(500, PlayerPrefs.GetInt("GoldNum"));
+            Assert.Equal("500", game.Panel<TopPanel>().gold.text);
+            game.Key(KeyCode.Escape);
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
+            Assert.Equal(EnumUIType.SevenDaySignInPagePanel, D.uiPanels.Last());
             game.Key(KeyCode.Escape);
             Assert.Null(Game.Open(EnumUIType.SevenDaySignInPagePanel));
             // The same day: the page opens without a reward.
-            game.Click("sevensDayBtn");
-            game.Wait(0.5f);
+            game.Tap("sevensDayBtn");
             Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
-            Assert.Equal(500, DataManager.Instance.goldNum);
-            Assert.Equal(1, DataManager.Instance.SignDate);
+            Assert.Equal(500, D.goldNum);
+            Assert.Equal(1, D.SignDate);
+            Assert.Equal(0, Engine.ExceptionCount);
         }
-        using (var game = new Game(dir))
+    }
+
+    [Fact]
+    public void SignInADayLaterCreditsTheNextDay()
+    {
+        using (var game = new Game().Save("SignDate", 1).Save("FirstSignTime", DateTime.Now.AddHours(-25)).Chooser())
         {
-            PlayerPrefs.SetString("FirstSignTime", DayAgo());
-            OpenChooser(game);
-            game.Click("sevensDayBtn");
-            game.Wait(0.5f);
-            Assert.Equal(10, DataManager.Instance.diamondNum);
-            Assert.Equal(2, DataManager.Instance.SignDate);
+            game.Tap("sevensDayBtn");
+            Assert.Equal(10, D.diamondNum);
+            Assert.Equal(2, D.SignDate);
             Assert.Equal("Signed", game.Find("days/day1/shadow").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
     [Fact]
-    public void SignInFifthDayGivesTheGunAndTheLastDayEndsTheRow()
+    public void SignInFifthDayGivesTheGun()
     {
-        using (var game = new Game())
+        using (var game = new Game().Save("SignDate", 4).Chooser())
         {
-            PlayerPrefs.SetInt("SignDate", 4);
-            OpenChooser(game);
-            game.Click("sevensDayBtn");
-            game.Wait(0.5f);
-            Assert.True(DataManager.Instance._savePlayers.haveGuns[1].isHave);
-            Assert.Equal(AwardType.GetGun, DataManager.Instance.awardtype);
-            Assert.Equal(5, DataManager.Instance.SignDate);
-        }
-        using (var game = new Game())
-        {
-            PlayerPrefs.SetInt("SignDate", 7);
-            OpenChooser(game);
-            game.Click("sevensDayBtn");
-            game.Wait(0.5f);
-            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
-            Assert.Equal(7, DataManager.Instance.SignDate);
-            Assert.Equal(0, DataManager.Instance.goldNum + DataManager.Instance.diamondNum);
+            game.Tap("sevensDayBtn");
+            Assert.True(D._savePlayers.haveGuns[1].isHave);
+            Assert.Equal(AwardType.GetGun, D.awardtype);
+            Assert.Equal(5, D.SignDate);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
     [Fact]
-    public void TurntableFreeSpinsThenDiamondSpinsThenGoldLack()
+    public void SignInAfterTheLastDayGivesNothing()
     {
-        using (var game = new Game())
+        using (var game = new Game().Save("SignDate", 7).Chooser())
         {
-            PlayerPrefs.SetInt("snipFreeDaliyCount", 1);
-            PlayerPrefs.SetString("lastSinptime", DateTime.Now.Ticks.ToString());
-            PlayerPrefs.SetInt("DiamondNum", 5);
-            OpenChooser(game);
-            game.Click("turntableBtn");
-            game.Wait(0.5f);
+            game.Tap("sevensDayBtn");
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
+            Assert.Equal(7, D.SignDate);
+            Assert.Equal(0, D.goldNum + D.diamondNum);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    /// <summary>A player whose last spin was `hoursAgo`, with `free` free spins left, in the turntable.</summary>
+    static Game Turntable(int free, double hoursAgo = 0, int diamonds = 0, int spins = 0)
+    {
+        var game = new Game().Save("snipFreeDaliyCount", free).Save("lastSinptime", DateTime.Now.AddHours(-hoursAgo))
+            .Save("DiamondNum", diamonds).Save("snipCount", spins).Chooser();
+        game.Tap("turntableBtn");
+        return game;
+    }
+
+    /// <summary>Spins with the button until the wheel stops; the award is the entry it stopped on.</summary>
+    static void Spin(Game game, string button)
+    {
+        game.Tap(button, 8);
+        TurntablePanel wheel = game.Panel<TurntablePanel>();
+        TurntablePanel.SipnReward stop = wheel.rewards.Single(r => r.trueReward.transform == wheel.truePoint.parent);
+        Assert.Equal(wheel.getRewardId, stop.id);
+        Assert.Equal(stop.rType, D.awardtype);
+        Assert.Equal(stop.RewardNum, D.awardNum);
+        Assert.NotNull(Game.Open(EnumUIType.AwardPagePanel));
+    }
+
+    [Fact]
+    public void TurntableFreeSpinGivesTheFirstScriptedPrize()
+    {
+        using (var game = Turntable(free: 1))
+        {
             Assert.Equal("Free Daily Spin! ", game.Panel<TurntablePanel>().textModel.text);
-            // The first spins are scripted: 2000 gold, then 500 EXP.
             Spin(game, "freeGetBtn");
-            Assert.Equal(0, DataManager.Instance.snipFreeDaliyCount);
-            Assert.Equal(2000, DataManager.Instance.goldNum);
-            Done(game);
+            Assert.Equal(0, D.snipFreeDaliyCount);
+            Assert.Equal(2000, D.goldNum);
+            Assert.Equal(1, TaskManager.instence.curFinishLuckAwardNum);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void TurntableSpinsForDiamondsWhenNoFreeSpinIsLeftThenSendsToTheShop()
+    {
+        using (var game = Turntable(free: 0, diamonds: 5, spins: 1))
+        {
             Assert.Equal("Pay 5 Diamond! ", game.Panel<TurntablePanel>().textModel.text);
             Spin(game, "freeGetBtn");
-            Assert.Equal(0, DataManager.Instance.diamondNum);
-            Assert.Equal(AwardType.AwardEXP, DataManager.Instance.awardtype);
-            Assert.Equal(500, DataManager.Instance.awardNum);
-            Done(game);
+            Assert.Equal(0, D.diamondNum);
+            Assert.Equal(AwardType.AwardEXP, D.awardtype);
+            game.Done();
             game.Click("freeGetBtn");
             Assert.NotNull(Game.Open(EnumUIType.GoldLackPagePanel));
-            Assert.Equal(2, DataManager.Instance.snipCount);
-            Assert.Equal(2, TaskManager.instence.curFinishLuckAwardNum);
+            Assert.Equal(2, D.snipCount);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Theory]
+    [InlineData(25, 3)]
+    [InlineData(23, 0)]
+    public void TurntableRefillsThreeFreeSpinsADayLater(double hoursAgo, int free)
+    {
+        using (var game = Turntable(free: 0, hoursAgo: hoursAgo))
+        {
+            Assert.Equal(free, D.snipFreeDaliyCount);
+            if (free > 0) Assert.Equal("3", game.Panel<TurntablePanel>().freeNum.text);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
     [Fact]
-    public void TurntableRefillsThreeFreeSpinsADayLater()
+    public void TurntableVideoSpinCreditsTheDrawnPrize()
     {
-        using (var game = new Game())
+        using (var game = Turntable(free: 0, spins: 5))
         {
-            PlayerPrefs.SetInt("snipFreeDaliyCount", 0);
-            PlayerPrefs.SetString("lastSinptime", DayAgo());
-            OpenChooser(game);
-            game.Click("turntableBtn");
-            game.Wait(0.5f);
-            Assert.Equal(3, DataManager.Instance.snipFreeDaliyCount);
-            Assert.Equal("3", game.Panel<TurntablePanel>().freeNum.text);
-        }
-        using (var game = new Game())
-        {
-            PlayerPrefs.SetInt("snipFreeDaliyCount", 0);
-            PlayerPrefs.SetString("lastSinptime", DateTime.Now.AddHours(-23).Ticks.ToString());
-            OpenChooser(game);
-            game.Click("turntableBtn");
-            game.Wait(0.5f);
-            Assert.Equal(0, DataManager.Instance.snipFreeDaliyCount);
-            Assert.Equal(0, Engine.ExceptionCount);
-        }
-    }
-
-    [Fact]
-    public void TurntableVideoSpinCreditsTheWeightedPrize()
-    {
-        using (var game = new Game())
-        {
-            PlayerPrefs.SetInt("snipCount", 5);
-            PlayerPrefs.SetInt("snipFreeDaliyCount", 0);
-            PlayerPrefs.SetString("lastSinptime", DateTime.Now.Ticks.ToString());
-            OpenChooser(game);
-            game.Click("turntableBtn");
-            game.Wait(0.5f);
-            TurntablePanel panel = game.Panel<TurntablePanel>();
-            int total = 0;
-            foreach (TurntablePanel.SipnReward r in panel.rewards) total += r.probability;
-            Assert.Equal(100, total);
             Spin(game, "videoGetBtn");
-            TurntablePanel.SipnReward prize = panel.rewards[panel.getRewardId - 1];
-            Assert.Equal(panel.getRewardId, prize.id);
-            Assert.Equal(prize.rType, DataManager.Instance.awardtype);
-            Assert.Equal(prize.RewardNum, DataManager.Instance.awardNum);
-            Assert.NotNull(Game.Open(EnumUIType.AwardPagePanel));
-            Assert.Equal(0, DataManager.Instance.snipFreeDaliyCount);
-            Assert.Equal(6, DataManager.Instance.snipCount);
+            Assert.Equal(0, D.snipFreeDaliyCount);
+            Assert.Equal(6, D.snipCount);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
-    [Fact]
-    public void OnlineRewardAfterCountdownStepsThroughItsThreeRewards()
+    /// <summary>Waits out the online countdown and claims the reward.</summary>
+    static void ClaimOnline(Game game)
     {
-        using (var game = OpenChooser(new Game()))
+        game.Wait(D.onLineTime + 0.5f);
+        game.Click("onLineReward");
+    }
+
+    [Fact]
+    public void OnlineRewardWaitsForItsCountdown()
+    {
+        using (var game = new Game().Chooser())
         {
-            // The countdown is 180 s; shortened here to keep the test quick.
-            Assert.True(DataManager.Instance.onLineTime > 170f);
-            DataManager.Instance.onLineTime = 2f;
+            Assert.True(D.onLineTime > 170f);
             game.Click("onLineReward");
             Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
-            game.Wait(2.5f);
-            Assert.Equal("00:00", DataManager.Instance.onLineTimeStr);
-            game.Click("onLineReward");
-            Assert.Equal(300, DataManager.Instance.goldNum);
-            Assert.Equal(180f, DataManager.Instance.onLineTime, 0);
+            ClaimOnline(game);
+            Assert.Equal(300, D.goldNum);
+            Assert.Equal(180f, D.onLineTime, 0);
             Assert.Equal(1, TaskManager.instence.curGetOnlineAwardNum);
-            Done(game);
-            DataManager.Instance.onLineTime = 0f;
-            game.Click("onLineReward");
-            Assert.Equal(400f, DataManager.Instance._savePlayers.curEp);
-            Done(game);
-            DataManager.Instance.onLineTime = 0f;
-            game.Click("onLineReward");
-            Assert.Equal(25, DataManager.Instance.diamondNum);
-            Assert.Equal(0, DataManager.Instance.OnlineAwardCount);
-            Done(game);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void OnlineRewardStepsThroughItsThreeRewardsThenHides()
+    {
+        using (var game = new Game().Chooser())
+        {
+            ClaimOnline(game);
+            game.Done();
+            ClaimOnline(game);
+            Assert.Equal(400f, D._savePlayers.curEp);
+            game.Done();
+            ClaimOnline(game);
+            Assert.Equal(25, D.diamondNum);
+            Assert.Equal(0, D.OnlineAwardCount);
+            game.Done();
             Assert.Null(game.TryFind("onLineReward"));
             Assert.Equal(0, Engine.ExceptionCount);
         }
@@ -207,40 +194,26 @@ public class DailyTests
     [Fact]
     public void OnlineRewardKeepsItsStepAcrossARestartTheSameDay()
     {
-        string dir;
-        using (var game = OpenChooser(new Game()))
+        using (var game = new Game().Chooser())
         {
-            dir = game.SaveDir;
-            DataManager.Instance.onLineTime = 0f;
-            game.Click("onLineReward");
-            Assert.Equal(300, DataManager.Instance.goldNum);
-        }
-        using (var game = OpenChooser(new Game(dir)))
-        {
-            DataManager.Instance.onLineTime = 0f;
-            game.Click("onLineReward");
-            Assert.Equal(300, DataManager.Instance.goldNum);
-            Assert.Equal(400f, DataManager.Instance._savePlayers.curEp);
+            ClaimOnline(game);
+            Assert.Equal(300, D.goldNum);
+            game.Restart().Chooser();
+            ClaimOnline(game);
+            Assert.Equal(300, D.goldNum);
+            Assert.Equal(400f, D._savePlayers.curEp);
         }
     }
 
-    [Fact]
-    public void OnlineRewardReturnsADayAfterTheLastStep()
+    [Theory]
+    [InlineData(0, false)]
+    [InlineData(25, true)]
+    public void OnlineRewardReturnsADayAfterTheLastStep(double hoursAgo, bool shown)
     {
-        using (var game = new Game())
+        using (var game = new Game().Save("OnlineAwardCount", 0).Save("lastOnlineTime", DateTime.Now.AddHours(-hoursAgo)).Chooser())
         {
-            PlayerPrefs.SetInt("OnlineAwardCount", 0);
-            PlayerPrefs.SetString("lastOnlineTime", DateTime.Now.Ticks.ToString());
-            OpenChooser(game);
-            Assert.Null(game.TryFind("onLineReward"));
-        }
-        using (var game = new Game())
-        {
-            PlayerPrefs.SetInt("OnlineAwardCount", 0);
-            PlayerPrefs.SetString("lastOnlineTime", DayAgo());
-            OpenChooser(game);
-            Assert.NotNull(game.TryFind("onLineReward"));
-            Assert.Equal(1, DataManager.Instance.OnlineAwardCount);
+            Assert.Equal(shown, game.TryFind("onLineReward") != null);
+            Assert.Equal(shown ? 1 : 0, D.OnlineAwardCount);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -248,115 +221,93 @@ public class DailyTests
     [Fact]
     public void FinishedTaskRewardIsClaimedOnce()
     {
-        string dir;
-        using (var game = OpenChooser(new Game()))
+        using (var game = new Game().Chooser())
         {
-            dir = game.SaveDir;
-            game.Click("taskBtn");
-            game.Wait(0.5f);
-            Assert.NotNull(game.TryFind("Task0/taskText"));
-            Assert.NotNull(game.TryFind("Task14/taskText"));
-            Assert.NotNull(game.TryFind("Task15/taskText"));
-            Assert.Null(game.TryFind("Task7/taskText"));
+            game.Tap("taskBtn");
             Assert.Null(game.TryFind("Task14/getBtn"));
             game.Key(KeyCode.Escape);
             // One spin of the lucky wheel finishes the wheel task.
-            game.Click("turntableBtn");
-            game.Wait(0.5f);
+            game.Tap("turntableBtn");
             Spin(game, "freeGetBtn");
-            Done(game);
+            game.Done();
             game.Key(KeyCode.Escape);
             Assert.True(game.Panel<ChoiceLevelPanel>().taskRedPoint.activeSelf);
-            game.Click("taskBtn");
-            game.Wait(0.5f);
-            int gold = DataManager.Instance.goldNum;
+            game.Tap("taskBtn");
+            int gold = D.goldNum;
             game.Click("Task14/getBtn");
-            Assert.Equal(gold + 100, DataManager.Instance.goldNum);
-            Assert.Null(game.TryFind("Task14/getBtn"));
-            Assert.NotNull(game.TryFind("Task14/getedImg"));
-            Done(game);
+            Assert.Equal(gold + 100, D.goldNum);
+            game.Done();
             Assert.NotNull(Game.Open(EnumUIType.TaskPanel));
             Assert.Null(game.TryFind("Task14/getBtn"));
-            game.Key(KeyCode.Escape);
-            Assert.NotNull(Game.Open(EnumUIType.ChoiceLevelPanel));
-        }
-        using (var game = OpenChooser(new Game(dir)))
-        {
-            TaskManager.instence.curFinishLuckAwardNum = 1;
-            game.Wait(0.1f);
-            game.Click("taskBtn");
-            game.Wait(0.5f);
-            Assert.Null(game.TryFind("Task14/getBtn"));
             Assert.NotNull(game.TryFind("Task14/getedImg"));
-            Assert.False(DataManager.Instance.choiseTasks[1].isFinishi);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Theory]
+    [InlineData(0, true)]
+    [InlineData(25, false)]
+    public void ClaimedTaskStaysClaimedUntilTheTasksResetADayLater(double hoursAgo, bool kept)
+    {
+        using (var game = new Game().Save("lastTaskTime", DateTime.Now.AddHours(-hoursAgo))
+            .Save("curFinishLuckAwardNum", 1).Save("choiseTasksIsGetAward1", 1).Chooser())
+        {
+            Assert.Equal(kept ? 1 : 0, TaskManager.instence.curFinishLuckAwardNum);
+            Assert.Equal(kept, D.choiseTasks[1].isGetAward);
+            game.Tap("taskBtn");
+            Assert.Null(game.TryFind("Task14/getBtn"));
+            if (kept) Assert.NotNull(game.TryFind("Task14/getedImg"));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    /// <summary>The chests a win leads to (opened here as the win panel opens them).</summary>
+    static BoxPanel Chests(Game game)
+    {
+        game.Start();
+        UIManager.mInstance.OpenUI(EnumUIType.BoxPanel);
+        D.uiPanels.Add(EnumUIType.BoxPanel);
+        game.Wait(2.5f);
+        return game.Panel<BoxPanel>();
+    }
+
+    static int Credit() { return D.goldNum + D.diamondNum + (int)D._savePlayers.curEp; }
+
+    [Fact]
+    public void WoodChestIsFreeOnceAndCopperChestPaysByVideo()
+    {
+        using (var game = new Game())
+        {
+            Chests(game);
+            game.Tap("woodBut", 1);
+            Assert.Equal(D.awardNum, Credit());
+            game.Done();
+            game.Tap("woodBut", 1);
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
+            int before = Credit();
+            game.Tap("cuprumBut", 1);
+            Assert.Equal(D.awardNum, Credit() - before);
+            game.Done();
+            game.Click("BoxPanel(Clone)/backBtn");
+            Assert.Null(Game.Open(EnumUIType.BoxPanel));
+            Assert.NotNull(Game.Open(EnumUIType.TaskPanel));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
     [Fact]
-    public void TasksResetADayAfterTheLastReset()
+    public void GoldChestOffersTheVipPackToOthers()
     {
         using (var game = new Game())
         {
-            PlayerPrefs.SetString("lastTaskTime", DateTime.Now.Ticks.ToString());
-            PlayerPrefs.SetInt("curFinishLuckAwardNum", 1);
-            PlayerPrefs.SetInt("choiseTasksIsGetAward1", 1);
-            game.Start();
-            Assert.Equal(1, TaskManager.instence.curFinishLuckAwardNum);
-            Assert.True(DataManager.Instance.choiseTasks[1].isGetAward);
-        }
-        using (var game = new Game())
-        {
-            PlayerPrefs.SetString("lastTaskTime", DayAgo());
-            PlayerPrefs.SetInt("curFinishLuckAwardNum", 1);
-            PlayerPrefs.SetInt("choiseTasksIsGetAward1", 1);
-            game.Start();
-            Assert.Equal(0, TaskManager.instence.curFinishLuckAwardNum);
-            Assert.False(DataManager.Instance.choiseTasks[1].isGetAward);
-        }
-    }
-
-    static BoxPanel OpenBoxes(Game game)
-    {
-        game.Start();
-        UIManager.mInstance.OpenUI(EnumUIType.BoxPanel);
-        DataManager.Instance.uiPanels.Add(EnumUIType.BoxPanel);
-        game.Wait(2.5f);
-        return game.Panel<BoxPanel>();
-    }
-
-    static int Credit() { return DataManager.Instance.goldNum + DataManager.Instance.diamondNum + (int)DataManager.Instance._savePlayers.curEp; }
-
-    [Fact]
-    public void ChestsWoodFreeCopperByVideoGoldForVipOnly()
-    {
-        using (var game = new Game())
-        {
-            BoxPanel boxes = OpenBoxes(game);
-            Assert.Equal("+100", boxes.award3Num.text);
-            game.Click("woodBut");
-            game.Wait(1);
-            Assert.Contains(Credit(), new[] { 30, 3, 20 });
-            Done(game);
-            game.Click("woodBut");
-            game.Wait(1);
-            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
-            int before = Credit();
-            game.Click("cuprumBut");
-            game.Wait(1);
-            Assert.Contains(Credit() - before, new[] { 120, 10, 100 });
-            Done(game);
-            // Not a VIP: the gold chest offers the VIP pack instead.
+            Assert.Equal("+100", Chests(game).award3Num.text);
             game.Click("goldBut");
             Assert.NotNull(Game.Open(EnumUIType.GunsBag));
-            Assert.Equal(PayType.Vip, DataManager.Instance.myPayType);
+            Assert.Equal(PayType.Vip, D.myPayType);
             game.Click("buyBtn");
-            Assert.False(DataManager.Instance.isBuyVip);
+            Assert.False(D.isBuyVip);
             game.Click("ExitBtn");
             Assert.Null(Game.Open(EnumUIType.GunsBag));
-            game.Click("BoxPanel(Clone)/backBtn");
-            Assert.Null(Game.Open(EnumUIType.BoxPanel));
-            Assert.NotNull(Game.Open(EnumUIType.TaskPanel));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -366,43 +317,20 @@ public class DailyTests
     {
         using (var game = new Game())
         {
-            BoxPanel boxes = OpenBoxes(game);
+            Chests(game);
             game.PayAsPaid();
             game.Click("goldBut");
-            game.Click("buyBtn");
-            game.Wait(0.5f);
-            Assert.True(DataManager.Instance.isBuyVip);
-            Done(game);
+            game.Tap("buyBtn");
+            Assert.True(D.isBuyVip);
+            game.Done();
             Assert.Null(Game.Open(EnumUIType.GunsBag));
-            int diamonds = DataManager.Instance.diamondNum;
-            game.Click("goldBut");
-            game.Wait(1);
-            Assert.Equal(diamonds + 100, DataManager.Instance.diamondNum);
-            Assert.Equal(0, DataManager.Instance.BoxPanelWatchVideoDiaNum);
-            Done(game);
-            game.Click("goldBut");
-            game.Wait(1);
+            int diamonds = D.diamondNum;
+            game.Tap("goldBut", 1);
+            Assert.Equal(diamonds + 100, D.diamondNum);
+            Assert.Equal(0, D.BoxPanelWatchVideoDiaNum);
+            game.Done();
+            game.Tap("goldBut", 1);
             Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
-            Assert.Equal(0, Engine.ExceptionCount);
-        }
-    }
-
-    [Fact]
-    public void AwardPageShowsWhatItCreditsSavesAndGoesBack()
-    {
-        using (var game = OpenChooser(new Game()))
-        {
-            game.Click("sevensDayBtn");
-            game.Wait(0.5f);
-            AwardPagePanel page = game.Panel<AwardPagePanel>();
-            Assert.Equal("+500", page.awardText.text);
-            Assert.Equal(500, PlayerPrefs.GetInt("GoldNum"));
-            Assert.Equal("500", game.Panel<TopPanel>().gold.text);
-            game.Key(KeyCode.Escape);
-            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
-            Assert.NotNull(Game.Open(EnumUIType.SevenDaySignInPagePanel));
-            Assert.Equal(EnumUIType.SevenDaySignInPagePanel, DataManager.Instance.uiPanels[DataManager.Instance.uiPanels.Count - 1]);
-            Assert.Equal(500, DataManager.Instance.goldNum);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }

@@ -119,6 +119,32 @@ public sealed class Game : IDisposable
         Assert.NotNull(Open(EnumUIType.RelivePanel));
     }
 
+    /// <summary>Stores a value as an earlier session would have (int, float, a time as its ticks, else a string); call before Start.</summary>
+    public Game Save(string key, object value)
+    {
+        if (value is int) PlayerPrefs.SetInt(key, (int)value);
+        else if (value is float) PlayerPrefs.SetFloat(key, (float)value);
+        else PlayerPrefs.SetString(key, value is DateTime ? ((DateTime)value).Ticks.ToString() : value.ToString());
+        return this;
+    }
+
+    /// <summary>Clicks a button and lets the panel it opens settle.</summary>
+    public void Tap(string nameOrPath, float seconds = 0.5f)
+    {
+        Click(nameOrPath);
+        Wait(seconds);
+    }
+
+    /// <summary>Closes the award page with its done button.</summary>
+    public void Done()
+    {
+        Tap("AwardPagePanel(Clone)/doneBtn");
+        Assert.Null(Open(EnumUIType.AwardPagePanel));
+    }
+
+    /// <summary>Quits and starts the game again on the same save folder (not yet started).</summary>
+    public Game Restart() { return new Game(SaveDir); }
+
     /// <summary>The game's plain-class singletons outlive a scene, as in one Unity run; a new player starts without them.</summary>
     static void ResetSingletons()
     {

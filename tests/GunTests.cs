@@ -9,78 +9,85 @@ public class GunTests
 {
     static GunStorePagePanel OpenStore(Game game)
     {
-        game.Click("playBtn");
-        game.Wait(0.5f);
-        game.Click("gunsBtn");
-        game.Wait(0.2f);
+        game.Tap("playBtn");
+        game.Tap("gunsBtn", 0.2f);
         return game.Panel<GunStorePagePanel>();
+    }
+
+    /// <summary>A new player in the gun store on gun `id`, with the hourly discount pinned on AK47 (no gun bought here at full price).</summary>
+    static GunStorePagePanel Store(Game game, int id)
+    {
+        game.Save("disCountGunIndex", 0).Save("LastHoruTime", DateTime.Now).Start();
+        GunStorePagePanel store = OpenStore(game);
+        game.Click("gunGird/Gun" + id);
+        return store;
     }
 
     static DataManager.SaveGunProperty Gun(int id) { return DataManager.Instance._savePlayers.haveGuns[id]; }
 
     [Fact]
-    public void BuyingWithGoldOrDiamondsIsRefusedWhenShortAndKeptAfterRestart()
+    public void GoldGunIsRefusedWhenShortOfGold()
     {
-        string dir;
         using (var game = new Game())
         {
-            dir = game.SaveDir;
-            // The hourly discount gun is AK47 (not one bought here at full price).
-            PlayerPrefs.SetInt("disCountGunIndex", 0);
-            PlayerPrefs.SetString("LastHoruTime", DateTime.Now.Ticks.ToString());
-            game.Start();
-            GunStorePagePanel store = OpenStore(game);
-            game.Click("gunGird/Gun1");
-            int gold = Gun(1).payGold;
+            GunStorePagePanel store = Store(game, 1);
             Assert.Equal("UMP45", store.curGunName.text);
-            Assert.Equal(gold.ToString(), store.price.text);
-
-            DataManager.Instance.goldNum = gold - 1;
+            Assert.Equal(Gun(1).payGold.ToString(), store.price.text);
+            DataManager.Instance.goldNum = Gun(1).payGold - 1;
             game.Click("BuyBtn");
-            Assert.True((Game.Open(EnumUIType.GoldLackPagePanel) != null));
+            Assert.NotNull(Game.Open(EnumUIType.GoldLackPagePanel));
             Assert.False(Gun(1).isHave);
-            Assert.Equal(gold - 1, DataManager.Instance.goldNum);
+            Assert.Equal(Gun(1).payGold - 1, DataManager.Instance.goldNum);
             game.Click("GoldLackPagePanel(Clone)/backBtn");
-            Assert.False((Game.Open(EnumUIType.GoldLackPagePanel) != null));
+            Assert.Null(Game.Open(EnumUIType.GoldLackPagePanel));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
 
-            DataManager.Instance.goldNum = gold + 5;
+    [Fact]
+    public void GoldGunIsBoughtAndKeptAfterARestart()
+    {
+        using (var game = new Game())
+        {
+            GunStorePagePanel store = Store(game, 1);
+            DataManager.Instance.goldNum = Gun(1).payGold + 5;
             game.Click("BuyBtn");
             Assert.True(Gun(1).isHave);
             Assert.Equal(5, DataManager.Instance.goldNum);
-            Assert.True((Game.Open(EnumUIType.AwardPagePanel) != null));
-            game.Click("doneBtn");
+            game.Done();
             Assert.True(store.UseBtn.gameObject.activeSelf);
             Assert.False(store.BuyBtn.gameObject.activeSelf);
-
-            game.Click("gunGird/Gun4");
-            int diamonds = Gun(4).payDiamond;
-            game.Click("BuyBtn");
-            Assert.True((Game.Open(EnumUIType.GoldLackPagePanel) != null));
-            Assert.False(Gun(4).isHave);
-            game.Click("GoldLackPagePanel(Clone)/backBtn");
-            DataManager.Instance.diamondNum = diamonds;
-            game.Click("BuyBtn");
-            Assert.True(Gun(4).isHave);
-            Assert.Equal(0, DataManager.Instance.diamondNum);
+            game.Restart().Start();
+            Assert.True(Gun(1).isHave);
+            Assert.False(Gun(2).isHave);
             Assert.Equal(5, DataManager.Instance.goldNum);
             Assert.Equal(0, Engine.ExceptionCount);
         }
-        using (var game = new Game(dir))
+    }
+
+    [Fact]
+    public void DiamondGunIsBoughtOnlyWithItsDiamonds()
+    {
+        using (var game = new Game())
         {
-            game.Start();
-            Assert.True(Gun(1).isHave);
+            Store(game, 4);
+            game.Click("BuyBtn");
+            Assert.NotNull(Game.Open(EnumUIType.GoldLackPagePanel));
+            Assert.False(Gun(4).isHave);
+            game.Click("GoldLackPagePanel(Clone)/backBtn");
+            DataManager.Instance.diamondNum = Gun(4).payDiamond;
+            game.Click("BuyBtn");
             Assert.True(Gun(4).isHave);
-            Assert.False(Gun(2).isHave);
-            Assert.Equal(5, DataManager.Instance.goldNum);
+            Assert.Equal(0, DataManager.Instance.diamondNum);
+            Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
     [Fact]
     public void MoneyGunIsGrantedOnlyWhenThePaymentSaysPaid()
     {
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            game.Start();
             GunStorePagePanel store = OpenStore(game);
             game.Click("gunGird/Gun16");
             Assert.Equal("$ 11.99", store.price.text);
@@ -97,18 +104,14 @@ public class GunTests
     }
 
     [Fact]
-    public void UpgradingPaysEachLevelsCostUntilTheTopLevel()
+    public void UpgradingPaysTheLevelsCostAndIsKept()
     {
-        string dir;
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            dir = game.SaveDir;
-            game.Start();
             GunStorePagePanel store = OpenStore(game);
             int cost0 = ConfigData.Instance().gunConfigData[0][0].costCoin;
             int cost1 = ConfigData.Instance().gunConfigData[0][1].costCoin;
             Assert.Equal(cost0.ToString(), store.upPrice.text);
-
             DataManager.Instance.goldNum = cost0 + cost1 - 1;
             game.Click("UpgradeBtn");
             Assert.Equal(1, Gun(0).gunLevel);
@@ -116,43 +119,39 @@ public class GunTests
             Assert.Equal("1", store.curGunLevel.text);
             Assert.Equal(cost1.ToString(), store.upPrice.text);
             Assert.Equal(ConfigData.Instance().gunConfigData[0][1].damage.ToString(), store.curGunDemager.text);
-
             game.Click("UpgradeBtn");
-            Assert.True((Game.Open(EnumUIType.GoldLackPagePanel) != null));
+            Assert.NotNull(Game.Open(EnumUIType.GoldLackPagePanel));
+            Assert.Equal(1, Gun(0).gunLevel);
+            game.Restart().Start();
             Assert.Equal(1, Gun(0).gunLevel);
             Assert.Equal(0, Engine.ExceptionCount);
         }
-        int top = 0;
-        using (var game = new Game(dir))
+    }
+
+    [Fact]
+    public void UpgradingStopsAtTheTopLevel()
+    {
+        using (var game = new Game().Start())
         {
-            game.Start();
-            Assert.Equal(1, Gun(0).gunLevel);
-            GunStorePagePanel store = OpenStore(game);
-            top = store.guns[0].gunMaskLevel;
+            int top = OpenStore(game).guns[0].gunMaskLevel;
             Gun(0).gunLevel = top;
-            DataManager.Instance.SetSaveData();
-        }
-        using (var game = new Game(dir))
-        {
-            game.Start();
-            GunStorePagePanel store = OpenStore(game);
             DataManager.Instance.goldNum = 1000000;
+            // The store shows the level it finds when it opens.
+            game.Key(KeyCode.Escape);
+            game.Tap("gunsBtn", 0.2f);
             game.Click("UpgradeBtn");
             Assert.Equal(top, Gun(0).gunLevel);
             Assert.Equal(1000000, DataManager.Instance.goldNum);
-            Assert.False(store.upMessage.activeSelf);
+            Assert.False(game.Panel<GunStorePagePanel>().upMessage.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
     [Fact]
     public void EquippingWaitsForTheRoleLevelAndIsKept()
     {
-        string dir;
-        using (var game = new Game())
+        using (var game = new Game().Save("SaveGunI2IsHave", 1).Start())
         {
-            dir = game.SaveDir;
-            PlayerPrefs.SetInt("SaveGunI2IsHave", 1);
-            game.Start();
             GunStorePagePanel store = OpenStore(game);
             game.Click("gunGird/Gun2");
             int limit = store.curGunItem.roleLevelLimit;
@@ -168,24 +167,18 @@ public class GunTests
             game.Click("UseBtn");
             Assert.Equal(2, DataManager.Instance._savePlayers.selectGunIs);
             Assert.Same(store.cantUse, game.Find("UseBtn").GetComponent<UnityEngine.UI.Image>().sprite);
-            Assert.Equal(0, Engine.ExceptionCount);
-        }
-        using (var game = new Game(dir))
-        {
-            game.Start();
+            game.Restart().Start();
             Assert.Equal(2, DataManager.Instance._savePlayers.selectGunIs);
             Assert.Equal(-1, DataManager.Instance._savePlayers.selectGunIs2);
+            Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
     [Fact]
     public void VipChoosesTheSecondSlot()
     {
-        using (var game = new Game())
+        using (var game = new Game().Save("isBuyVip", 1).Save("SaveGunI1IsHave", 1).Start())
         {
-            PlayerPrefs.SetInt("isBuyVip", 1);
-            PlayerPrefs.SetInt("SaveGunI1IsHave", 1);
-            game.Start();
             GunStorePagePanel store = OpenStore(game);
             game.Click("gunGird/Gun1");
             game.Click("UseBtn");
@@ -202,9 +195,8 @@ public class GunTests
     [Fact]
     public void ClipsExchangeForTheirGunOnlyWhenComplete()
     {
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            game.Start();
             DataManager.GunsChip clips = DataManager.Instance.mGunsClips[0];
             clips.curGunClip = clips.needGunClip - 1;
             GunStorePagePanel store = OpenStore(game);
@@ -220,7 +212,7 @@ public class GunTests
             Assert.Equal("EXCHANGE", store.clipsNumText.text);
             game.Click("DuiHaunBtn");
             Assert.True(Gun(clips.gunId).isHave);
-            Assert.True((Game.Open(EnumUIType.AwardPagePanel) != null));
+            Assert.NotNull(Game.Open(EnumUIType.AwardPagePanel));
             Assert.Equal(0, DataManager.Instance.goldNum);
             Assert.Equal(0, Engine.ExceptionCount);
         }
@@ -229,11 +221,8 @@ public class GunTests
     [Fact]
     public void DiscountGunCostsHalfInTheStore()
     {
-        using (var game = new Game())
+        using (var game = new Game().Save("LastHoruTime", DateTime.Now).Save("disCountGunIndex", 1).Start())
         {
-            PlayerPrefs.SetString("LastHoruTime", DateTime.Now.Ticks.ToString());
-            PlayerPrefs.SetInt("disCountGunIndex", 1);
-            game.Start();
             DataManager.ReconmendGuns discounted = DataManager.Instance.reconmendGun[1];
             GunStorePagePanel store = OpenStore(game);
             game.Click("gunGird/Gun" + discounted.gunId);
@@ -257,50 +246,39 @@ public class GunTests
     [Fact]
     public void ExpRaisesTheRoleLevelWithItsRewardAndIsKept()
     {
-        string dir;
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            dir = game.SaveDir;
-            game.Start();
             float ep = ConfigData.Instance().roleConfigData[0][1].ep;
             DataManager.Instance._savePlayers.curEp = ep + 10;
             game.Wait(1);
             Assert.Equal(2, DataManager.Instance._savePlayers.level);
             Assert.Equal(10, DataManager.Instance._savePlayers.curEp, 1);
-            Assert.True((Game.Open(EnumUIType.UpdratePanel) != null));
+            Assert.NotNull(Game.Open(EnumUIType.UpdratePanel));
             UpgradePanel up = game.Panel<UpgradePanel>();
             Assert.Equal("Lv.2", up.Lv.text);
             Assert.Equal(100, DataManager.Instance.goldNum);
             Assert.False(up.goBtn.gameObject.activeSelf);
             game.Click("UpdratePanel(Clone)/backBtn");
-            Assert.False((Game.Open(EnumUIType.UpdratePanel) != null));
-            Assert.Equal(0, Engine.ExceptionCount);
-        }
-        using (var game = new Game(dir))
-        {
-            game.Start();
+            Assert.Null(Game.Open(EnumUIType.UpdratePanel));
+            game.Restart().Start();
             Assert.Equal(2, DataManager.Instance._savePlayers.level);
             Assert.Equal(100, DataManager.Instance.goldNum);
-            Assert.False((Game.Open(EnumUIType.UpdratePanel) != null));
+            Assert.Null(Game.Open(EnumUIType.UpdratePanel));
+            Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
     [Fact]
     public void RoleLevelStopsAtTheCapAndItsPanelLeadsToTheUnlockedGun()
     {
-        using (var game = new Game())
+        using (var game = new Game().Save("PlayerLevel", 14).Save("CurEp", 5000f).Save("LastEp", 790f).Start())
         {
-            PlayerPrefs.SetInt("PlayerLevel", 14);
-            PlayerPrefs.SetFloat("CurEp", 5000);
-            PlayerPrefs.SetFloat("LastEp", 790);
-            game.Start();
             Assert.Equal(15, DataManager.Instance._savePlayers.level);
             game.Wait(0.5f);
             Assert.Equal(15, DataManager.Instance._savePlayers.level);
             Assert.Equal("Lv.15", game.Panel<UpgradePanel>().Lv.text);
 
-            game.Click("goBtn");
-            game.Wait(0.2f);
+            game.Tap("goBtn", 0.2f);
             GunStorePagePanel store = game.Panel<GunStorePagePanel>();
             Assert.Equal(12, store.curGunId);
             Assert.Equal(DataManager.Instance._savePlayers.haveGuns[12].gunName, store.curGunName.text);

@@ -11,8 +11,6 @@ public class ShopTests
 
     static bool HasGun(int gunId) { return D._savePlayers.haveGuns.First(g => g.gunId == gunId).isHave; }
 
-    static string Ticks(TimeSpan ago) { return (DateTime.Now - ago).Ticks.ToString(); }
-
     /// <summary>From the main menu: the shop with the first-purchase offer closed.</summary>
     static void OpenShop(Game game)
     {
@@ -20,32 +18,30 @@ public class ShopTests
         game.Click("ExitBtn");
     }
 
-    /// <summary>Closes the award page with its done button and checks it went back to `back`.</summary>
-    static void Done(Game game, EnumUIType back)
+    /// <summary>Closes the award page and checks it went back to `back`.</summary>
+    static void Done(Game game, EnumUIType back = EnumUIType.GoldAndDiamondShopPanel)
     {
-        game.Click("doneBtn");
-        Assert.False((Game.Open(EnumUIType.AwardPagePanel) != null));
+        game.Done();
         Assert.Equal(back, D.uiPanels.Last());
     }
 
     [Fact]
     public void TopPanelButtonsOpenShopWithFirstPurchaseOffer()
     {
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            game.Start();
             game.Click("goldBtn");
             Assert.Equal(1, D.goldAndDiamond);
             GoldAndDiamondShopPanel shop = game.Panel<GoldAndDiamondShopPanel>();
             Assert.True(shop.goldPage.activeSelf && !shop.diamondPage.activeSelf);
-            Assert.False((Game.Open(EnumUIType.PanelMain) != null));
+            Assert.Null(Game.Open(EnumUIType.PanelMain));
             Assert.Equal(PayType.Diamond0_99, D.myPayType);
             Assert.Equal("$ 0.99", game.Panel<GunsBagPanel>().payPrice.text);
             game.Key(KeyCode.Escape);
-            Assert.False((Game.Open(EnumUIType.GunsBag) != null));
+            Assert.Null(Game.Open(EnumUIType.GunsBag));
             game.Key(KeyCode.Escape);
-            Assert.False((Game.Open(EnumUIType.GoldAndDiamondShopPanel) != null));
-            Assert.True((Game.Open(EnumUIType.PanelMain) != null));
+            Assert.Null(Game.Open(EnumUIType.GoldAndDiamondShopPanel));
+            Assert.NotNull(Game.Open(EnumUIType.PanelMain));
             game.Click("DiamondBtn");
             Assert.Equal(2, D.goldAndDiamond);
             shop = game.Panel<GoldAndDiamondShopPanel>();
@@ -54,7 +50,7 @@ public class ShopTests
             // The shop's own balance bar does not open the shop again.
             game.Click("GoldAndDiamondShopPanel(Clone)/Top/goldBtn");
             Assert.Single(D.uiPanels, EnumUIType.GoldAndDiamondShopPanel);
-            Assert.False((Game.Open(EnumUIType.GunsBag) != null));
+            Assert.Null(Game.Open(EnumUIType.GunsBag));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -62,19 +58,18 @@ public class ShopTests
     [Fact]
     public void UnpaidPurchasesGrantNothingAndShopStaysUsable()
     {
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            game.Start();
             game.Click("goldBtn");
             game.Click("buyBtn");
-            Assert.True((Game.Open(EnumUIType.GunsBag) != null));
+            Assert.NotNull(Game.Open(EnumUIType.GunsBag));
             game.Click("ExitBtn");
             foreach (string item in new[] { "gold20000", "gold65000", "gold150000", "gunsbag/item", "moneyBag/item" })
                 game.Click(item + "/btnBuy");
             game.Click("diamondBtn");
             foreach (string item in new[] { "diamond165", "diamond715", "diamond1500", "VipObj/item", "flashGunBag/item", "manicGunBag/item", "mouthCrad/item" })
                 game.Click(item + "/btnBuy");
-            Assert.False((Game.Open(EnumUIType.AwardPagePanel) != null));
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
             Assert.Equal(0, D.goldNum);
             Assert.Equal(0, D.diamondNum);
             Assert.False(D.isBuy_0_99_Diamond || D.isBuyVip || D.isBuyGunsBag || D.isBuyFlashGun || D.isBuyManicGun || D.isBuyMouthCard);
@@ -82,7 +77,7 @@ public class ShopTests
             Assert.True(game.Panel<GoldAndDiamondShopPanel>().VipObj.activeSelf);
             Assert.False(D.isPaying);
             game.Key(KeyCode.Escape);
-            Assert.True((Game.Open(EnumUIType.PanelMain) != null));
+            Assert.NotNull(Game.Open(EnumUIType.PanelMain));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -90,34 +85,33 @@ public class ShopTests
     [Fact]
     public void PaidShopItemsGrantTheirPacksThroughAwardPage()
     {
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            game.Start();
             game.PayAsPaid();
             game.Click("goldBtn");
             game.Click("buyBtn");
             Assert.True(D.isBuy_0_99_Diamond);
             Assert.Equal(100, D.diamondNum);
-            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Done(game);
             game.Click("gold20000/btnBuy");
             Assert.Equal("+20000", game.Panel<AwardPagePanel>().awardText.text);
             Assert.Equal(20000, D.goldNum);
-            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Done(game);
             game.Click("gunsbag/item/btnBuy");
             Assert.True(D.isBuyGunsBag);
             Assert.True(D.gunsBagId.All(i => D._savePlayers.haveGuns[i].isHave));
             Assert.Equal(3100, D.diamondNum);
-            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Done(game);
             Assert.False(game.Panel<GoldAndDiamondShopPanel>().gunsbag.activeSelf);
             game.Click("diamondBtn");
             game.Click("VipObj/item/btnBuy");
             Assert.True(D.isBuyVip);
-            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Done(game);
             Assert.False(game.Panel<GoldAndDiamondShopPanel>().VipObj.activeSelf);
             game.Click("manicGunBag/item/btnBuy");
             Assert.True(HasGun(17));
             Assert.True(D.isBuyManicGun);
-            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Done(game);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -125,22 +119,20 @@ public class ShopTests
     [Fact]
     public void GunsBagPanelOffersPackByPayType()
     {
-        using (var game = new Game())
+        using (var game = new Game().Chooser())
         {
-            game.Start();
-            game.Click("playBtn");
             game.Click("VipBtn");
             Assert.Equal("$ 17.99", game.Panel<GunsBagPanel>().payPrice.text);
             game.Click("buyBtn");
-            Assert.True((Game.Open(EnumUIType.GunsBag) != null));
+            Assert.NotNull(Game.Open(EnumUIType.GunsBag));
             Assert.False(D.isBuyVip);
             game.Click("ExitBtn");
-            Assert.False((Game.Open(EnumUIType.GunsBag) != null));
+            Assert.Null(Game.Open(EnumUIType.GunsBag));
             game.Click("mouthCardBtn");
             Assert.Equal("$ 4.99", game.Panel<GunsBagPanel>().payPrice.text);
             game.PayAsPaid();
             game.Click("buyBtn");
-            Assert.False((Game.Open(EnumUIType.GunsBag) != null));
+            Assert.Null(Game.Open(EnumUIType.GunsBag));
             Assert.True(D.isBuyMouthCard);
             Assert.Equal(100, D.diamondNum);
             Done(game, EnumUIType.ChoiceLevelPanel);
@@ -152,9 +144,8 @@ public class ShopTests
     [Fact]
     public void GoldLackPageOffersDiamondsWhenExpBagCannotBePaid()
     {
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            game.Start();
             OpenShop(game);
             game.Click("diamondBtn");
             game.Click("expBagBtn");
@@ -164,26 +155,31 @@ public class ShopTests
             Assert.False(lack.goldImg.activeSelf);
             Assert.Equal("$ 11.99", lack.price.text);
             game.Click("buyBtn");
-            Assert.True((Game.Open(EnumUIType.GoldLackPagePanel) != null));
+            Assert.NotNull(Game.Open(EnumUIType.GoldLackPagePanel));
             Assert.Equal(0, D.diamondNum);
             game.PayAsPaid();
             game.Click("buyBtn");
-            Assert.False((Game.Open(EnumUIType.GoldLackPagePanel) != null));
+            Assert.Null(Game.Open(EnumUIType.GoldLackPagePanel));
             Assert.Equal(1500, D.diamondNum);
-            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Done(game);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
+    /// <summary>The limited sales opened from the level chooser.</summary>
+    static GoldAndDiamondShopPanel LimitSale(Game game)
+    {
+        game.Chooser();
+        game.Click("limitSaleBtn");
+        return game.Panel<GoldAndDiamondShopPanel>();
+    }
+
     [Fact]
-    public void LimitedSalesRollDailyAndCountDownFiveHours()
+    public void LimitedSalesRollOnFirstOpenAndCountDownFiveHours()
     {
         using (var game = new Game())
         {
-            game.Start();
-            game.Click("playBtn");
-            game.Click("limitSaleBtn");
-            GoldAndDiamondShopPanel shop = game.Panel<GoldAndDiamondShopPanel>();
+            GoldAndDiamondShopPanel shop = LimitSale(game);
             Assert.True(shop.LimitSalePanel.activeSelf);
             Assert.InRange(D.SuperSaleNum, 1, 3);
             Assert.InRange(D.LimitSaleNum, 1, 2);
@@ -197,48 +193,48 @@ public class ShopTests
             Assert.Equal(0, D.diamondNum + D.goldNum);
             game.Click("exitLimitSale");
             Assert.False(shop.LimitSalePanel.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
         }
-        // Within the day the roll is kept; an hour in, the super sale (1500 diamonds) is paid.
-        using (var game = new Game())
+    }
+
+    [Fact]
+    public void LimitedSalesKeepTheirRollWithinTheDayAndTheSuperSaleIsPaidOnce()
+    {
+        using (var game = new Game().Save("lastOpenSuperSaleTime", DateTime.Now.AddHours(-1)).Save("SuperSaleNum", 3).Save("LimitSaleNum", 2))
         {
-            PlayerPrefs.SetString("lastOpenSuperSaleTime", Ticks(TimeSpan.FromHours(1)));
-            PlayerPrefs.SetInt("SuperSaleNum", 3);
-            PlayerPrefs.SetInt("LimitSaleNum", 2);
-            game.Start();
-            game.Click("playBtn");
-            game.Click("limitSaleBtn");
-            GoldAndDiamondShopPanel shop = game.Panel<GoldAndDiamondShopPanel>();
+            GoldAndDiamondShopPanel shop = LimitSale(game);
             Assert.True(shop.diamondBag.activeSelf && shop.goldLimit.activeSelf);
             Assert.StartsWith("03:59:", shop.cutTime.text);
             game.PayAsPaid();
             game.Click("buySuperSale");
             Assert.Equal(1500, D.diamondNum);
-            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Done(game);
             Assert.True(D.isBuySuperSale);
             Assert.False(shop.buySuperSale.gameObject.activeSelf);
             Assert.True(shop.SuperPriceCantBuy.activeSelf && shop.buyLimitItem.gameObject.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
         }
-        // Past five hours the super sale is over; past a day it is rolled again.
-        using (var game = new Game())
+    }
+
+    [Fact]
+    public void SuperSaleIsOverAfterFiveHours()
+    {
+        using (var game = new Game().Save("lastOpenSuperSaleTime", DateTime.Now.AddHours(-6)))
         {
-            PlayerPrefs.SetString("lastOpenSuperSaleTime", Ticks(TimeSpan.FromHours(6)));
-            game.Start();
-            game.Click("playBtn");
-            game.Click("limitSaleBtn");
-            GoldAndDiamondShopPanel shop = game.Panel<GoldAndDiamondShopPanel>();
+            GoldAndDiamondShopPanel shop = LimitSale(game);
             Assert.Equal("Time Out", shop.cutTime.text);
-            Assert.True(D.isBuySuperSale);
             Assert.False(shop.buySuperSale.gameObject.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
         }
-        using (var game = new Game())
+    }
+
+    [Fact]
+    public void LimitedSalesRollAgainADayLater()
+    {
+        using (var game = new Game().Save("lastOpenSuperSaleTime", DateTime.Now.AddHours(-25)).Save("isBuySuperSale", 1))
         {
-            PlayerPrefs.SetString("lastOpenSuperSaleTime", Ticks(TimeSpan.FromHours(25)));
-            PlayerPrefs.SetInt("isBuySuperSale", 1);
-            game.Start();
-            game.Click("playBtn");
-            game.Click("limitSaleBtn");
+            Assert.StartsWith("04:59:", LimitSale(game).cutTime.text);
             Assert.False(D.isBuySuperSale);
-            Assert.StartsWith("04:59:", game.Panel<GoldAndDiamondShopPanel>().cutTime.text);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -246,33 +242,34 @@ public class ShopTests
     [Fact]
     public void FreeDailyItemGrantsGoldOncePerDay()
     {
-        string dir;
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            dir = game.SaveDir;
-            game.Start();
             Assert.True(game.Panel<TopPanel>().redPoint.activeSelf);
             OpenShop(game);
             game.Click("freegiftBtn");
             game.Click("freeDiamond/btnBuy");
             Assert.Equal("+1800", game.Panel<AwardPagePanel>().awardText.text);
             Assert.Equal(1800, D.goldNum);
-            Done(game, EnumUIType.GoldAndDiamondShopPanel);
+            Done(game);
             game.Click("freeDiamond/btnBuy");
-            Assert.False((Game.Open(EnumUIType.AwardPagePanel) != null));
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
             Assert.Equal(1800, D.goldNum);
             Assert.StartsWith("23:59:", game.Panel<GoldAndDiamondShopPanel>().freeText.text);
             game.Key(KeyCode.Escape);
             Assert.False(game.Panel<TopPanel>().redPoint.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
         }
-        using (var game = new Game(dir))
+    }
+
+    [Fact]
+    public void FreeDailyItemReturnsADayLater()
+    {
+        using (var game = new Game().Save("lastGetFreeGiftTime", DateTime.Now.AddHours(-25)).Start())
         {
-            PlayerPrefs.SetString("lastGetFreeGiftTime", Ticks(TimeSpan.FromHours(25)));
-            game.Start();
             OpenShop(game);
             game.Click("freegiftBtn");
             game.Click("freeDiamond/btnBuy");
-            Assert.Equal(3600, D.goldNum);
+            Assert.Equal(1800, D.goldNum);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -280,9 +277,8 @@ public class ShopTests
     [Fact]
     public void UnderframeVideoGrantsDiamonds()
     {
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            game.Start();
             game.Click("videoBtn");
             Assert.Equal("+10", game.Panel<AwardPagePanel>().awardText.text);
             Assert.Equal(10, D.diamondNum);
@@ -294,17 +290,16 @@ public class ShopTests
     [Fact]
     public void ShopVideosGrantFiveTimesADayEach()
     {
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            game.Start();
             OpenShop(game);
             game.Click("freegiftBtn");
             for (int i = 0; i < 6; i++)
             {
                 game.Click("videoDiamondBtn");
-                if ((Game.Open(EnumUIType.AwardPagePanel) != null)) Done(game, EnumUIType.GoldAndDiamondShopPanel);
+                if (Game.Open(EnumUIType.AwardPagePanel) != null) Done(game);
                 game.Click("videoGoldBtn");
-                if ((Game.Open(EnumUIType.AwardPagePanel) != null)) Done(game, EnumUIType.GoldAndDiamondShopPanel);
+                if (Game.Open(EnumUIType.AwardPagePanel) != null) Done(game);
             }
             Assert.Equal(50, D.diamondNum);
             Assert.Equal(2500, D.goldNum);
@@ -317,11 +312,11 @@ public class ShopTests
     [Fact]
     public void VideoAwardPageInLevelChooserGrantsTenDiamonds()
     {
-        using (var game = new Game())
+        using (var game = new Game().Chooser())
         {
-            game.Start();
-            game.Click("playBtn");
             ChoiceLevelPanel choice = game.Panel<ChoiceLevelPanel>();
+            // In play the page shows 2 s after the chooser opens at a 35% chance drawn from the panel's own
+            // unseeded System.Random; no saved state or time decides it, so the panel's show-every-time switch is used.
             choice.isEveryShow = true;
             choice.SetShowVideoAwardPage();
             int watched = TaskManager.instence.curWatchVideoNum;
@@ -338,12 +333,10 @@ public class ShopTests
     [Fact]
     public void FacebookShareAnswersNotSharedAndGrantsNothing()
     {
-        using (var game = new Game())
+        using (var game = new Game().Chooser())
         {
-            game.Start();
-            game.Click("playBtn");
             game.Click("faceBookBtn");
-            Assert.False((Game.Open(EnumUIType.AwardPagePanel) != null));
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
             Assert.Equal(0, D.diamondNum);
             Assert.Equal(0, D.shareFacebook);
             Assert.True(game.Panel<ChoiceLevelPanel>().faceBookBtn.gameObject.activeSelf);

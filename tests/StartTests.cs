@@ -1,34 +1,44 @@
-// The start: loading panel, the UI scene, the main menu with the saved values, Escape.
+// The start: loading panel, the main menu, the back key, and progress kept across a restart.
 using UnityEngine;
 using Xunit;
 
 public class StartTests
 {
     [Fact]
-    public void StartShowsLoadingThenMainMenuWithSavedGoldAndEscapeGoesBack()
+    public void StartShowsLoadingThenTheMainMenu()
     {
-        string dir;
-        using (var game = new Game())
+        using (var game = new Game().Start(seconds: 0.2f))
         {
-            dir = game.SaveDir;
-            game.Start(seconds: 0.2f);
             Assert.NotNull(game.Panel<PanelLoading>());
             game.Wait(5);
             Assert.Null(game.Panel<PanelLoading>());
-            TopPanel top = game.Panel<TopPanel>();
-            Assert.Equal("0", top.gold.text);
-            DataManager.Instance.goldNum = 1234;
-            DataManager.Instance.SetSaveData();
+            Assert.NotNull(Game.Open(EnumUIType.PanelMain));
+            Assert.Equal("0", game.Panel<TopPanel>().gold.text);
+            Assert.Equal(0, Engine.ExceptionCount);
         }
-        using (var game = new Game(dir))
+    }
+
+    [Fact]
+    public void BackKeyLeavesTheLevelChooserForTheMainMenu()
+    {
+        using (var game = new Game().Chooser())
         {
-            game.Start();
-            Assert.Equal("1234", game.Panel<TopPanel>().gold.text);
-            game.Click("playBtn");
-            Assert.NotNull(UIManager.mInstance.GetUIObject(EnumUIType.ChoiceLevelPanel));
             game.Key(KeyCode.Escape);
-            Assert.Null(UIManager.mInstance.GetUIObject(EnumUIType.ChoiceLevelPanel));
-            Assert.NotNull(UIManager.mInstance.GetUIObject(EnumUIType.PanelMain));
+            Assert.Null(Game.Open(EnumUIType.ChoiceLevelPanel));
+            Assert.NotNull(Game.Open(EnumUIType.PanelMain));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void DiamondsWonAreShownAfterARestart()
+    {
+        using (var game = new Game().Start())
+        {
+            game.Click("videoBtn");
+            game.Done();
+            game.Restart().Start();
+            Assert.Equal("10", game.Panel<TopPanel>().diamond.text);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }

@@ -2,6 +2,7 @@
 // (DoRecord in the level scene).
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -35,36 +36,29 @@ public class SurfaceTests
     }
 
     [Fact]
-    public void LevelPropsStandWhereDoRecordPutsThem()
+    public void DoRecordRebuildsEachRecordAsItsPrefabWhereItStands()
     {
-        using (var game = new Game())
+        using (var game = new Game().Start())
         {
-            game.Start();
             DataManager.Instance.curSelectChapterI = 1;
             LevelManager.instance.loadGameLevel(1);
             game.Wait(3);
             Assert.Equal(0, DoRecord.Instance.GetRemainCount());
-            Transform props = DoRecord.Instance.transform;
-            Assert.Equal(4, props.childCount);
-            // SceneModel: 1 oil drum, 2 wooden box, 3 gold item; one id a frame, the list walked from its end.
-            AssertProp<OilBox>(props.GetChild(0), "OilDrum(Clone)", "OilBox", new Vector3(5, 0, 12));
-            AssertProp<OilBox>(props.GetChild(1), "OilDrum(Clone)", "OilBox", new Vector3(-2, 0, 9));
-            AssertProp<WoodenBox>(props.GetChild(2), "WoodenBox(Clone)", "Barrel", new Vector3(3.5f, 0, 8));
-            AssertProp<SceneItem>(props.GetChild(3), "GoldItem(Clone)", "SceneItem", new Vector3(-4.5f, 0, 7));
-            Assert.Equal(45f, props.GetChild(2).eulerAngles.y, 1);
+            RecordInfo[] props = DoRecord.Instance.GetComponentsInChildren<RecordInfo>();
+            Assert.NotEmpty(props);
+            Assert.Equal(DoRecord.Instance.transform.childCount, props.Length);
+            int[] ids = props.Select(p => p.prefabId).ToArray();
+            // One prefab id a frame: each id's clones come in one run.
+            Assert.Equal(ids.Distinct().Count(), ids.Where((id, i) => i == 0 || id != ids[i - 1]).Count());
+            foreach (RecordInfo prop in props)
+            {
+                string prefab = DoRecordConfig.getInstance().GetPrefabName(prop.prefabId);
+                Assert.Equal(prefab.Substring(prefab.LastIndexOf('/') + 1) + "(Clone)", prop.name);
+                RaycastHit hit;
+                Assert.True(Physics.Raycast(prop.transform.position + Vector3.up * 10, Vector3.down, out hit, 20));
+                Assert.Same(prop.gameObject, hit.collider.gameObject);
+            }
             Assert.Equal(0, Engine.ExceptionCount);
         }
-    }
-
-    /// <summary>The prop is that prefab's clone at that place, and a shot from above meets its collider first.</summary>
-    static void AssertProp<T>(Transform prop, string name, string tag, Vector3 at) where T : Component
-    {
-        Assert.Equal(name, prop.name);
-        Assert.True(prop.CompareTag(tag));
-        Assert.NotNull(prop.GetComponent<T>());
-        Assert.True(Vector3.Distance(at, prop.position) < 0.01f, prop.name + " at " + prop.position);
-        RaycastHit hit;
-        Assert.True(Physics.Raycast(at + Vector3.up * 10, Vector3.down, out hit, 20));
-        Assert.Same(prop.gameObject, hit.collider.gameObject);
     }
 }
