@@ -26,7 +26,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void TopPanelButtonsOpenShopWithFirstPurchaseOffer()
+    public void GoldButtonOpensTheGoldPageBehindTheFirstPurchaseOffer()
     {
         using (var game = new Game().Start())
         {
@@ -42,12 +42,20 @@ public class ShopTests
             game.Key(KeyCode.Escape);
             Assert.Null(Game.Open(EnumUIType.GoldAndDiamondShopPanel));
             Assert.NotNull(Game.Open(EnumUIType.PanelMain));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void DiamondButtonOpensTheDiamondPageWhoseBalanceBarStaysInTheShop()
+    {
+        using (var game = new Game().Start())
+        {
             game.Click("DiamondBtn");
             Assert.Equal(2, D.goldAndDiamond);
-            shop = game.Panel<GoldAndDiamondShopPanel>();
+            GoldAndDiamondShopPanel shop = game.Panel<GoldAndDiamondShopPanel>();
             Assert.True(shop.diamondPage.activeSelf && !shop.goldPage.activeSelf);
             game.Click("ExitBtn");
-            // The shop's own balance bar does not open the shop again.
             game.Click("GoldAndDiamondShopPanel(Clone)/Top/goldBtn");
             Assert.Single(D.uiPanels, EnumUIType.GoldAndDiamondShopPanel);
             Assert.Null(Game.Open(EnumUIType.GunsBag));
@@ -83,7 +91,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void PaidShopItemsGrantTheirPacksThroughAwardPage()
+    public void PaidGoldPagePacksGrantTheirGoods()
     {
         using (var game = new Game().Start())
         {
@@ -103,6 +111,17 @@ public class ShopTests
             Assert.Equal(3100, D.diamondNum);
             Done(game);
             Assert.False(game.Panel<GoldAndDiamondShopPanel>().gunsbag.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void PaidDiamondPagePacksGrantTheirGoods()
+    {
+        using (var game = new Game().Start())
+        {
+            game.PayAsPaid();
+            OpenShop(game);
             game.Click("diamondBtn");
             game.Click("VipObj/item/btnBuy");
             Assert.True(D.isBuyVip);
