@@ -10,21 +10,12 @@ using Xunit;
 public class EnemyTests
 {
     /// <summary>A new player (tutorial done) who plays chapter with gun; the level has run 3 s.</summary>
-    static Game Play(Game game, int chapter, int gun = 0)
+    static Game Play(int chapter, int gun = 0)
     {
+        var game = new Game();
         PlayerPrefs.SetInt("SaveGunI" + gun + "IsHave", 1);
         PlayerPrefs.SetInt("SaveSelectGunIs", gun);
-        game.Chooser(chapter);
-        game.Click("playgameBtn");
-        game.Wait(3);
-        return game;
-    }
-
-    static void WaitFor(Game game, Func<bool> done, float seconds = 30)
-    {
-        for (float t = 0; t < seconds && !done(); t += Game.Frame)
-            game.Wait(Game.Frame);
-        Assert.True(done());
+        return game.Play(chapter);
     }
 
     /// <summary>Turns the camera to the point (as a drag would) and fires whenever the gun is ready, until done.</summary>
@@ -41,6 +32,8 @@ public class EnemyTests
         Assert.True(done());
     }
 
+    /// <summary>Fills the fury bar and clicks the skill. Play fills the bar (20) by 0.2 a second and 1 a kill
+    /// (SkillSlider, GamePanel): 100 s or 20 kills, far more than a few seconds, so the bar is set full.</summary>
     static void UseSkill(Game game)
     {
         SkillSlider.instance.addTimeFuryPath = SkillSlider.instance.totalFuryPath;
@@ -50,28 +43,12 @@ public class EnemyTests
 
     static T First<T>() where T : Enemy { return LevelManager.instance.LevelEnemys.OfType<T>().FirstOrDefault(); }
 
-    /// <summary>Shoots the first living enemy (other than a boss) in the head, then the next, until done.</summary>
-    static void ShootEnemies(Game game, Func<bool> done)
-    {
-        for (float t = 0; t < 60 && !done(); t += Game.Frame)
-        {
-            Enemy target = LevelManager.instance.LevelEnemys.Find(e => !e.isWillDead && !e.isBoss);
-            if (target != null)
-                CameraManager.instance.curTransform.LookAt(target.headPoint.position);
-            if (target != null && CameraManager.instance.playerGun.curGunStateType == GunState.Idle)
-                game.Click("FightBtn");
-            else
-                game.Wait(Game.Frame);
-        }
-        Assert.True(done());
-    }
-
     static Monster_Data Data(MonsterId id, int level) { return ConfigData.Instance().enemyConfigdata[(int)id][level]; }
 
     [Fact]
     public void AWaveEnemyWalksUpToThePlayerAndHurtsIt()
     {
-        using (var game = Play(new Game(), 1))
+        using (var game = Play(1))
         {
             Enemy enemy = Assert.Single(LevelManager.instance.LevelEnemys);
             Assert.IsType<NormalEnemy>(enemy);
@@ -80,7 +57,7 @@ public class EnemyTests
             game.Wait(2);
             Assert.Equal(EnemyState.行走, enemy.curState);
             Assert.True(enemy.transform.position.z < z - 2);
-            WaitFor(game, () => Player.instance.curHp < 120);
+            game.WaitFor(() => Player.instance.curHp < 120);
             Assert.True(enemy.isArriveGoal);
             Assert.True(Vector3.Distance(enemy.transform.position, Player.instance.transform.position) <= enemy.attackRadius);
             Assert.Equal(120 - Data(MonsterId.瘦普通怪, 1).atk, Player.instance.curHp);
@@ -91,14 +68,14 @@ public class EnemyTests
     [Fact]
     public void AKillPaysTheMonstersDropAndCountsInTheKillCounters()
     {
-        using (var game = Play(new Game(), 4))
+        using (var game = Play(4))
         {
             game.Wait(1);
             Enemy fat = LevelManager.instance.LevelEnemys.Find(e => e.curMonsterId == MonsterId.胖普通怪);
             int gold = DataManager.Instance.goldNum;
             int tasks = TaskManager.instence.curKillBigEnemyNum;
             ShootAt(game, () => fat.headPoint.position, () => LevelManager.instance.killBigEnemyNum == 1);
-            Assert.False(LevelManager.instance.LevelEnemys.Contains(fat));
+            Assert.DoesNotContain(fat, LevelManager.instance.LevelEnemys);
             Assert.Equal(tasks + 1, TaskManager.instence.curKillBigEnemyNum);
             Assert.Equal(1, DataManager.Instance.HeadKillNum + DataManager.Instance.nomoreKillNum);
             // Fat zombie level 2 drops 2-4 gold every time, credited at once and shown as coins.
@@ -114,7 +91,7 @@ public class EnemyTests
     [Fact]
     public void AHelmetTakesTheFirstHeadShotsAndTheKillingHeadshotCountsOnce()
     {
-        using (var game = Play(new Game(), 12))
+        using (var game = Play(12))
         {
             NormalEnemy enemy = (NormalEnemy)LevelManager.instance.LevelEnemys[0];
             Assert.True(enemy.helmetTf.gameObject.activeSelf);
@@ -127,8 +104,7 @@ public class EnemyTests
             ShootAt(game, () => enemy.headPoint.position, () => enemy.isWillDead);
             Assert.False(enemy.enemyHead.activeSelf);
             // Shots at the falling body count nothing more.
-            game.Click("FightBtn");
-            game.Wait(0.3f);
+            game.Fire();
             Assert.Equal(1, LevelManager.instance.curHeadKillNum);
             Assert.Equal(1, DataManager.Instance.HeadKillNum);
             Assert.Equal(0, DataManager.Instance.nomoreKillNum);
@@ -140,7 +116,7 @@ public class EnemyTests
     [Fact]
     public void ShotOffLimbsCountAndALostLegFellsTheZombie()
     {
-        using (var game = Play(new Game(), 15))
+        using (var game = Play(15))
         {
             // A level 6 thin zombie: 175 hp, 52 on each limb.
             NormalEnemy enemy = (NormalEnemy)LevelManager.instance.LevelEnemys[0];
@@ -164,7 +140,7 @@ public class EnemyTests
     [Fact]
     public void TheRifleSkillLocksEveryEnemyAndHeadshotsThemDead()
     {
-        using (var game = Play(new Game(), 1, 2))
+        using (var game = Play(1, 2))
         {
             game.Wait(1.5f);
             Assert.Equal(2, LevelManager.instance.LevelEnemys.Count);
@@ -181,7 +157,7 @@ public class EnemyTests
     [Fact]
     public void TheShotgunSkillThrowsAGrenadeThatHurtsTheEnemiesAround()
     {
-        using (var game = Play(new Game(), 1, 3))
+        using (var game = Play(1, 3))
         {
             game.Wait(1.5f);
             PlayerGun gun = CameraManager.instance.playerGun;
@@ -199,7 +175,7 @@ public class EnemyTests
     [Fact]
     public void TheMachineGunSkillFreezesEveryEnemyForSevenSeconds()
     {
-        using (var game = Play(new Game(), 1, 4))
+        using (var game = Play(1, 4))
         {
             game.Wait(1.5f);
             UseSkill(game);
@@ -220,7 +196,7 @@ public class EnemyTests
     [Fact]
     public void TheSubmachineGunSkillLendsItsFuryGunForThirteenSeconds()
     {
-        using (var game = Play(new Game(), 1))
+        using (var game = Play(1))
         {
             UseSkill(game);
             game.Wait(1);
@@ -237,7 +213,7 @@ public class EnemyTests
     [Fact]
     public void TheElectricGunSkillChainsFromTheShotEnemyToItsNeighbour()
     {
-        using (var game = Play(new Game(), 1, 16))
+        using (var game = Play(1, 16))
         {
             game.Wait(1.5f);
             Enemy[] enemies = LevelManager.instance.LevelEnemys.ToArray();
@@ -259,19 +235,19 @@ public class EnemyTests
     [Fact]
     public void TheHostageDiesWhenTheEnemiesReachItAndAVideoReliveSavesIt()
     {
-        using (var game = Play(new Game(), 10))
+        using (var game = Play(10))
         {
             Assert.Equal(CombatMode.人质模式, LevelManager.instance.curCombatMode);
             Assert.Equal(100, Hostage.Instance.curHp);
-            WaitFor(game, () => Hostage.Instance.curHp < 100);
+            game.WaitFor(() => Hostage.Instance.curHp < 100);
             Enemy enemy = LevelManager.instance.LevelEnemys[0];
             Assert.True(enemy.isArriveGoal);
             Assert.True(Vector3.Distance(enemy.transform.position, Hostage.Instance.transform.position) <= enemy.attackRadius);
-            WaitFor(game, () => GameManager.instance.gamestate == GameState.Failed);
+            game.WaitFor(() => GameManager.instance.gamestate == GameState.Failed);
             game.Wait(0.5f);
             Assert.Equal(0, Hostage.Instance.curHp);
             Assert.Equal(120, Player.instance.curHp);
-            Assert.NotNull(UIManager.mInstance.GetUIObject(EnumUIType.RelivePanel));
+            Assert.NotNull(Game.Open(EnumUIType.RelivePanel));
             game.Click("ExitBtn");
             game.Click("watchVideo");
             // The hostage is back and the zombies around it are struck down.
@@ -285,7 +261,7 @@ public class EnemyTests
     [Fact]
     public void InTheAlarmBombModeTheEnemiesGatherAtTheBombAndNeverAttack()
     {
-        using (var game = Play(new Game(), 17))
+        using (var game = Play(17))
         {
             game.Wait(25);
             Vector3 bomb = BlackHole.Instance.transform.position;
@@ -303,18 +279,18 @@ public class EnemyTests
     [Fact]
     public void TheRangedEnemyStopsAtItsPostAndItsVenomHurtsThePlayer()
     {
-        using (var game = Play(new Game(), 11))
+        using (var game = Play(11))
         {
             Enemy walker = First<NormalEnemy>();
             ShootAt(game, () => walker.headPoint.position, () => walker.isWillDead);
-            WaitFor(game, () => First<RemoteEnemy>() != null);
+            game.WaitFor(() => First<RemoteEnemy>() != null);
             RemoteEnemy remote = First<RemoteEnemy>();
             Transform post = GameObject.Find("SpawnPoints/R0").transform;
-            WaitFor(game, () => remote.isArriveGoal);
+            game.WaitFor(() => remote.isArriveGoal);
             Assert.True(Vector3.Distance(post.position, remote.transform.position) <= 0.5f);
-            WaitFor(game, () => UnityEngine.Object.FindObjectOfType<FlyBullet>() != null, 5);
+            game.WaitFor(() => UnityEngine.Object.FindObjectOfType<FlyBullet>() != null, 5);
             Assert.Equal(120, Player.instance.curHp);
-            WaitFor(game, () => Player.instance.curHp < 120, 5);
+            game.WaitFor(() => Player.instance.curHp < 120, 5);
             Assert.Equal(120 - Data(MonsterId.远程怪, 4).atk, Player.instance.curHp);
             Assert.Equal(0, Engine.ExceptionCount);
         }
@@ -323,14 +299,14 @@ public class EnemyTests
     [Fact]
     public void TheCrawlerCrawlsItsPathAndBitesFromItsEnd()
     {
-        using (var game = Play(new Game(), 21))
+        using (var game = Play(21))
         {
-            WaitFor(game, () => First<CrawlEnemy>() != null);
+            game.WaitFor(() => First<CrawlEnemy>() != null);
             CrawlEnemy crawler = First<CrawlEnemy>();
             Transform end = GameObject.Find("SpawnPoints/CrawlPath1/p2").transform;
-            WaitFor(game, () => crawler.isArriveGoal);
+            game.WaitFor(() => crawler.isArriveGoal);
             Assert.True(Vector3.Distance(end.position, crawler.transform.position) < 0.01f);
-            WaitFor(game, () => crawler.curState == EnemyState.攻击, 5);
+            game.WaitFor(() => crawler.curState == EnemyState.攻击, 5);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -338,14 +314,14 @@ public class EnemyTests
     [Fact]
     public void ACrawlersEnemyEventsStopItThenLetItGoOn()
     {
-        using (var game = Play(new Game(), 9))
+        using (var game = Play(9))
         {
-            WaitFor(game, () => First<CrawlEnemy>() != null);
+            game.WaitFor(() => First<CrawlEnemy>() != null);
             CrawlEnemy crawler = First<CrawlEnemy>();
             game.Wait(0.5f);
             Vector3 stopped = crawler.transform.position;
             Assert.True(crawler.isStopDoEvent);
-            WaitFor(game, () => !crawler.isStopDoEvent, 3);
+            game.WaitFor(() => !crawler.isStopDoEvent, 3);
             game.Wait(1);
             Assert.NotEqual(stopped, crawler.transform.position);
             Assert.Equal(0, Engine.ExceptionCount);
@@ -355,18 +331,18 @@ public class EnemyTests
     [Fact]
     public void TheClownBossChapterPausesOnItsBannerThenTheClownFights()
     {
-        using (var game = Play(new Game(), 5))
+        using (var game = Play(5))
         {
             Assert.Equal(0, Time.timeScale);
             Assert.True(GamePanel.instance.bossnameJ.gameObject.activeInHierarchy);
             game.Click("bossContinueBtn");
             Assert.Equal(1, Time.timeScale);
-            ShootEnemies(game, () => LevelManager.instance.killNomoreEnemyNum == 2);
-            WaitFor(game, () => First<ClownEnemy>() != null);
+            game.ShootUntil(() => LevelManager.instance.killNomoreEnemyNum == 2);
+            game.WaitFor(() => First<ClownEnemy>() != null);
             ClownEnemy clown = First<ClownEnemy>();
             Assert.Equal(EnemyState.跑步, clown.curState);
             // It throws knives while it runs between its points.
-            WaitFor(game, () => Player.instance.curHp < 120, 10);
+            game.WaitFor(() => Player.instance.curHp < 120, 10);
             Assert.True(GamePanel.instance.BossHeadImg.activeSelf);
             Assert.Equal(0, Engine.ExceptionCount);
         }
@@ -375,7 +351,7 @@ public class EnemyTests
     [Fact]
     public void ShootingTheTowerSwitchSetsItsFenceOnTheEnemiesWalkingThrough()
     {
-        using (var game = Play(new Game(), 13))
+        using (var game = Play(13))
         {
             Enemy first = LevelManager.instance.LevelEnemys[0];
             ElectricTower tower = GameObject.Find("ElectricTower").GetComponent<ElectricTower>();
@@ -383,9 +359,9 @@ public class EnemyTests
             ShootAt(game, () => greenPoint.position, () => tower.IsopenTower, 2);
             // Its rings light up, then the fence stands for 3 s across the path.
             Assert.False(tower.ElectBarrier.activeSelf);
-            WaitFor(game, () => tower.ElectBarrier.activeSelf, 2);
+            game.WaitFor(() => tower.ElectBarrier.activeSelf, 2);
             Assert.True(first.curHp > 0);
-            WaitFor(game, () => first.curHp <= 0, 3);
+            game.WaitFor(() => first.curHp <= 0, 3);
             Assert.Equal(EnemyState.抖动, first.curState);
             game.Wait(1.5f);
             Assert.True(LevelManager.instance.killNomoreEnemyNum >= 1);
@@ -396,12 +372,12 @@ public class EnemyTests
     [Fact]
     public void ShootingTheWindmillSpinsItsBladesIntoTheEnemiesAround()
     {
-        using (var game = Play(new Game(), 15))
+        using (var game = Play(15))
         {
             game.Wait(2);
             Windmill windmill = GameObject.Find("Windmill").GetComponent<Windmill>();
             ShootAt(game, () => windmill.transform.position + Vector3.up * 1.5f, () => windmill.IsOpenTrap, 2);
-            WaitFor(game, () => LevelManager.instance.LevelEnemys.Exists(e => e.curHp <= 0), 3);
+            game.WaitFor(() => LevelManager.instance.LevelEnemys.Exists(e => e.curHp <= 0), 3);
             game.Wait(1.5f);
             Assert.True(LevelManager.instance.killNomoreEnemyNum >= 1);
             Assert.Equal(0, Engine.ExceptionCount);
@@ -411,7 +387,7 @@ public class EnemyTests
     [Fact]
     public void TheOilDrumBlowsUpTheEnemiesNearIt()
     {
-        using (var game = Play(new Game(), 1))
+        using (var game = Play(1))
         {
             game.Wait(1.5f);
             // The drum stands at (-2, 9); the zombie from (-3, 14) passes it.
@@ -424,19 +400,24 @@ public class EnemyTests
     }
 
     [Fact]
-    public void TheDogPickupSendsTheLoyalDogAtAnEnemyAndThePigHeadGivesThemPigHeads()
+    public void TheDogPickupSendsTheLoyalDogAtAnEnemy()
     {
-        using (var game = Play(new Game(), 7))
+        using (var game = Play(7))
         {
             Transform item = GameObject.Find("DogItem").transform;
             ShootAt(game, () => item.position + Vector3.up * 0.3f, () => !item.gameObject.activeSelf, 3);
             GoodDog dog = UnityEngine.Object.FindObjectOfType<GoodDog>();
             Assert.NotNull(dog);
-            WaitFor(game, () => dog == null, 10);
+            game.WaitFor(() => dog == null, 10);
             Assert.Equal(1, LevelManager.instance.killNomoreEnemyNum + LevelManager.instance.killWomenEnemyNum);
             Assert.Equal(0, Engine.ExceptionCount);
         }
-        using (var game = Play(new Game(), 11))
+    }
+
+    [Fact]
+    public void ThePigHeadPickupTurnsTheEnemiesIntoPigsForAWhile()
+    {
+        using (var game = Play(11))
         {
             Transform item = GameObject.Find("PigHeadItem").transform;
             ShootAt(game, () => item.position + Vector3.up * 0.3f, () => !item.gameObject.activeSelf, 3);
@@ -453,18 +434,10 @@ public class EnemyTests
         using (var game = new Game())
         {
             PlayerPrefs.SetString("laetInEndlessTime", DateTime.Now.AddMinutes(-5).Ticks.ToString());
-            PlayerPrefs.SetInt("isNeedGuide", 0);
-            PlayerPrefs.SetInt("saveUnclockChapterI", 4);
-            game.Start();
-            game.Click("playBtn");
-            game.Wait(0.5f);
-            game.Click("Award1/awardBtn");
-            game.Click("playgameBtn");
-            game.Click("IKnow");
-            game.Wait(5);
+            game.Play(4, "Award1/awardBtn", "playgameBtn", "IKnow");
+            game.WaitFor(() => First<MouseZombie>() != null, 2);
             MouseZombie mouse = First<MouseZombie>();
-            Assert.NotNull(mouse);
-            WaitFor(game, () => mouse == null, 5);
+            game.WaitFor(() => mouse == null, 5);
             // The sunk zombie has left the level's enemies; the head lock finds only living ones.
             Assert.DoesNotContain(LevelManager.instance.LevelEnemys, e => e == null);
             Assert.Equal(0, Engine.ExceptionCount);

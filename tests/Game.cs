@@ -119,6 +119,31 @@ public sealed class Game : IDisposable
         Assert.NotNull(Open(EnumUIType.RelivePanel));
     }
 
+    /// <summary>Chooser(unlockedChapter), then the clicks (the chooser's play button unless given); the level has run 3 s.</summary>
+    public Game Play(int unlockedChapter = 0, params string[] clicks)
+    {
+        Chooser(unlockedChapter);
+        foreach (string name in clicks.Length > 0 ? clicks : new[] { "playgameBtn" })
+            Click(name);
+        Wait(3);
+        return this;
+    }
+
+    /// <summary>Runs frames until done, for seconds at the most.</summary>
+    public void WaitFor(Func<bool> done, float seconds = 30)
+    {
+        for (float t = 0; t < seconds && !done(); t += Frame)
+            Wait(Frame);
+        Assert.True(done());
+    }
+
+    /// <summary>Clicks fire once and lets the shot land.</summary>
+    public void Fire()
+    {
+        Click("FightBtn");
+        Wait(0.3f);
+    }
+
     /// <summary>The game's plain-class singletons outlive a scene, as in one Unity run; a new player starts without them.</summary>
     static void ResetSingletons()
     {

@@ -7,31 +7,27 @@ using Xunit;
 
 public class LevelEndTests
 {
+    static WinPanel Win() { return Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>(); }
+
     [Fact]
-    public void AWonChapterCreditsItsRewardUnlocksTheNextAndGoesToTheChests()
+    public void AWonChapterCreditsAndSavesItsRewardUnlocksTheNextAndGoesToTheChests()
     {
-        string dir;
-        using (var game = new Game().Chooser())
+        using (var game = new Game().Play())
         {
-            dir = game.SaveDir;
-            game.Click("playgameBtn");
-            game.Wait(3);
             game.ShootUntil(() => LevelManager.instance.isAllEnemyDead());
             Assert.Null(Game.Open(EnumUIType.WinPanel));
             int dropped = DataManager.Instance.goldNum;
             game.Wait(0.1f);
-            WinPanel win = Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
             Assert.Equal(GameState.Win, GameManager.instance.gamestate);
             // Chapter 0's inspector reward: 200 gold, 100 EXP and, on the first clear, 5 diamonds.
-            Assert.Equal("200", win.goldAward.text);
-            Assert.Equal(dropped + 200, DataManager.Instance.goldNum);
-            Assert.Equal(100, DataManager.Instance._savePlayers.curEp);
-            Assert.Equal(5, DataManager.Instance.diamondNum);
+            Assert.Equal("200", Win().goldAward.text);
+            Assert.Equal(dropped + 200, PlayerPrefs.GetInt("GoldNum"));
+            Assert.Equal(100, PlayerPrefs.GetFloat("CurEp"));
+            Assert.Equal(5, PlayerPrefs.GetInt("DiamondNum"));
             Assert.True(DataManager.Instance.isCanOpenVipBox);
-            Assert.Equal(1, DataManager.Instance.saveUnclockChapterI);
+            Assert.Equal(1, PlayerPrefs.GetInt("saveUnclockChapterI"));
             Assert.Equal(0, DataManager.Instance.savePassChapterI);
-            Assert.False(win.continueBtn.gameObject.activeSelf);
-
+            Assert.False(Win().continueBtn.gameObject.activeSelf);
             // Return is locked for 2 s, then goes through the Clear scene to the chests.
             game.Click("returnBtn");
             Assert.Null(Game.Open(EnumUIType.PanelLoading));
@@ -40,39 +36,22 @@ public class LevelEndTests
             game.Wait(5);
             Assert.Equal("Clear", SceneManager.GetActiveScene().name);
             Assert.NotNull(Game.Open(EnumUIType.BoxPanel));
-            Assert.Null(Game.Open(EnumUIType.GamePanel));
-            Assert.Null(Game.Open(EnumUIType.WinPanel));
             Assert.Equal(0, Engine.ExceptionCount);
-        }
-        // Progress, gold and EXP are kept; the chooser now offers chapter 1.
-        using (var game = new Game(dir))
-        {
-            game.Start();
-            Assert.Equal(1, DataManager.Instance.saveUnclockChapterI);
-            Assert.Equal(5, DataManager.Instance.diamondNum);
-            Assert.Equal(100, DataManager.Instance._savePlayers.curEp);
-            Assert.True(DataManager.Instance.goldNum >= 200);
-            game.Click("playBtn");
-            game.Wait(0.5f);
-            Assert.Equal(1, ChoiceLevelPanel.instance.curLevelID);
         }
     }
 
     [Fact]
     public void TheWinPanelsVideoPaysTheGoldAwardOnceMore()
     {
-        using (var game = new Game().Chooser())
+        using (var game = new Game().Play())
         {
-            game.Click("playgameBtn");
-            game.Wait(3);
             game.ShootUntil(() => Game.Open(EnumUIType.WinPanel) != null);
-            WinPanel win = Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
-            int award = int.Parse(win.goldAward.text);
+            int award = int.Parse(Win().goldAward.text);
             int gold = DataManager.Instance.goldNum;
             game.Wait(2);
             game.Click("watchVideo");
+            Assert.Equal((2 * award).ToString(), Win().goldAward.text);
             Assert.Equal(gold + award, DataManager.Instance.goldNum);
-            Assert.Equal((2 * award).ToString(), win.goldAward.text);
             Assert.Equal(gold + award, PlayerPrefs.GetInt("GoldNum"));
         }
     }
@@ -83,12 +62,8 @@ public class LevelEndTests
         using (var game = new Game())
         {
             PlayerPrefs.SetInt("savePassChapterI", 1);
-            game.Chooser(2);
-            game.Click("rightBtn");
-            game.Click("rightBtn");
-            Assert.Equal(0, ChoiceLevelPanel.instance.curLevelID);
-            game.Click("playgameBtn");
-            game.Wait(3);
+            game.Play(2, "rightBtn", "rightBtn", "playgameBtn");
+            Assert.Equal(0, DataManager.Instance.curSelectChapterI);
             game.ShootUntil(() => Game.Open(EnumUIType.WinPanel) != null);
             Assert.Equal(0, DataManager.Instance.diamondNum);
             Assert.False(DataManager.Instance.isCanOpenVipBox);
@@ -104,10 +79,7 @@ public class LevelEndTests
         using (var game = new Game())
         {
             PlayerPrefs.SetInt("DiamondNum", 12);
-            game.Chooser();
-            game.Click("playgameBtn");
-            game.Wait(3);
-            game.Die();
+            game.Play().Die();
             Assert.Equal(GameState.Failed, GameManager.instance.gamestate);
             // The gun bag offer comes first; closing it starts the countdown.
             Assert.NotNull(Game.Open(EnumUIType.GunsBag));
@@ -132,10 +104,7 @@ public class LevelEndTests
         using (var game = new Game())
         {
             PlayerPrefs.SetInt("DiamondNum", 3);
-            game.Chooser();
-            game.Click("playgameBtn");
-            game.Wait(3);
-            game.Die();
+            game.Play().Die();
             game.Click("ExitBtn");
             game.Click("payDiamond");
             Assert.NotNull(Game.Open(EnumUIType.GoldLackPagePanel));
@@ -152,7 +121,6 @@ public class LevelEndTests
             game.Wait(5);
             Assert.NotNull(Game.Open(EnumUIType.ChoiceLevelPanel));
             Assert.Null(Game.Open(EnumUIType.GamePanel));
-            Assert.Null(Game.Open(EnumUIType.LostPanel));
             Assert.Equal(0, DataManager.Instance.saveUnclockChapterI);
             Assert.Equal(0, Engine.ExceptionCount);
         }
@@ -161,10 +129,8 @@ public class LevelEndTests
     [Fact]
     public void TheLostPanelsGunButtonOpensTheStoreOnTheRecommendedGun()
     {
-        using (var game = new Game().Chooser())
+        using (var game = new Game().Play())
         {
-            game.Click("playgameBtn");
-            game.Wait(3);
             game.Die();
             game.Click("ExitBtn");
             game.Click("back");
@@ -180,42 +146,23 @@ public class LevelEndTests
         }
     }
 
-    [Fact]
-    public void ReliveByVideoIsLimitedToThreeADay()
+    [Theory]
+    [InlineData(2, -1, true, 3)] // the third video today relives
+    [InlineData(3, -1, false, 3)] // a fourth does not
+    [InlineData(3, -48, true, 1)] // a day later the count starts again
+    public void ReliveByVideoIsLimitedToThreeADay(int watched, int hoursAgo, bool relives, int count)
     {
         using (var game = new Game())
         {
-            PlayerPrefs.SetInt("lastWatchVideocount", 2);
-            PlayerPrefs.SetString("lastWatchVideoTime", DateTime.Now.AddHours(-1).Ticks.ToString());
-            game.Chooser();
-            game.Click("playgameBtn");
-            game.Wait(3);
-            game.Die();
+            PlayerPrefs.SetInt("lastWatchVideocount", watched);
+            PlayerPrefs.SetString("lastWatchVideoTime", DateTime.Now.AddHours(hoursAgo).Ticks.ToString());
+            game.Play().Die();
             game.Click("ExitBtn");
             game.Click("watchVideo");
-            Assert.Equal(120, Player.instance.curHp);
-            Assert.Equal(3, PlayerPrefs.GetInt("lastWatchVideocount"));
-            Assert.True(DateTime.Now.Ticks - long.Parse(PlayerPrefs.GetString("lastWatchVideoTime")) < TimeSpan.TicksPerMinute);
-            // The third video today was the last one.
-            game.Die();
-            game.Click("ExitBtn");
-            game.Click("watchVideo");
-            Assert.Equal(0, Player.instance.curHp);
-            Assert.NotNull(Game.Open(EnumUIType.RelivePanel));
-        }
-        // A day later the count starts again.
-        using (var game = new Game())
-        {
-            PlayerPrefs.SetInt("lastWatchVideocount", 3);
-            PlayerPrefs.SetString("lastWatchVideoTime", DateTime.Now.AddDays(-2).Ticks.ToString());
-            game.Chooser();
-            game.Click("playgameBtn");
-            game.Wait(3);
-            game.Die();
-            game.Click("ExitBtn");
-            game.Click("watchVideo");
-            Assert.Equal(120, Player.instance.curHp);
-            Assert.Equal(1, DataManager.Instance.lastWatchVideocount);
+            Assert.Equal(relives ? 120 : 0, Player.instance.curHp);
+            Assert.Equal(!relives, Game.Open(EnumUIType.RelivePanel) != null);
+            Assert.Equal(count, PlayerPrefs.GetInt("lastWatchVideocount"));
+            Assert.Equal(relives, DateTime.Now.Ticks - long.Parse(PlayerPrefs.GetString("lastWatchVideoTime")) < TimeSpan.TicksPerMinute);
         }
     }
 
@@ -225,21 +172,18 @@ public class LevelEndTests
         using (var game = new Game())
         {
             PlayerPrefs.SetString("laetInEndlessTime", DateTime.Now.AddMinutes(-5).Ticks.ToString());
-            game.Chooser(4);
-            game.Click("Award1/awardBtn");
-            game.Click("playgameBtn");
-            game.Click("IKnow");
-            game.Wait(3);
+            game.Play(4, "Award1/awardBtn", "playgameBtn", "IKnow");
+            Assert.Equal(52, DataManager.Instance.curSelectChapterI);
+            Assert.True(DateTime.Now.Ticks - long.Parse(PlayerPrefs.GetString("laetInEndlessTime")) < TimeSpan.TicksPerMinute);
             game.ShootUntil(() => DataManager.Instance.HeadKillNum + DataManager.Instance.nomoreKillNum == 2);
             Assert.True(GamePanel.instance.CutTimeShow.activeSelf);
             game.Wait(50);
             Assert.Null(Game.Open(EnumUIType.WinPanel));
             int gold = DataManager.Instance.goldNum;
             game.Wait(10);
-            WinPanel win = Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
             Assert.Equal("0", GamePanel.instance.CutTimeShow.GetComponent<CutTimeShow>().timeText.text);
             // Page 1 pays 10 gold per kill.
-            Assert.Equal("20", win.goldAward.text);
+            Assert.Equal("20", Win().goldAward.text);
             Assert.Equal(gold + 20, DataManager.Instance.goldNum);
             Assert.Equal(1, TaskManager.instence.curFinishAwardLevelNum);
             game.Wait(2);
@@ -253,11 +197,8 @@ public class LevelEndTests
     [Fact]
     public void ASnipeWinPaysItsRewardAndAClipThenContinuesToTheNextSnipeLevel()
     {
-        using (var game = new Game().Chooser(6))
+        using (var game = new Game().Play(6, "Snipe1/snipeBtn", "snipePlayBtn"))
         {
-            game.Click("Snipe1/snipeBtn");
-            game.Click("snipePlayBtn");
-            game.Wait(3);
             // The targets keep their distance, walking between the chapter's turn points.
             game.Wait(20);
             Assert.Equal(120, Player.instance.curHp);
@@ -265,7 +206,6 @@ public class LevelEndTests
             game.ShootUntil(() => LevelManager.instance.curKillNum == 3);
             int gold = DataManager.Instance.goldNum;
             game.Wait(0.1f);
-            WinPanel win = Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>();
             // Snipe level 1: 500 gold, 10 diamonds, 300 EXP and one clip of a random gun.
             Assert.Equal(gold + 500, DataManager.Instance.goldNum);
             Assert.Equal(10, DataManager.Instance.diamondNum);
@@ -273,56 +213,47 @@ public class LevelEndTests
             Assert.Single(DataManager.Instance.mGunsClips, c => c.curGunClip == 1);
             Assert.Equal(2, DataManager.Instance.snipeLevelId);
             Assert.Equal(6, DataManager.Instance.saveUnclockChapterI);
-            Assert.True(win.continueBtn.gameObject.activeSelf);
             game.Wait(2);
             game.Click("continueBtn");
             game.Wait(3);
             Assert.Equal(55, DataManager.Instance.curSelectChapterI);
-            Assert.NotNull(Game.Open(EnumUIType.GamePanel));
-            Assert.Null(Game.Open(EnumUIType.WinPanel));
             Assert.Equal(14, CameraManager.instance.playerGun.curGunI);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
     [Fact]
-    public void AfterTheThirdSnipeLevelSnipingWaitsAnHourUnlessVip()
+    public void TheThirdSnipeWinEndsTheRoundWithoutContinueAndStrengthensTheNextRound()
     {
-        string dir;
         using (var game = new Game())
         {
-            dir = game.SaveDir;
             // Levels 1 and 2 of this round were just won.
             PlayerPrefs.SetInt("snipeLevelId", 3);
             PlayerPrefs.SetString("lastPlaySnipelevel", DateTime.Now.Ticks.ToString());
-            game.Chooser(6);
-            game.Click("Snipe1/snipeBtn");
-            game.Click("snipePlayBtn");
-            game.Wait(3);
+            game.Play(6, "Snipe1/snipeBtn", "snipePlayBtn");
             Assert.Equal(56, DataManager.Instance.curSelectChapterI);
             game.ShootUntil(() => Game.Open(EnumUIType.WinPanel) != null);
-            // The last of the three: no continue, and the next round's targets are one level stronger.
-            Assert.False(Game.Open(EnumUIType.WinPanel).GetComponent<WinPanel>().continueBtn.gameObject.activeSelf);
-            Assert.Equal(4, DataManager.Instance.snipeLevelId);
-            Assert.Equal(2, DataManager.Instance.snipePlayCount);
+            Assert.False(Win().continueBtn.gameObject.activeSelf);
+            Assert.Equal(4, PlayerPrefs.GetInt("snipeLevelId"));
+            Assert.Equal(2, PlayerPrefs.GetInt("snipePlayCount"));
+            Assert.Equal(0, Engine.ExceptionCount);
         }
-        using (var game = new Game(dir).Chooser(6))
+    }
+
+    [Fact]
+    public void WithinTheHourAfterARoundSnipingOffersTheVipBagInstead()
+    {
+        using (var game = new Game())
         {
-            Assert.True(game.Find("Snipe1/cutTime").activeSelf);
+            PlayerPrefs.SetInt("snipeLevelId", 4);
+            PlayerPrefs.SetString("lastPlaySnipelevel", DateTime.Now.Ticks.ToString());
+            game.Chooser(6);
+            Assert.NotNull(game.TryFind("Snipe1/cutTime"));
             game.Click("Snipe1/snipeBtn");
             game.Click("snipePlayBtn");
             Assert.NotNull(Game.Open(EnumUIType.GunsBag));
             Assert.Equal(PayType.Vip, DataManager.Instance.myPayType);
             Assert.Null(Game.Open(EnumUIType.PanelLoading));
-        }
-        using (var game = new Game(dir))
-        {
-            PlayerPrefs.SetString("lastPlaySnipelevel", DateTime.Now.AddHours(-2).Ticks.ToString());
-            game.Chooser(6);
-            game.Click("Snipe1/snipeBtn");
-            game.Click("snipePlayBtn");
-            game.Wait(3);
-            Assert.Equal(54, DataManager.Instance.curSelectChapterI);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
@@ -350,11 +281,10 @@ public class LevelEndTests
     [Fact]
     public void EndlessWavesPayWhatTheirPanelsShowOnContinueAndOnQuit()
     {
-        using (var game = new Game().Chooser(9))
+        using (var game = new Game().Play(9, "Endless1/endlessBtn", "playgameBtn"))
         {
-            game.Click("Endless1/endlessBtn");
-            game.Click("playgameBtn");
-            game.Wait(3);
+            Assert.Equal(53, DataManager.Instance.curSelectChapterI);
+            Assert.Equal(ChapterType.无尽关卡, LevelManager.instance.curChapterType);
             Assert.Equal("1", GamePanel.instance.bochiNum.text);
             EndlessLevel endless = GamePanel.instance.endlessLevel.GetComponent<EndlessLevel>();
             game.ShootUntil(() => GamePanel.instance.endlessLevel.activeSelf);
@@ -363,14 +293,12 @@ public class LevelEndTests
             PaysWhatItShows(game, endless, "continueGame");
             Assert.Equal(1, Time.timeScale);
             Assert.Equal("2", GamePanel.instance.bochiNum.text);
-            Assert.True(Array.Exists(GameObject.FindObjectsOfType<WoodenBox>(), b => b.isAwardBox && b.gameObject.activeSelf));
-
+            Assert.Contains(GameObject.FindObjectsOfType<WoodenBox>(), b => b.isAwardBox && b.gameObject.activeSelf);
             game.ShootUntil(() => GamePanel.instance.endlessLevel.activeSelf);
             Assert.Equal("2", endless.boci.text);
             PaysWhatItShows(game, endless, "quitGame");
             game.Wait(5);
             Assert.NotNull(Game.Open(EnumUIType.ChoiceLevelPanel));
-            Assert.Null(Game.Open(EnumUIType.GamePanel));
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }

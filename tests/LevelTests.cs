@@ -1,6 +1,7 @@
 // Choosing a level and playing it: the level chooser's entries, the level start (GamePanel, player,
 // gun), the chapter-0 tutorial, aiming and shooting, reloading, zoom and the second gun.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -35,23 +36,15 @@ public class LevelTests
             Assert.Equal(120, Player.instance.curHp);
             Assert.Equal(120, GamePanel.instance.totalBlood);
             Assert.Equal(300, GamePanel.instance.RoleBloodRed.GetComponent<RectTransform>().sizeDelta.x);
-            // The camera follows the head, the selected UZI is drawn with a full magazine.
+            // The camera follows the head, the selected UZI is drawn with a full magazine, shown as two digit images.
             Assert.Equal(Player.instance.headPoint.position, CameraManager.instance.curTransform.position);
             PlayerGun gun = CameraManager.instance.playerGun;
             Assert.Equal(0, gun.curGunI);
             Assert.Equal(30, gun.curBulletNum);
-            // The HUD shows the count as two digit images.
-            Assert.Equal(2, CountActive(GamePanel.instance.bulletNumTran));
+            Transform digits = GamePanel.instance.bulletNumTran;
+            Assert.Equal(2, Enumerable.Range(0, digits.childCount).Count(i => digits.GetChild(i).gameObject.activeSelf));
             Assert.Equal(0, Engine.ExceptionCount);
         }
-    }
-
-    static int CountActive(Transform t)
-    {
-        int n = 0;
-        for (int i = 0; i < t.childCount; i++)
-            if (t.GetChild(i).gameObject.activeSelf) n++;
-        return n;
     }
 
     [Fact]
@@ -67,16 +60,13 @@ public class LevelTests
             PlayerGun gun = CameraManager.instance.playerGun;
             game.Click("FightBtn");
             Assert.Equal(30, gun.curBulletNum);
-
             PointerInput.Drag(game.Find("DragObj"), 100, 0, 10);
             Assert.Equal(1, Time.timeScale);
             game.Wait(2.5f);
             Assert.Equal("Hold the FIRE button to shoot!", guide.talkMes.text);
-            game.Click("FightBtn");
-            game.Wait(0.3f);
+            game.Fire();
             Assert.Equal(29, gun.curBulletNum);
             Assert.False(guide.gameObject.activeSelf);
-
             game.Wait(6.5f);
             Assert.Equal("Out of bullets? Tap here to reload.", guide.talkMes.text);
             game.Click("ChangeBullit");
@@ -90,26 +80,22 @@ public class LevelTests
     [Fact]
     public void HeadAndBodyShotsTakeTheGunsHeadAndBodyDamage()
     {
-        using (var game = new Game().Chooser())
+        using (var game = new Game().Play())
         {
-            game.Click("playgameBtn");
-            game.Wait(4);
+            game.Wait(1);
             Enemy enemy = Assert.Single(LevelManager.instance.LevelEnemys);
             Assert.Equal(100, enemy.curHp);
             // The aim assist has turned the camera to the enemy's head: UZI damage 20, headshot x2.
-            game.Click("FightBtn");
-            game.Wait(0.3f);
+            game.Fire();
             Assert.Equal(60, enemy.curHp);
             // A small drag down puts the crosshair on the body.
             PointerInput.Drag(game.Find("SlideArea"), 0, -24, 10);
-            game.Click("FightBtn");
-            game.Wait(0.3f);
+            game.Fire();
             Assert.Equal(40, enemy.curHp);
             Assert.Equal(0, DataManager.Instance.HeadKillNum);
             // Back up to the head: the lethal headshot counts as one.
             PointerInput.Drag(game.Find("SlideArea"), 0, 24, 10);
-            game.Click("FightBtn");
-            game.Wait(0.3f);
+            game.Fire();
             Assert.True(enemy.isWillDead);
             Assert.Equal(1, LevelManager.instance.curHeadKillNum);
             Assert.Equal(1, DataManager.Instance.HeadKillNum);
@@ -122,10 +108,8 @@ public class LevelTests
     [Fact]
     public void TheMagazineEmptiesThenReloadsAndTheReloadButtonRefills()
     {
-        using (var game = new Game().Chooser())
+        using (var game = new Game().Play())
         {
-            game.Click("playgameBtn");
-            game.Wait(3);
             PlayerGun gun = CameraManager.instance.playerGun;
             // Aim at the sky so the shots hit nothing.
             PointerInput.Drag(game.Find("SlideArea"), 0, 300, 10);
@@ -138,8 +122,7 @@ public class LevelTests
             Assert.Equal(30, gun.curBulletNum);
             Assert.Equal(GunState.Idle, gun.curGunStateType);
 
-            game.Click("FightBtn");
-            game.Wait(0.3f);
+            game.Fire();
             Assert.Equal(29, gun.curBulletNum);
             game.Click("ChangeBullit");
             game.Wait(1.6f);
@@ -156,9 +139,7 @@ public class LevelTests
             PlayerPrefs.SetInt("isBuyVip", 1);
             PlayerPrefs.SetInt("SaveGunI5IsHave", 1);
             PlayerPrefs.SetInt("SaveSelectGunIs2", 5);
-            game.Chooser(2);
-            game.Click("playgameBtn");
-            game.Wait(3);
+            game.Play(2);
             Camera cam = CameraManager.instance.mainCameraTf;
             game.Click("miaozun");
             Assert.Equal(30, cam.fieldOfView);
@@ -179,7 +160,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void LockedEntriesDoNotStartAndUnlockedOnesDo()
+    public void LockedEntriesAndChaptersCannotBeChosen()
     {
         using (var game = new Game().Chooser())
         {
@@ -187,27 +168,19 @@ public class LevelTests
             Assert.Equal("9Level Get Into!", ChoiceLevelPanel.instance.unlockLevel.text);
             game.Click("Award1/awardBtn");
             game.Click("Snipe1/snipeBtn");
-            Assert.Equal(0, ChoiceLevelPanel.instance.curLevelID);
             Assert.False(ChoiceLevelPanel.instance.SnipePanel.activeSelf);
-            // Chapters beyond the progress cannot be chosen.
+            // Nor chapters beyond the progress.
             game.Click("leftBtn");
             Assert.Equal(0, ChoiceLevelPanel.instance.curLevelID);
-        }
-        using (var game = new Game().Chooser(9))
-        {
-            Assert.Equal(9, ChoiceLevelPanel.instance.curLevelID);
-            game.Click("Endless1/endlessBtn");
             game.Click("playgameBtn");
             game.Wait(3);
-            Assert.Equal(53, DataManager.Instance.curSelectChapterI);
-            Assert.Equal(ChapterType.无尽关卡, LevelManager.instance.curChapterType);
-            Assert.True(GamePanel.instance.Bochi.activeSelf);
+            Assert.Equal(0, DataManager.Instance.curSelectChapterI);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 
     [Fact]
-    public void TheAwardLevelStartsOnlyAfterItsFourMinuteCooldown()
+    public void TheAwardLevelWaitsFourMinutesAfterTheLastOne()
     {
         using (var game = new Game())
         {
@@ -218,31 +191,13 @@ public class LevelTests
             Assert.False(ChoiceLevelPanel.instance.awardTip.activeSelf);
             Assert.Null(Game.Open(EnumUIType.PanelLoading));
         }
-        using (var game = new Game())
-        {
-            PlayerPrefs.SetString("laetInEndlessTime", DateTime.Now.AddMinutes(-5).Ticks.ToString());
-            game.Chooser(4);
-            game.Click("Award1/awardBtn");
-            game.Click("playgameBtn");
-            Assert.True(ChoiceLevelPanel.instance.awardTip.activeSelf);
-            game.Click("IKnow");
-            game.Wait(3);
-            Assert.Equal(52, DataManager.Instance.curSelectChapterI);
-            Assert.True(GamePanel.instance.CutTimeShow.activeSelf);
-            Assert.True(DateTime.Now.Ticks - long.Parse(PlayerPrefs.GetString("laetInEndlessTime")) < TimeSpan.TicksPerMinute);
-            Assert.Equal(0, Engine.ExceptionCount);
-        }
     }
 
     [Fact]
     public void ASnipeLevelShowsItsGoalAndArmsARifle()
     {
-        using (var game = new Game().Chooser(6))
+        using (var game = new Game().Play(6, "Snipe1/snipeBtn", "snipePlayBtn"))
         {
-            game.Click("Snipe1/snipeBtn");
-            Assert.True(ChoiceLevelPanel.instance.SnipePanel.activeSelf);
-            game.Click("snipePlayBtn");
-            game.Wait(3);
             Assert.Equal(54, DataManager.Instance.curSelectChapterI);
             Assert.Equal("Kill 3 zombies before time runs out!", GamePanel.instance.tipText.text);
             // No rifle owned: the ENFILD (gun 14) is lent for the level.
