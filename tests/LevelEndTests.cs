@@ -266,8 +266,7 @@ public class LevelEndTests
             string gun = ChoiceLevelPanel.instance.gunNameText.text;
             game.Click("Snipe1/snipeBtn");
             game.Click("snipePlayBtn");
-            game.Wait(95);
-            Assert.NotNull(Game.Open(EnumUIType.LostPanel));
+            game.WaitFor(() => Game.Open(EnumUIType.LostPanel) != null, 95);
             Assert.Null(Game.Open(EnumUIType.RelivePanel));
             Assert.Equal(1, DataManager.Instance.snipeLevelId);
             game.Wait(2);
