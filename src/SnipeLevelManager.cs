@@ -60,6 +60,7 @@ public class SnipeLevelManager : MonoBehaviour
             cutTime.gameObject.SetActive(false);
             DataManager.Instance.snipeLevelId = 1;
             isClick = true;
+            ChoiceLevelPanel.instance.isCanPlaySnipe = true;
         }
         else
         {

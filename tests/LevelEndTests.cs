@@ -240,20 +240,20 @@ public class LevelEndTests
         }
     }
 
-    [Fact]
-    public void WithinTheHourAfterARoundSnipingOffersTheVipBagInstead()
+    [Theory]
+    [InlineData(0)]
+    [InlineData(2)]
+    public void AfterARoundSnipingWaitsAnHourWithTheVipBagOnOffer(int hoursAgo)
     {
-        using (var game = new Game())
+        using (var game = new Game().Save("snipeLevelId", 4).Save("lastPlaySnipelevel", DateTime.Now.AddHours(-hoursAgo)))
         {
-            PlayerPrefs.SetInt("snipeLevelId", 4);
-            PlayerPrefs.SetString("lastPlaySnipelevel", DateTime.Now.Ticks.ToString());
             game.Chooser(6);
-            Assert.NotNull(game.TryFind("Snipe1/cutTime"));
+            Assert.Equal(hoursAgo < 1, game.TryFind("Snipe1/cutTime") != null);
             game.Click("Snipe1/snipeBtn");
             game.Click("snipePlayBtn");
-            Assert.NotNull(Game.Open(EnumUIType.GunsBag));
-            Assert.Equal(PayType.Vip, DataManager.Instance.myPayType);
-            Assert.Null(Game.Open(EnumUIType.PanelLoading));
+            Assert.Equal(hoursAgo < 1, Game.Open(EnumUIType.GunsBag) != null && DataManager.Instance.myPayType == PayType.Vip);
+            game.Wait(3);
+            Assert.Equal(hoursAgo >= 1, Game.Open(EnumUIType.GamePanel) != null && DataManager.Instance.curSelectChapterI == 54);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
