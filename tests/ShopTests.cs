@@ -333,11 +333,14 @@ public class ShopTests
     {
         using (var game = new Game().Chooser())
         {
+            // The page shows 2 s after the chooser opens, at a 35% chance: the chooser is opened again until it does.
+            game.Wait(2);
+            for (int i = 0; i < 40 && game.TryFind("videoPage/watchBtn") == null; i++)
+            {
+                game.Key(KeyCode.Escape);
+                game.Tap("playBtn", 2.5f);
+            }
             ChoiceLevelPanel choice = game.Panel<ChoiceLevelPanel>();
-            // In play the page shows 2 s after the chooser opens at a 35% chance drawn from the panel's own
-            // unseeded System.Random; no saved state or time decides it, so the panel's show-every-time switch is used.
-            choice.isEveryShow = true;
-            choice.SetShowVideoAwardPage();
             int watched = TaskManager.instence.curWatchVideoNum;
             game.Click("videoPage/watchBtn");
             Assert.Equal(10, D.diamondNum);
