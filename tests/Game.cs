@@ -112,8 +112,7 @@ public sealed class Game : IDisposable
     /// <summary>Stands still until the enemies have killed the player.</summary>
     public void Die()
     {
-        for (int i = 0; i < 150 && GameManager.instance.gamestate != GameState.Failed; i++)
-            Wait(1);
+        WaitFor(() => GameManager.instance.gamestate == GameState.Failed, 150);
         Wait(0.5f);
         Assert.Equal(0, Player.instance.curHp);
         Assert.NotNull(Open(EnumUIType.RelivePanel));
