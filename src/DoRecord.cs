@@ -60,7 +60,7 @@ public class DoRecord : MonoBehaviour
             }
 			
 			string prefabName = DoRecordConfig.getInstance().GetPrefabName(tempData.prefabId);
-			// An entry whose id has no configured prefab is logged and stays in the list.
+			// An entry whose id has no configured prefab is logged and dropped from the list.
 			if(string.Empty == prefabName)
 			{
 				Debug.LogError(string.Format("___error prefabId = {0}",tempData.prefabId));
@@ -73,8 +73,8 @@ public class DoRecord : MonoBehaviour
 			
 				RecordInfo info = clone.GetComponent<RecordInfo>();
 				info.Deserialize(tempData);
-				recordDataList.RemoveAt(i);
 			}
+			recordDataList.RemoveAt(i);
 		}		
 	}
 	

@@ -61,4 +61,19 @@ public class SurfaceTests
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
+
+    [Fact]
+    public void DoRecordSkipsARecordWhosePrefabIdIsNotConfiguredAndRebuildsTheRest()
+    {
+        using (var game = new Game().Start())
+        {
+            DataManager.Instance.curSelectChapterI = 1;
+            LevelManager.instance.loadGameLevel(1);
+            game.WaitFor(() => DoRecord.Instance != null && DoRecord.Instance.GetRemainCount() > 0, 5);
+            DoRecord.Instance.recordDataList.Insert(0, new RecordData { prefabId = 99 });
+            game.Wait(3);
+            Assert.Equal(0, DoRecord.Instance.GetRemainCount());
+            Assert.Equal(4, DoRecord.Instance.GetComponentsInChildren<RecordInfo>().Length);
+        }
+    }
 }
