@@ -186,7 +186,7 @@ public class ConfigData : MonoBehaviour
         Object ob = Resources.Load(path, typeof(TextAsset));
         TextAsset asset = (TextAsset)ob;
         Dictionary<string, Dictionary<string, string>> datas = new Dictionary<string, Dictionary<string, string>>();
-        string[] line = asset.text.Split("\r"[0]);
+        string[] line = asset.text.TrimEnd().Split("\r"[0]);
         if (line.Length > 0)
         {
             string[] words = line[0].Replace("\r", string.Empty).Replace("\n", string.Empty).Replace(" ", string.Empty).Split(',');

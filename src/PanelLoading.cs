@@ -57,7 +57,7 @@ public class PanelLoading : MonoBehaviour
         yield return new WaitForEndOfFrame();
         AsyncOperation SceneAsyncOperation = new AsyncOperation();
         SceneAsyncOperation = SceneManager.LoadSceneAsync(sceneStr);
-        while (SceneAsyncOperation.isDone)
+        while (!SceneAsyncOperation.isDone)
         {
             ToProgress = SceneAsyncOperation.progress;
             while (DisplayProgress < ToProgress)
@@ -68,6 +68,7 @@ public class PanelLoading : MonoBehaviour
                 progressNum.text = ((int)(progressImg.fillAmount * 100)).ToString() + "%";
                 yield return null;
             }
+            yield return null;
         }
         ToProgress = 1;
         while (DisplayProgress < ToProgress)
