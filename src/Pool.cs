@@ -168,7 +168,7 @@ public class Pool : MonoBehaviour {
             {
                 if (targets[i].spawnObjs[j] != null)
                 {
-                    if (targets[i].spawnObjs[j].activeInHierarchy)
+                    if (targets[i].spawnObjs[j].activeSelf)
                     {
                         targets[i].spawnObjs[j].SetActive(false);
                     }
@@ -302,9 +302,9 @@ public class Pool : MonoBehaviour {
             {
                 if (spawnObjs[curI] != null)
                 {
-                    // activeInHierarchy also reads false when a parent is inactive, so such an
-                    // object is treated as free.
-                    if (!spawnObjs[curI].activeInHierarchy)//物体未生成
+                    // activeSelf, not activeInHierarchy: an object whose user keeps it under a
+                    // parent that is now inactive is still in use.
+                    if (!spawnObjs[curI].activeSelf)//物体未生成
                     {
                         curI++;
                         return spawnObjs[curI - 1];
@@ -328,7 +328,7 @@ public class Pool : MonoBehaviour {
                 
                 if (spawnObjs[curI] != null)
                 {
-                    if (!spawnObjs[curI].activeInHierarchy)//物体未生成
+                    if (!spawnObjs[curI].activeSelf)//物体未生成
                     {
                         curI++;
                         return spawnObjs[curI - 1];

@@ -4,7 +4,7 @@
  * text after the last slash. Once pre-spawn is switched on, Update fills each group up to its
  * PreSpawnNum, a few objects per frame. Spawn hands out an inactive instance from the matching
  * group, reparented and activated, and SetHideAll deactivates every instance. An object counts as
- * free when it is inactive in the hierarchy, so calling SetActive(false) returns it to the pool.
+ * free when it is itself inactive, so calling SetActive(false) returns it to the pool.
  */
 using UnityEngine;
 using System.Collections;
@@ -106,6 +106,7 @@ public class ResourcePool : MonoBehaviour
             _Targets[i].ObjParentTF.SetParent(ThisTF);
             TargetDic.Add(prefabNames[i].GetSubString("/"), i);
         }
+        StartCoroutine(StartPreSpawn(PreSpawnDelaytime));
     }
 
     void GetListFile()
@@ -130,7 +131,8 @@ public class ResourcePool : MonoBehaviour
     {
         // WaitForSeconds uses scaled time, so the wait does not advance while the time scale is 0.
         yield return new WaitForSeconds(delayTime);
-        IsPreSpawn = true;
+        // With an empty PrefabName list there is nothing to fill, so Update stays idle.
+        IsPreSpawn = CurPreSpawnTargetsI < _Targets.Length;
     }
 
     // Update is called once per frame
@@ -193,7 +195,7 @@ public class ResourcePool : MonoBehaviour
             {
                 if (_Targets[i].SpawnObjs[j] != null)
                 {
-                    if (_Targets[i].SpawnObjs[j].activeInHierarchy)
+                    if (_Targets[i].SpawnObjs[j].activeSelf)
                     {
                         _Targets[i].SpawnObjs[j].SetActive(false);
                     }
@@ -309,7 +311,7 @@ public class ResourcePool : MonoBehaviour
             {
                 if (SpawnObjs[CurI])
                 {
-                    if (!SpawnObjs[CurI].activeInHierarchy)
+                    if (!SpawnObjs[CurI].activeSelf)
                     {
                         CurI++;
                         return SpawnObjs[CurI - 1].transform;
@@ -332,7 +334,7 @@ public class ResourcePool : MonoBehaviour
                 {
                     if (SpawnObjs[CurI])
                     {
-                        if (!SpawnObjs[CurI].activeInHierarchy)
+                        if (!SpawnObjs[CurI].activeSelf)
                         {
                             CurI++;
                             return SpawnObjs[CurI - 1].transform;
