@@ -907,8 +907,8 @@ public class DataManager : MonoBehaviour
 	long lastAwardTimeNum;
 
 	public void ShowResidueTime() {
+		lastAwardTimeNum = long.Parse(PlayerPrefs.GetString("lastAwardTime", "0"));
 		if (Instance.getAawardCount >= 1) {
-			lastAwardTimeNum = long.Parse(PlayerPrefs.GetString("lastAwardTime", "0"));
 			signTime = System.DateTime.Now;
 			signTimeNum = signTime.Ticks;
 			mistiming = signTimeNum - lastAwardTimeNum;

@@ -20,14 +20,14 @@ public class LocalizationManager
        
         TextAsset ta = Resources.Load<TextAsset>(english);     
         string contents = ta.text;
-        // Splitting only on '\n' leaves a trailing '\r' on values from CRLF files. The line
+        // Each line drops the '\r' a CRLF file leaves before its '\n'. The line
         // "Play=Start" maps "Play" to "Start", and for "a=b=c" the "=c" part is dropped.
         string[] allItem = contents.Split('\n');
         for (int i = 0; i < allItem.Length; i++)
         {
             if (allItem[i] == null)
                 continue;
-            string[] item = allItem[i].Split('=');
+            string[] item = allItem[i].TrimEnd('\r').Split('=');
             if (item.Length < 2)
                 continue;
             // Dictionary.Add throws on a repeated key, so each key may appear only once in the

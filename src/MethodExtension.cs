@@ -34,7 +34,7 @@ public static class MethodExtension
         if (index < 0)
             name = str;
         else
-            name = str.Substring(index + 1);
+            name = str.Substring(index + value.Length);
         return name;
     }
 
