@@ -51,6 +51,9 @@ public class AnimationNormalEnemyShake : StateMachineBehaviour
 
     override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        curEnemy.ChangerEnemyState(EnemyState.受伤);
+        if (curEnemy.curState == EnemyState.抖动)
+        {
+            curEnemy.ChangerEnemyState(EnemyState.受伤);
+        }
     }
 }

@@ -8,6 +8,7 @@ public class CrawlEnemy : Enemy {
     public Rigidbody curRigidbody;
     private bool IsPlayPropHurt;
     private float propShake=2;
+    private Vector3 propShakeDianliuPos;
     
     public override void SpawnInit(EnemyClass enemyClass)
     {
@@ -35,10 +36,11 @@ public class CrawlEnemy : Enemy {
             {
                 propShake = 2;
                 IsPlayPropHurt = false;
+                DianliuFa.transform.localPosition = propShakeDianliuPos;
             }
             else
             {
-                DianliuFa.transform.localPosition = new Vector3(DianliuFa.transform.localPosition.x + Random.Range(-0.5f, 0.5f), DianliuFa.transform.localPosition.y + 1, DianliuFa.transform.localPosition.z + Random.Range(-0.3f, 0.3f));
+                DianliuFa.transform.localPosition = new Vector3(propShakeDianliuPos.x + Random.Range(-0.5f, 0.5f), propShakeDianliuPos.y + 1, propShakeDianliuPos.z + Random.Range(-0.3f, 0.3f));
                 if (BloodPrefab != null)
                 {
                     ResourcePool.Instance.Spawn(BloodPrefab, DianliuFa.transform.position, Quaternion.identity);
@@ -88,6 +90,7 @@ public class CrawlEnemy : Enemy {
             if (curHp <= 0)
             {
                 curHp = 0;
+                isWillDead = true;
                 if (electricPrefab != null)
                 {
                     ResourcePool.Instance.Spawn(electricPrefab, DianliuFa.transform.position, Quaternion.identity);
@@ -110,6 +113,7 @@ public class CrawlEnemy : Enemy {
             if (curHp <= 0)
             {
                 curHp = 0;
+                isWillDead = true;
                 if (electricPrefab != null)
                 {
                     ResourcePool.Instance.Spawn(electricPrefab, DianliuFa.transform.position, Quaternion.identity);
@@ -120,6 +124,7 @@ public class CrawlEnemy : Enemy {
             else
             {              
                 ChangerEnemyState(EnemyState.抖动);
+                propShakeDianliuPos = DianliuFa.transform.localPosition;
                 IsPlayPropHurt = true;
             }
 

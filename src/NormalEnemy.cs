@@ -44,6 +44,7 @@ public class NormalEnemy : Enemy {
     private bool                IsPlayPropHurt = false; //Is play道具伤害.
     private float               propShake = 2;  //道具伤害震动.
     private float               PropShakeIntervalTime = 0.1f;   //道具震动间隔时间.
+    private Vector3             propShakeDianliuPos;    //道具震动前的电流节点位置.
 
     private int                 SurplusEnemy;   //剩余敌人数量.
     private bool                IslastEnemy;    //是否是最后一个敌人.
@@ -114,6 +115,7 @@ public class NormalEnemy : Enemy {
             {
                 propShake = 2;
                 IsPlayPropHurt = false;
+                DianliuFa.transform.localPosition = propShakeDianliuPos;
             }
             else
             {
@@ -121,9 +123,9 @@ public class NormalEnemy : Enemy {
                 if(PropShakeIntervalTime <= 0)
                 {
                     PropShakeIntervalTime = 0.1f;
-                    DianliuFa.transform.localPosition = new Vector3(DianliuFa.transform.localPosition.x + UnityEngine.Random.Range(-0.5f, 0.5f),
-                                                                    DianliuFa.transform.localPosition.y + 1,
-                                                                    DianliuFa.transform.localPosition.z + UnityEngine.Random.Range(-0.3f, 0.3f));
+                    DianliuFa.transform.localPosition = new Vector3(propShakeDianliuPos.x + UnityEngine.Random.Range(-0.5f, 0.5f),
+                                                                    propShakeDianliuPos.y + 1,
+                                                                    propShakeDianliuPos.z + UnityEngine.Random.Range(-0.3f, 0.3f));
 
                     if(BloodPrefab!=null)
                     {
@@ -471,6 +473,7 @@ public class NormalEnemy : Enemy {
             if(curHp <= 0)
             {
                 curHp = 0;
+                isWillDead = true;
                 //播放电流特效
                 if (electricPrefab != null)
                 {
@@ -498,6 +501,7 @@ public class NormalEnemy : Enemy {
             if (curHp <= 0)
             {
                 curHp = 0;
+                isWillDead = true;
                 //血液特效.
                 if (BloodPrefab != null)
                 {
@@ -517,6 +521,7 @@ public class NormalEnemy : Enemy {
                 else
                 {
                     ChangerEnemyState(EnemyState.抖动);
+                    propShakeDianliuPos = DianliuFa.transform.localPosition;
                     IsPlayPropHurt = true;
                     StartCoroutine(PropHurtEnemy());
                 }

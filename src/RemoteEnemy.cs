@@ -40,6 +40,11 @@ public class RemoteEnemy : Enemy
     /// and is reset to 2 when it runs out.
     /// </summary>
     private float propShake = 2.0f;
+    /// <summary>
+    /// DianliuFa's local position when the jitter starts; the jitter moves it from there and puts it
+    /// back when it ends.
+    /// </summary>
+    private Vector3 propShakeDianliuPos;
 
     private EnemyClass curEnemyClass;
 
@@ -239,13 +244,14 @@ public class RemoteEnemy : Enemy
             {
                 propShake = 2.0f;
                 IsPlayPropHurt = false;
+                DianliuFa.transform.localPosition = propShakeDianliuPos;
             }
             else
             {
-                // The offsets add to the current local position every frame, so they build up over
-                // the jitter: DianliuFa climbs 1 unit per frame and drifts randomly in x and z.
-                DianliuFa.transform.localPosition = new Vector3(DianliuFa.transform.localPosition.x + UnityEngine.Random.Range(-0.5f, 0.5f),
-                    DianliuFa.transform.localPosition.y + 1.0f, DianliuFa.transform.localPosition.z + UnityEngine.Random.Range(-0.3f, 0.3f));
+                // Each frame DianliuFa is put 1 unit above where it was when the jitter started,
+                // moved randomly in x and z.
+                DianliuFa.transform.localPosition = new Vector3(propShakeDianliuPos.x + UnityEngine.Random.Range(-0.5f, 0.5f),
+                    propShakeDianliuPos.y + 1.0f, propShakeDianliuPos.z + UnityEngine.Random.Range(-0.3f, 0.3f));
                 if (BloodPrefab != null)
                 {
                     ResourcePool.Instance.Spawn(BloodPrefab, DianliuFa.transform.position, Quaternion.identity);
@@ -340,8 +346,9 @@ public class RemoteEnemy : Enemy
 
     }
     /// <summary>
-    /// Only 电塔 and 风车 props take effect here. A lethal hit sets HP to 0, plays 抖动, then switches
-    /// to 销毁 after LaserDamageShaketime. Dead or invincible enemies ignore props entirely.
+    /// Only 电塔 and 风车 props take effect here. A lethal hit sets HP to 0 and isWillDead, plays 抖动,
+    /// then switches to 销毁 after LaserDamageShaketime. Dead or invincible enemies ignore props
+    /// entirely.
     /// </summary>
     public override void ReceivePropAttack(PropAttackParam pap)
     {
@@ -353,6 +360,7 @@ public class RemoteEnemy : Enemy
             if (curHp <= 0)
             {
                 curHp = 0;
+                isWillDead = true;
                 if (electricPrefab != null)
                 {
                     ResourcePool.Instance.Spawn(electricPrefab, DianliuFa.transform.position, Quaternion.identity);
@@ -376,6 +384,7 @@ public class RemoteEnemy : Enemy
             if (curHp <= 0)
             {
                 curHp = 0;
+                isWillDead = true;
                 if (BloodPrefab != null)
                 {
                     ResourcePool.Instance.Spawn(BloodPrefab, DianliuFa.transform.position, Quaternion.identity);
@@ -388,6 +397,7 @@ public class RemoteEnemy : Enemy
             {
                 ChangerEnemyState(EnemyState.抖动);
                 // A non-lethal windmill hit starts the 2-second jitter in Update.
+                propShakeDianliuPos = DianliuFa.transform.localPosition;
                 IsPlayPropHurt = true;
             }
         }

@@ -384,6 +384,58 @@ public class EnemyTests
         }
     }
 
+    /// <summary>The first enemy of that class in the level, once it is there.</summary>
+    static Enemy Spawned(Game game, Type kind)
+    {
+        game.WaitFor(() => LevelManager.instance.LevelEnemys.Exists(e => e.GetType() == kind));
+        return LevelManager.instance.LevelEnemys.Find(e => e.GetType() == kind);
+    }
+
+    [Theory]
+    [InlineData(1, typeof(NormalEnemy))]
+    [InlineData(21, typeof(CrawlEnemy))]
+    [InlineData(11, typeof(RemoteEnemy))]
+    public void AWindmillHitThatSparesTheEnemyShakesItAndBleedsAtItsBodyThenItWalksOn(int chapter, Type kind)
+    {
+        using (var game = Play(chapter))
+        {
+            Enemy enemy = Spawned(game, kind);
+            Vector3 bloodPoint = enemy.DianliuFa.transform.localPosition;
+            // The blade's hit (Fengchedao), short of the enemy's hp.
+            enemy.ReceivePropAttack(new PropAttackParam { _propType = PropType.风车, _damage = 1 });
+            game.Wait(0.5f);
+            Assert.Equal(EnemyState.抖动, enemy.curState);
+            Assert.True(Vector3.Distance(bloodPoint, enemy.DianliuFa.transform.localPosition) < 1.2f);
+            // The shake ends in the walk; the 2 s of bleeding end with the blood point back in place.
+            game.WaitFor(() => enemy.curState != EnemyState.抖动, 2);
+            game.Wait(0.2f);
+            Assert.Equal(EnemyState.行走, enemy.curState);
+            game.Wait(1.5f);
+            Assert.Equal(bloodPoint, enemy.DianliuFa.transform.localPosition);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Theory]
+    [InlineData(1, typeof(NormalEnemy))]
+    [InlineData(21, typeof(CrawlEnemy))]
+    [InlineData(11, typeof(RemoteEnemy))]
+    public void AShotAtAnEnemyShakingFromALethalPropHitDoesNotKillItAgain(int chapter, Type kind)
+    {
+        using (var game = Play(chapter))
+        {
+            Enemy enemy = Spawned(game, kind);
+            // The electric fence's hit (ElectricDamage).
+            enemy.ReceivePropAttack(new PropAttackParam { _propType = PropType.电塔, _damage = 1000 });
+            CameraManager.instance.curTransform.LookAt(enemy.transform.position + Vector3.up * 0.25f);
+            game.Fire();
+            Assert.Equal(EnemyState.抖动, enemy.curState);
+            game.Wait(1);
+            Assert.DoesNotContain(enemy, LevelManager.instance.LevelEnemys);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
     [Fact]
     public void TheOilDrumBlowsUpTheEnemiesNearIt()
     {
