@@ -78,16 +78,16 @@ public class BommEnemy : MonoBehaviour
         {
             head.AddComponent<Rigidbody>();
         }
-        head.GetComponent<Rigidbody>().AddExplosionForce(addboomforce, boomPosition.localPosition, 100);
+        head.GetComponent<Rigidbody>().AddExplosionForce(addboomforce, boomPosition.position, 100);
         head.GetComponent<Rigidbody>().AddForce(HeadTfAddForce);
-        leftArm.GetComponent<Rigidbody>().AddExplosionForce(addboomforce, boomPosition.localPosition, 100);
+        leftArm.GetComponent<Rigidbody>().AddExplosionForce(addboomforce, boomPosition.position, 100);
         leftArm.GetComponent<Rigidbody>().AddForce(leftArmAddForce);
         leftLeg.GetComponent<Rigidbody>().AddForce(leftLegAddForce);
-        leftLeg.GetComponent<Rigidbody>().AddExplosionForce(addboomforce, boomPosition.localPosition, 100);
+        leftLeg.GetComponent<Rigidbody>().AddExplosionForce(addboomforce, boomPosition.position, 100);
         rightArm.GetComponent<Rigidbody>().AddForce(rightArmAddForce);
-        rightArm.GetComponent<Rigidbody>().AddExplosionForce(addboomforce, boomPosition.localPosition, 100);
+        rightArm.GetComponent<Rigidbody>().AddExplosionForce(addboomforce, boomPosition.position, 100);
         rightLeg.GetComponent<Rigidbody>().AddForce(RightLegAddForce);
-        rightLeg.GetComponent<Rigidbody>().AddExplosionForce(addboomforce, boomPosition.localPosition, 100);
+        rightLeg.GetComponent<Rigidbody>().AddExplosionForce(addboomforce, boomPosition.position, 100);
     }
 
     private void OnDisable()

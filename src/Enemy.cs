@@ -533,7 +533,7 @@ public partial class Enemy : RoleBase
             return true;
         if (curState == EnemyState.技能 && animaInfo.IsName("Skill" + curSkillI))
             return true;
-        if (curState == EnemyState.受伤 && animaInfo.IsName("Hurt" + curHurtI))
+        if (curState == EnemyState.受伤 && animaInfo.IsName("Hurt" + (curHurtI - 1)))
             return true;
         return false;
     }

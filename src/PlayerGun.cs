@@ -371,8 +371,9 @@ public class PlayerGun : MonoBehaviour
     bool CheckCanChageState(GunState type)
     {
         // Shoot is refused during ShootReady, ShowPre, ShowOver, and during RefreshBullet unless
-        // the weapon allows firing while reloading. RefreshBullet and ShowOver start only from
-        // Idle. Every other state is always allowed.
+        // the weapon allows firing while reloading. RefreshBullet starts only from Idle, ShowOver
+        // from Idle or RefreshBullet (the states StartSwitch accepts). Every other state is always
+        // allowed.
         switch (type)
         {
             case GunState.Shoot:
@@ -386,7 +387,7 @@ public class PlayerGun : MonoBehaviour
                     return false;
                 break;
             case GunState.ShowOver:
-                if (curGunStateType != GunState.Idle)
+                if (curGunStateType != GunState.Idle && curGunStateType != GunState.RefreshBullet)
                     return false;
                 break;
         }

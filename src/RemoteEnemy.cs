@@ -338,6 +338,7 @@ public class RemoteEnemy : Enemy
                 }
                 // The flag is cleared, so the next countdown starts only after the next arrival.
                 isArriveGoal = false;
+                obstacle.enabled = false;
                 agent.enabled = true;
                 ChangerEnemyState(EnemyState.行走);
                 ISArrivalAtGoalChangeTar = false;

@@ -59,10 +59,7 @@ public class SetIceEffectActive : MonoBehaviour
 
         if (curLife < 0)
         {
-            for (int i = 0; i < meshRenderer_Materials.Length; i++)
-            {
-                SetChangeColor();
-            }
+            SetChangeColor();
         }
     }
     public void SetChangeColor()

@@ -186,13 +186,15 @@ public class ShowSkillEffect : MonoBehaviour
     private Vector3 getTargetPosition()
     {
        
-        // A Player owner gets the world origin as its target point.
+        // A Player owner gets the world origin as its target point; any other owner aims at what
+        // enemies attack (NormalSkill): the hostage in 人质模式, else the player.
         if (roleBase.GetComponent<Player>() != null)
         {
             return Vector3.zero;
         }
         else
         {
+            target = LevelManager.instance.curCombatMode == CombatMode.人质模式 ? (RoleBase)Hostage.Instance : Player.instance;
             return target.curTransform.position;
         }
     }

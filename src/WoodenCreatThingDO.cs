@@ -1,7 +1,8 @@
 /*
- * Each time the object is enabled, it scales to scalePathStart and spins linearly through three
- * loops, then pulses to scalePathEnd and back. After 1.5 seconds it rises to local Y moveY and
- * fades its Image to transparent over 0.5 seconds, so it needs an Image on the same object.
+ * Each time the object is enabled, it goes back to its first local position and Image colour,
+ * scales to scalePathStart and spins linearly through three loops, then pulses to scalePathEnd and
+ * back. After 1.5 seconds it rises to local Y moveY and fades its Image to transparent over 0.5
+ * seconds, so it needs an Image on the same object.
  */
 using UnityEngine;
 using DG.Tweening;
@@ -15,9 +16,19 @@ public class WoodenCreatThingDO : MonoBehaviour
     public float doRotateTime;
     public float doScaleTime;
     public float moveY;
+    private Vector3 startLocalPosition;
+    private Color startColor;
+
+    private void Awake()
+    {
+        startLocalPosition = this.transform.localPosition;
+        startColor = this.transform.GetComponent<Image>().color;
+    }
 
     private void OnEnable()
     {
+        this.transform.localPosition = startLocalPosition;
+        this.transform.GetComponent<Image>().color = startColor;
         this.transform.DOScale(scalePathStart, doScaleTime);
         // FastBeyond360 lets rotatePath exceed 360 degrees for full turns.
         var doS = this.transform.DOLocalRotate(rotatePath, doRotateTime, RotateMode.FastBeyond360).SetEase(Ease.Linear).SetLoops(3).OnComplete(() =>
