@@ -30,7 +30,7 @@ public class MonsterHelmet : MonoBehaviour
     }
     void PathMove()
     {
-        curTransform.DORotate(new Vector3(0, 360, 0), 0.1f, RotateMode.Fast).SetLoops(-1, LoopType.Restart);
+        curTransform.DORotate(new Vector3(0, 360, 0), 0.1f, RotateMode.FastBeyond360).SetLoops(-1, LoopType.Restart);
         curTransform.DOMoveY(curTransform.position.y + MoveDistanceY, MoveTm * moveHighTmPercent).SetEase(Ease.OutQuad).OnComplete(
             () =>
             {

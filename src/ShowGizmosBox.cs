@@ -16,6 +16,6 @@ public class ShowGizmosBox : MonoBehaviour
             boxCollider = GetComponent<BoxCollider>();
         }
         Gizmos.color = Color.cyan;
-        Gizmos.DrawWireCube(boxCollider.transform.position + boxCollider.center, boxCollider.size);
+        Gizmos.DrawWireCube(boxCollider.bounds.center, boxCollider.bounds.size);
     }
 }

@@ -37,14 +37,15 @@ public class Windmill : TrapProp
     /// </summary>
     private float _WindCD = 5;
     /// <summary>
-    /// Degrees the blades turn each frame while the trap is open. It starts at -20 and climbs
-    /// toward 0 during the slowdown, so the spin speed depends on frame rate.
+    /// Degrees the blades turn each frame while the trap is open. It starts at rotateAngle and
+    /// climbs toward 0 during the slowdown, so the spin speed depends on frame rate.
     /// </summary>
     private float _rotateAngle = -20f;
 
     void Awake()
     {
         _WindCD = WindCD;
+        _rotateAngle = rotateAngle;
     }
 
     void Update()
@@ -60,12 +61,12 @@ public class Windmill : TrapProp
                 _rotateAngle += 0.05f;
             }
 
-            // Adding 0.05 per frame from -20 reaches 0 after 400 frames, which is about 6.7 s at
+            // Adding 0.05 per frame from rotateAngle -20 reaches 0 after 400 frames, about 6.7 s at
             // 60 fps. The trap then closes, its colliders are switched off and the cooldown
             // starts.
             if(_rotateAngle >= 0)
             {
-                _rotateAngle = -20f;
+                _rotateAngle = rotateAngle;
                 IsOpenTrap = false;
                 isStopRotate = false;
                 IsCdIng = true;
