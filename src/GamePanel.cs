@@ -198,7 +198,7 @@ public class GamePanel : MonoBehaviour
                     if (DataManager.Instance._savePlayers.haveGuns[i].mGunType == GameGunType.步枪)
                     {
                         DataManager.Instance._savePlayers.selectGunIs = DataManager.Instance._savePlayers.haveGuns[i].gunId;
-                        return;
+                        break;
                     }
                     else
                     {
@@ -391,7 +391,7 @@ public class GamePanel : MonoBehaviour
     {
         instance = this;
         isCanSwitchGun = true;
-        RecoverHpNum = ConfigData.Instance().roleConfigData[0][DataManager.Instance._savePlayers.level].life;
+        RecoverHpNum = ConfigData.Instance().roleConfigData[DataManager.Instance.curPlayerI][DataManager.Instance._savePlayers.level].life;
         ShowRoleBlood(RecoverHpNum, RecoverHpNum);
 
         //枪型初始化
@@ -1170,9 +1170,9 @@ public class GamePanel : MonoBehaviour
         {
             return;
         }
-        TaskManager.instence.curUseSkillNum++;
         if (SkillSlider.instance.skillSliderImg.fillAmount >= 1)
         {
+            TaskManager.instence.curUseSkillNum++;
             SoundManager.self.SetPlayPlayerSpeak(SoundManager.self.playerSkillAc[UnityEngine.Random.Range(0, SoundManager.self.playerSkillAc.Length)]);
             if (GuidePanel.Instance != null)
             {

@@ -28,11 +28,11 @@ public class LevelMove : MonoBehaviour
     {
         if (levelID <= DataManager.Instance.saveUnclockChapterI)
         {
-            isUnClock = false;
+            isUnClock = true;
         }
         else
         {
-            isUnClock = true;
+            isUnClock = false;
         }
     }
 }

@@ -179,6 +179,7 @@ public class WinPanel : MonoBehaviour
             headKillnum.text = DataManager.Instance.HeadKillNum + string.Empty;
             totalScore.text = score + string.Empty;
             goldAward.text = ((DataManager.Instance.nomoreKillNum + DataManager.Instance.HeadKillNum) * num) + string.Empty;
+            awardNumber = (DataManager.Instance.nomoreKillNum + DataManager.Instance.HeadKillNum) * num / 2;
             DataManager.Instance.goldNum += (DataManager.Instance.nomoreKillNum + DataManager.Instance.HeadKillNum) * num;
 
             // 不显示钻石、经验、弹夹

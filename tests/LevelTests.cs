@@ -180,6 +180,17 @@ public class LevelTests
     }
 
     [Fact]
+    public void TheChoosersLevelsAreUnlockedUpToTheProgress()
+    {
+        using (var game = new Game().Chooser(1))
+        {
+            Assert.True(game.Find("Page1/L0").GetComponent<LevelMove>().isUnClock);
+            Assert.True(game.Find("Page1/L1").GetComponent<LevelMove>().isUnClock);
+            Assert.False(game.Find("Page1/L2").GetComponent<LevelMove>().isUnClock);
+        }
+    }
+
+    [Fact]
     public void TheAwardLevelWaitsFourMinutesAfterTheLastOne()
     {
         using (var game = new Game())
