@@ -54,7 +54,7 @@ public class EnemyHurtMess : MonoBehaviour
         {
             vetX = enemyVet.x;
             vetZ = enemyVet.z;
-            if (isMove)
+            if (isMove && !isStopUpdate)
             {
                 isStopUpdate = true;
                 ishide = false;

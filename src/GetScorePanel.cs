@@ -33,7 +33,11 @@ public class GetScorePanel : MonoBehaviour
 
     public void CreatKillScore()
     {
-        getScorePanel = Instantiate(getScorePanelPer);
+        if (getScorePanel != null)
+        {
+            Destroy(getScorePanel);
+        }
+        getScorePanel = Instantiate(getScorePanelPer, transform);
         getScorePanel.SetActive(false);
         getScorePanel.transform.localPosition = new Vector3(-700f, 138f, 0);
         getScorePanel.transform.localScale = new Vector3(1, 1, 1);

@@ -101,7 +101,7 @@ public class LastKillPanel : MonoBehaviour
 
         int skillNum10 = skillNum % 100 / 10;
 
-        if (skillNum10 == 0)
+        if (skillNum10 == 0 && skillNum1 == 0)
         {
             skillNumImgs[1].gameObject.SetActive(false);
         }

@@ -41,6 +41,7 @@ public class NumberController: MonoBehaviour
 
     public void SetTargetNumber(int target)
     {
+        StopAllCoroutines();
         SetInit();
         targetNumber = target;
         SetAnalysisNumber(targetNumber);
@@ -108,6 +109,7 @@ public class NumberController: MonoBehaviour
                     if (i == eachBitNums.Length -1)
                     {
                         isFinalState = true;
+                        numberPanel.transform.DOScale(new Vector3(1, 1, 1), 0.1f).SetLoops(1, LoopType.Yoyo).SetUpdate(true).SetDelay(0.3f);
                     }
                     numberPanel.transform.DOScale(new Vector3(2, 2, 1), 0.1f).SetLoops(1, LoopType.Yoyo).SetUpdate(true);
                     SetSlideNumber(numberParents[i], eachBitNums[i]);

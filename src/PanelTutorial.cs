@@ -96,7 +96,7 @@ public class PanelTutorial : MonoBehaviour
 
         if (curTeachStage.isRoteFiger)
         {
-            handParentRTF.transform.localRotation = new Quaternion(0,0,0,0);
+            handParentRTF.transform.localRotation = Quaternion.identity;
         }
         SetShowCurTeach(teachMove);
     }

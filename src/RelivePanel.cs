@@ -220,7 +220,7 @@ public class RelivePanel : MonoBehaviour
             Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GoldLackPagePanel);
             DataManager.Instance.uiPanels.Add(EnumUIType.GoldLackPagePanel);
 
-            GMGSDK.SendPageLog(false, "GunStorePagePanel", "GoldLackPagePanel", "next");
+            GMGSDK.SendPageLog(false, "RelivePanel", "GoldLackPagePanel", "next");
         }
 
     }
