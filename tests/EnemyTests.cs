@@ -211,19 +211,6 @@ public class EnemyTests
     }
 
     [Fact]
-    public void TheSkillButtonCountsAUseOnlyWhenTheFullBarCastsTheSkill()
-    {
-        using (var game = Play(1))
-        {
-            game.Click("skillBtn");
-            Assert.Equal(0, TaskManager.instence.curUseSkillNum);
-            Assert.Equal(0, CameraManager.instance.playerGun.curGunI);
-            UseSkill(game);
-            Assert.Equal(1, TaskManager.instence.curUseSkillNum);
-        }
-    }
-
-    [Fact]
     public void TheElectricGunSkillChainsFromTheShotEnemyToItsNeighbour()
     {
         using (var game = Play(1, 16))

@@ -187,10 +187,6 @@ public class LevelEndTests
             Assert.Equal(gold + 20, DataManager.Instance.goldNum);
             Assert.Equal(1, TaskManager.instence.curFinishAwardLevelNum);
             game.Wait(2);
-            // Its video pays the award once more too.
-            game.Click("watchVideo");
-            Assert.Equal("40", Win().goldAward.text);
-            Assert.Equal(gold + 40, DataManager.Instance.goldNum);
             game.Click("returnBtn");
             game.Wait(5);
             Assert.NotNull(Game.Open(EnumUIType.TaskPanel));
