@@ -227,10 +227,10 @@ public class AwardPagePanel : MonoBehaviour
         // follows the save.
         DataManager.Instance.SetSaveData();
         DataManager.Instance.SetLoadData();
-        // Every other type ends at a height of 138 with the same aspect ratio. FlashCat and
-        // ManicGun are included, so their height of 300 is overridden: 900 by 300 becomes 414 by
-        // 138. This also runs for types that hid the image.
-        if (DataManager.Instance.awardtype != AwardType.GunsBag && DataManager.Instance.awardtype != AwardType.mouthCard)
+        // Every other type ends at a height of 138 with the same aspect ratio. This also runs for
+        // types that hid the image.
+        if (DataManager.Instance.awardtype != AwardType.GunsBag && DataManager.Instance.awardtype != AwardType.mouthCard
+            && DataManager.Instance.awardtype != AwardType.FlashCat && DataManager.Instance.awardtype != AwardType.ManicGun)
         {
             awardImg.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(awardImg.gameObject.GetComponent<RectTransform>().sizeDelta.x / awardImg.gameObject.GetComponent<RectTransform>().sizeDelta.y * 138, 138);
         }

@@ -74,6 +74,7 @@ public class GunSkinPanel : MonoBehaviour {
         gunmateIndex = 0;
         gunPoss = new Vector3[gunmaterials[gunid].guns.Length];
 
+        gunmaterials[gunid].guns[0].guns.transform.DOKill();
         gunmaterials[gunid].guns[0].guns.transform.DOLocalRotate(new Vector3(0, 30, 0), 3, RotateMode.Fast) .SetLoops(-1, LoopType.Incremental);
         for (int i = 0; i < gunmaterials.Length; i++) {
             if (gunmaterials[i].gunID == gunid) {

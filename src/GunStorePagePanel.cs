@@ -563,6 +563,7 @@ public class GunStorePagePanel : MonoBehaviour
                     {
                         diamondImg.gameObject.SetActive(false);
                         goldImg.gameObject.SetActive(false);
+                        buyPrice = 0;
                         price.text = "FREE";
                     }
 
@@ -577,7 +578,7 @@ public class GunStorePagePanel : MonoBehaviour
                     else
                     {
                         oldPrice.gameObject.SetActive(false);
-                        price.text = buyPrice + string.Empty;
+                        if (buyPrice > 0) price.text = buyPrice + string.Empty;
                         disCountImg.gameObject.SetActive(false);
                     }
                 }
@@ -633,8 +634,6 @@ public class GunStorePagePanel : MonoBehaviour
                     upMessage.SetActive(false);
                 }
                 
-                curGunMessages = new Text[guns[i].gunMessage.Length];
-
                 curGunLevelNum = guns[i].gunLevel;
                 upgradePayDiamond = guns[i].upgradePayDiamond;
                 upgradePayGold = guns[i].upgradePayGold;
@@ -1065,9 +1064,9 @@ public class GunStorePagePanel : MonoBehaviour
             if (DataManager.Instance.goldNum - upgradePayGold >= 0)
             {
                 SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[4]);
-                TaskManager.instence.curUpgradeGunNum++;
                 if (curGunLevelNum < gunMaskLevel )
                 {
+                    TaskManager.instence.curUpgradeGunNum++;
                     DataManager.Instance.goldNum = DataManager.Instance.goldNum - upgradePayGold;
                     for (int i = 0; i < DataManager.Instance._savePlayers.haveGuns.Length; i++)
                     {
@@ -1105,10 +1104,10 @@ public class GunStorePagePanel : MonoBehaviour
         {
             if (DataManager.Instance.diamondNum - upgradePayDiamond >= 0)
             {
-                TaskManager.instence.curUpgradeGunNum++;
                 SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[4]);
                 if (curGunLevelNum < gunMaskLevel  )
                 {
+                    TaskManager.instence.curUpgradeGunNum++;
                     DataManager.Instance.diamondNum = DataManager.Instance.diamondNum - upgradePayDiamond;
                     for (int i = 0; i < DataManager.Instance._savePlayers.haveGuns.Length; i++)
                     {

@@ -59,6 +59,7 @@ public class GunUpgradePanel : MonoBehaviour
     {
         StartCoroutine(WaitTime());
         index = DataManager.Instance._savePlayers.gunLan;
+        gunId = DataManager.Instance.selectGunid;
         curGunLV = DataManager.Instance._savePlayers.haveGuns[gunId].gunLevel;
         payGold = ConfigData.Instance().gunConfigData[gunId][curGunLV].costCoin;
         payDiamond = ConfigData.Instance().gunConfigData[gunId][curGunLV].costDiamond;
@@ -131,7 +132,7 @@ public class GunUpgradePanel : MonoBehaviour
                 if (gunId == guns[i].gunId)
                 {
                     gunNameImg.sprite = guns[i].gunName;
-                    if (gunId == 4 && gunId == 5 || gunId == 9)
+                    if (gunId == 4 || gunId == 5 || gunId == 9)
                     {
                         gunDemage.text = ConfigData.Instance().gunConfigData[gunId][curlv].damage + "*" + ConfigData.Instance().gunConfigData[gunId][curlv].bulletMaxNum;
                     } else

@@ -97,6 +97,7 @@ public class HPAndEPShow : MonoBehaviour
         if (DataManager.Instance._savePlayers.lastEp >= DataManager.Instance._savePlayers.curEp)
         {
             DataManager.Instance._savePlayers.lastEp = DataManager.Instance._savePlayers.curEp;
+            lastEp = DataManager.Instance._savePlayers.curEp;
         }
     }
 

@@ -15,9 +15,11 @@ public class ShowRoleLV : MonoBehaviour {
     // Use this for initialization
     void Start ()
     {
-        totalExp.text = string.Empty + PlayerPrefs.GetInt("TotalExp");
-        nowExp.text = string.Empty + PlayerPrefs.GetInt("NowExp");
-        ExpLength = 260*nowExpNum / totalExpNum;
+        totalExpNum = PlayerPrefs.GetInt("TotalExp");
+        nowExpNum = PlayerPrefs.GetInt("NowExp");
+        totalExp.text = string.Empty + totalExpNum;
+        nowExp.text = string.Empty + nowExpNum;
+        ExpLength = totalExpNum > 0 ? 260*nowExpNum / totalExpNum : 0;
         SetExpStripLenght();
     }
 	

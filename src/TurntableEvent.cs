@@ -555,20 +555,17 @@ public class TurntableEvent : MonoBehaviour
             lastAwardTimeNum = long.Parse(PlayerPrefs.GetString("lastAwardTime", "0"));
             //当前时间距上一次领取时间距离
             mistiming = signTimeNum - lastAwardTimeNum;
-            // Five-minute gap (3,000,000,000 ticks). The task counter and the new stamp are
-            // written before the spinning check, so a press during a spin still restarts the
-            // cooldown without using a spin.
+            // Five-minute gap (3,000,000,000 ticks). A press during a spin changes nothing.
             if (mistiming > 3000000000)
             {
-                TaskManager.instence.curFinishLuckAwardNum++;
-                PlayerPrefs.SetString("lastAwardTime", signTimestr);
-                // Reloading the field from PlayerPrefs makes ShowResidueTime start the new
-                // five-minute countdown on the next frame.
-                lastAwardTimeNum = long.Parse(PlayerPrefs.GetString("lastAwardTime"));
                 // 如果此时转盘还没有开始转动
-
                 if (spinning == false)
                 {
+                    TaskManager.instence.curFinishLuckAwardNum++;
+                    PlayerPrefs.SetString("lastAwardTime", signTimestr);
+                    // Reloading the field from PlayerPrefs makes ShowResidueTime start the new
+                    // five-minute countdown on the next frame.
+                    lastAwardTimeNum = long.Parse(PlayerPrefs.GetString("lastAwardTime"));
                     // With int bounds, Range excludes the maximum, so randomTime is 1, 2 or 3.
                     // randomTime and itemNumber must be set before isStart, because Update reads
                     // all three on the next frame.
@@ -687,7 +684,7 @@ public class TurntableEvent : MonoBehaviour
 
         // Uses the daily video allowance, which ShowResidueTime refills to 5; diamonds, the
         // free-spin count and the cooldown stamp do not change.
-        if (DataManager.Instance.watchVideoTurnTableNum > 0)
+        if (DataManager.Instance.watchVideoTurnTableNum > 0 && spinning == false)
         {
             DataManager.Instance.watchVideoTurnTableNum -= 1;
             //当前不可以退出转盘

@@ -134,6 +134,7 @@ public class TurntablePanel : MonoBehaviour
     //返回
     public void SetBack()
     {
+        if (!isStartSnip) return;
         SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
         Singleton<UIManager>.mInstance.CloseUI(DataManager.Instance.uiPanels[DataManager.Instance.uiPanels.Count - 1]);
         DataManager.Instance.uiPanels.Remove(DataManager.Instance.uiPanels[DataManager.Instance.uiPanels.Count - 1]);

@@ -34,7 +34,7 @@ public class WatchVideoGetGift : MonoBehaviour
 
     void Start()
     {
-        ClearData();
+        if (PlayerPrefs.GetString("DiamondTime") == string.Empty) ClearData();
         //设置首次领取时为不被遮挡的状态
         if (PlayerPrefs.GetInt("DiamondShadow") == 1)
         {
@@ -133,15 +133,15 @@ public class WatchVideoGetGift : MonoBehaviour
     }
     
     /// <summary>
-    /// Chooses the tip by DataManager.Instance.adResoutType: ADClosed gets the daily-limit text and
-    /// any other code the load-failure text. Both spawn the tip from the UI pool under this object
-    /// at local position (0, 160, 0).
+    /// Chooses the tip by DataManager.Instance.adResoutType: PROHIBIT_EXIST_MAXCOUNT_DAILY gets the
+    /// daily-limit text and any other code the load-failure text. Both spawn the tip from the UI
+    /// pool under this object at local position (0, 160, 0).
     /// </summary>
     public void Failue()
     {
         switch (DataManager.Instance.adResoutType)
         {
-            case AdPlayResultCode.ADClosed:
+            case AdPlayResultCode.PROHIBIT_EXIST_MAXCOUNT_DAILY:
                 adtip = GameManager.instance.UIPool.SetSpawn(DataManager.Instance.tipObj, new Vector3(1, 1, 1), Quaternion.identity, transform, true);
                 adtip.transform.localScale = new Vector3(1, 1, 1);
                 adtip.transform.localPosition = new Vector3(0, 160, 0);
@@ -165,6 +165,7 @@ public class WatchVideoGetGift : MonoBehaviour
         if (esc - long.Parse(PlayerPrefs.GetString("DiamondTime")) > 864000000000)
         {
             PlayerPrefs.SetInt("WatchVideoAwardDiamond", 0);
+            diamondNum = 0;
             shadow1.SetActive(false);
             PlayerPrefs.SetInt("DiamondShadow", 0);
         }
@@ -172,6 +173,7 @@ public class WatchVideoGetGift : MonoBehaviour
         if (esc - long.Parse(PlayerPrefs.GetString("GoldTime")) > 864000000000)
         {
             PlayerPrefs.SetInt("WatchVideoAwardGold", 0);
+            goldNum = 0;
             shadow2.SetActive(false);
             PlayerPrefs.SetInt("GoleShadow", 0);
         }

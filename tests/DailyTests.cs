@@ -149,6 +149,21 @@ public class DailyTests
         }
     }
 
+    [Fact]
+    public void TurntableStaysOpenThroughBackWhileTheWheelTurns()
+    {
+        using (var game = Turntable(free: 1))
+        {
+            game.Tap("freeGetBtn", 1);
+            game.Key(KeyCode.Escape);
+            Assert.NotNull(Game.Open(EnumUIType.TurntablePanel));
+            game.Wait(7);
+            Assert.NotNull(Game.Open(EnumUIType.AwardPagePanel));
+            Assert.Equal(2000, D.goldNum);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
     /// <summary>Waits out the online countdown and claims the reward.</summary>
     static void ClaimOnline(Game game)
     {

@@ -329,6 +329,29 @@ public class ShopTests
     }
 
     [Fact]
+    public void ShopVideoLimitHoldsAcrossARestartUntilADayPasses()
+    {
+        using (var game = new Game().Save("WatchVideoAwardDiamond", 5).Save("DiamondShadow", 1)
+            .Save("DiamondTime", DateTime.Now).Save("GoldTime", DateTime.Now).Start())
+        {
+            OpenShop(game);
+            game.Click("freegiftBtn");
+            WatchVideoGetGift gift = game.Panel<WatchVideoGetGift>();
+            Assert.True(gift.shadow1.activeSelf);
+            game.Click("videoDiamondBtn");
+            Assert.Null(Game.Open(EnumUIType.AwardPagePanel));
+            Assert.Equal(0, D.diamondNum);
+            // A day after the last press, with the shop still open.
+            game.Save("DiamondTime", DateTime.Now.AddHours(-25));
+            game.Wait(Game.Frame);
+            Assert.False(gift.shadow1.activeSelf);
+            game.Click("videoDiamondBtn");
+            Assert.Equal(10, D.diamondNum);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
     public void VideoAwardPageInLevelChooserGrantsTenDiamonds()
     {
         using (var game = new Game().Chooser())
