@@ -3,7 +3,7 @@ using UnityEngine;
 public class AnimationCrawlEnemyShake : StateMachineBehaviour
 {
     private Enemy curEnemy;
-    private float aaa = 2f;
+    private float shakeWaitTm = 2f;
 
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
@@ -20,10 +20,10 @@ public class AnimationCrawlEnemyShake : StateMachineBehaviour
 
     override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        aaa -= Time.deltaTime;
-        if (stateInfo.normalizedTime >= 1f && curEnemy.curState == EnemyState.抖动&&aaa<=0)
+        shakeWaitTm -= Time.deltaTime;
+        if (stateInfo.normalizedTime >= 1f && curEnemy.curState == EnemyState.抖动&&shakeWaitTm<=0)
         {
-            aaa = 2f;
+            shakeWaitTm = 2f;
             if (curEnemy.isArriveGoal || !curEnemy.isAttackPlay)
             {
                 curEnemy.ChangerEnemyState(EnemyState.待机);

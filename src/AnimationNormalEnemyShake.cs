@@ -3,7 +3,7 @@ using UnityEngine;
 public class AnimationNormalEnemyShake : StateMachineBehaviour
 {
     private Enemy curEnemy;
-    private float aaa = 1f;
+    private float shakeWaitTm = 1f;
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         curEnemy = animator.GetComponentInParent<Enemy>();
@@ -19,10 +19,10 @@ public class AnimationNormalEnemyShake : StateMachineBehaviour
 
     override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        aaa -=Time.deltaTime;
-        if (stateInfo.normalizedTime >= 1f && curEnemy.curState == EnemyState.抖动&&aaa<=0f)
+        shakeWaitTm -=Time.deltaTime;
+        if (stateInfo.normalizedTime >= 1f && curEnemy.curState == EnemyState.抖动&&shakeWaitTm<=0f)
         {
-            aaa = 1f;
+            shakeWaitTm = 1f;
             if (curEnemy.isArriveGoal || !curEnemy.isAttackPlay)
             {
                 curEnemy.ChangerEnemyState(EnemyState.待机);

@@ -177,16 +177,16 @@ public class NormalEnemy : Enemy {
     {
         if (this.ISArrivalAtGoalChangeTar)
         {
-            waithdhdhdh -= Time.deltaTime;
-            if (waithdhdhdh <= 0)
+            turnWaitTm -= Time.deltaTime;
+            if (turnWaitTm <= 0)
             {
                 if (target.GetComponent<SnipeTurnPoint>())
                 {
-                    waithdhdhdh = target.GetComponent<SnipeTurnPoint>().TurnIntervalTime;
+                    turnWaitTm = target.GetComponent<SnipeTurnPoint>().TurnIntervalTime;
                 }
                 else
                 {
-                    waithdhdhdh = 2;
+                    turnWaitTm = 2;
                 }
                 int randomNumber = UnityEngine.Random.Range(0, SniperEnemyMovePos.Length);
                 if (target == SniperEnemyMovePos[randomNumber])
@@ -208,7 +208,7 @@ public class NormalEnemy : Enemy {
 
 
 	bool ISArrivalAtGoalChangeTar;
-	float waithdhdhdh;
+	float turnWaitTm;
     //检测是否到达目标点
     private void CheckIsArriveGoal()
     {
@@ -277,7 +277,7 @@ public class NormalEnemy : Enemy {
 
             if(target.GetComponent<SnipeTurnPoint>())
             {
-				waithdhdhdh = target.GetComponent<SnipeTurnPoint>().TurnIntervalTime;
+				turnWaitTm = target.GetComponent<SnipeTurnPoint>().TurnIntervalTime;
             }
 
             if (this.isArriveGoal == true)

@@ -64,7 +64,7 @@ public class RemoteEnemy : Enemy
 
     /// <summary>
     /// Raised by CheckAttack when a patrolling enemy is at its point. It lets CheckTurnAround count
-    /// down waithdhdhdh and then pick the next point.
+    /// down turnWaitTm and then pick the next point.
     /// </summary>
     private bool ISArrivalAtGoalChangeTar = false;
 
@@ -72,7 +72,7 @@ public class RemoteEnemy : Enemy
     /// Seconds to wait at a patrol point. The value comes from the point's
     /// SnipeTurnPoint.TurnIntervalTime, or 2 when the point has none.
     /// </summary>
-    float waithdhdhdh = 1;
+    float turnWaitTm = 1;
 
     /// <summary>
     /// Knockback slide. It starts at speed 3 and loses 10 per second in SetEnemyAddForce, so it
@@ -149,7 +149,7 @@ public class RemoteEnemy : Enemy
 
             if (target.GetComponent<SnipeTurnPoint>())
             {
-                waithdhdhdh = target.GetComponent<SnipeTurnPoint>().TurnIntervalTime;
+                turnWaitTm = target.GetComponent<SnipeTurnPoint>().TurnIntervalTime;
             }
             if (isArriveGoal)
             {
@@ -309,20 +309,20 @@ public class RemoteEnemy : Enemy
     /// </summary>
     void CheckTurnAround()
     {
-        // After a patrol arrival, the enemy waits waithdhdhdh seconds. It then reloads the wait
+        // After a patrol arrival, the enemy waits turnWaitTm seconds. It then reloads the wait
         // from the current point and walks to another point.
         if (ISArrivalAtGoalChangeTar)
         {
-            waithdhdhdh -= Time.deltaTime;
-            if (waithdhdhdh <= 0)
+            turnWaitTm -= Time.deltaTime;
+            if (turnWaitTm <= 0)
             {
                 if (target.GetComponent<SnipeTurnPoint>())
                 {
-                    waithdhdhdh = target.GetComponent<SnipeTurnPoint>().TurnIntervalTime;
+                    turnWaitTm = target.GetComponent<SnipeTurnPoint>().TurnIntervalTime;
                 }
                 else
                 {
-                    waithdhdhdh = 2;
+                    turnWaitTm = 2;
                 }
                 // The random pick skips the current point by stepping to the next index with
                 // wraparound. With 3 points, current index 2 and a roll of 2, the enemy goes to
