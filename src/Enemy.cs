@@ -951,21 +951,21 @@ public partial class Enemy : RoleBase
     {
         int gold = 0;
         isGetMonsterGold = true;
-        string RateOfContribution = ConfigData.Instance().enemyConfigdata[(int)curMonsterId][level].drop;//获取当前怪物爆出道具信息
-        string[] singleDropRate = RateOfContribution.Split(';');
+        string dropConfig = ConfigData.Instance().enemyConfigdata[(int)curMonsterId][level].drop;//获取当前怪物爆出道具信息
+        string[] singleDropRate = dropConfig.Split(';');
         for (int i = 0; i < singleDropRate.Length; i++)
         {
             string[] dropInfors = singleDropRate[i].Split(',');
             ItemIdEnum itemID = (ItemIdEnum)int.Parse(dropInfors[0]);
-            int menny = int.Parse(dropInfors[1]);
-            int money2 = int.Parse(dropInfors[2]);
+            int minNum = int.Parse(dropInfors[1]);
+            int maxNum = int.Parse(dropInfors[2]);
             float rate = float.Parse(dropInfors[3]);
             float randomNum = Random.Range(0f, 1f);
             if (randomNum > rate)
             {
                 continue;
             }
-            gold = Random.Range(menny, money2 + 1);
+            gold = Random.Range(minNum, maxNum + 1);
             Payment.Instance.AddItem(itemID, gold);
         }
 

@@ -176,10 +176,10 @@ public class RemoteEnemy : Enemy
                 // parented to headPoint with zero local offset and zero rotation.
                 target = BlackHole.Instance.curTransform;
 
-                var temp = UnityEngine.Object.Instantiate(GameManager.instance.enemyWenHaoObj, headPoint.position, Quaternion.identity).transform;
-                temp.SetParent(headPoint);
-                temp.localPosition = Vector3.zero;
-                temp.localEulerAngles = Vector3.zero;
+                var wenhao = UnityEngine.Object.Instantiate(GameManager.instance.enemyWenHaoObj, headPoint.position, Quaternion.identity).transform;
+                wenhao.SetParent(headPoint);
+                wenhao.localPosition = Vector3.zero;
+                wenhao.localEulerAngles = Vector3.zero;
                 /// <summary>
                 /// 需要判断如果正在向玩家那里跑  而又开启跟随模式
                 /// </summary>

@@ -17,17 +17,17 @@ public class SetEnemyStopToDoSomething : MonoBehaviour {
         {
             if (other.GetComponent<Enemy>() != null)
             {
-                Enemy temp = other.GetComponent<Enemy>();
+                Enemy enemy = other.GetComponent<Enemy>();
                 // Enemies that are already in the target state or already dying are left alone.
-                if (temp.curState != enemyState && !temp.isWillDead)
+                if (enemy.curState != enemyState && !enemy.isWillDead)
                 {
-                    temp.isStopToDoSomething = true;
+                    enemy.isStopToDoSomething = true;
                     // The index is set before the state change, so it is in place when
                     // ChangerEnemyState runs.
-                    temp.curComeStateI = enemyComeStateI;
-                    temp.ChangerEnemyState(enemyState);
-                    temp.SetEnemyStop(true);
-                    temp.isInvincible = false;
+                    enemy.curComeStateI = enemyComeStateI;
+                    enemy.ChangerEnemyState(enemyState);
+                    enemy.SetEnemyStop(true);
+                    enemy.isInvincible = false;
                 }
             }
         }
