@@ -66,7 +66,6 @@ public class CrawlEnemy : Enemy {
         }
         if (curRoleMoveState == RoleMoveState.Move && targetTf != null && !isArriveGoal && !isBeForzen&&!IsLaserGun)
         {
-            var crawlTarget = (targetTf.position - curTransform.position).normalized;
 
       
             curTransform.position = Vector3.MoveTowards(curTransform.position, targetTf.position, curMoveSpeed * Time.deltaTime);
@@ -231,7 +230,7 @@ public class CrawlEnemy : Enemy {
         }
         if (IsreceiveGunSkillElec)
         {
-            ap.damage = 2147483647;
+            ap.damage = int.MaxValue;
             ap.enemySite = EnemySite.Body;
             IselectricGunSkill_Kill = true;
             if (electricPrefab != null)
@@ -304,7 +303,7 @@ public class CrawlEnemy : Enemy {
         yield return new WaitForSeconds(InteractIntervaltimes);
         InteractElectric.SetActive(true);
         InteractElectric.GetComponent<UVChainLightning>().target = _enemy.DianliuFa.transform;
-        _enemy.GetComponent<Enemy>().IsreceiveGunSkillElec = true;
+        _enemy.IsreceiveGunSkillElec = true;
         _enemy.ReceiveAttack(aap);
         
     }

@@ -16,7 +16,7 @@ public class EventEnemyProperty
     public EventEnemyType eventType;
     [VisibilityWithEnum("eventType", true, new int[] { (int)EventEnemyType.ChangeState })]
     public EnemyState state;
-    [VisibilityWithEnum("eventType", false, new int[] { 1 })]
+    [VisibilityWithEnum("eventType", false, new int[] { (int)EventEnemyType.Stop })]
     public float nextTm;
       
 }

@@ -630,7 +630,7 @@ public class NormalEnemy : Enemy {
 					ChangerEnemyState(EnemyState.抖动);
 					StartCoroutine(ShakeBeforeDead(LaserDamageShaketime, ap));
 				}
-                else if (CameraManager.instance.playerGun.GetComponent<PlayerGun>().curGunI == 17 
+                else if (CameraManager.instance.playerGun.curGunI == 17 
                     && monsterType != EnemyType.BadDog && ap.isSpecialDead == false)
                 {//激光枪.
 					//播放激光特效
