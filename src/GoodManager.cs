@@ -49,10 +49,6 @@ public class GoodManager : Singleton<GoodManager>
     {
         if (dicGoods.ContainsKey(key))
         {
-            BaseGood temp = dicGoods[key];
-            // Clearing the local only drops this reference; the good is released from the manager
-            // by the Remove below.
-            temp = null;
             dicGoods.Remove(key);
         }
     }

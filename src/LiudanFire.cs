@@ -51,13 +51,13 @@ public class LiudanFire : MonoBehaviour
         {
             // Enemy hits only spawn the impact effect here; this method passes no damage to the
             // enemy.
-            Transform effect = ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
+            ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
         }
         else if (obj.gameObject.layer == ConstData.GroundLayer)
         {
             if (obj.CompareTag(ConstData.GroundTag))
             {
-                Transform effect = ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
+                ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
             }
             else if (obj.CompareTag(ConstData.OilBoxTag))
             {
@@ -78,12 +78,12 @@ public class LiudanFire : MonoBehaviour
             }
             else if (obj.CompareTag(ConstData.IronTag))
             {
-                Transform effect = ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
+                ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
             }
             else if (obj.CompareTag(ConstData.BarrelTag))
             {
-                Transform effect = ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
-                Transform hitEffect = ResourcePool.Instance.Spawn(GameManager.instance.barrelHitEffect, transform.position, Quaternion.identity);
+                ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
+                ResourcePool.Instance.Spawn(GameManager.instance.barrelHitEffect, transform.position, Quaternion.identity);
                 // The box is told to die only if it has a WoodenBox component; the effects spawn
                 // either way.
                 if (obj.transform.GetComponent<WoodenBox>() != null)
@@ -93,16 +93,16 @@ public class LiudanFire : MonoBehaviour
             }
             else if (obj.CompareTag(ConstData.BookTag))
             {
-                Transform effect = ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
-                Transform hitEffect = ResourcePool.Instance.Spawn(GameManager.instance.bookHitEffect, transform.position, Quaternion.identity);
+                ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
+                ResourcePool.Instance.Spawn(GameManager.instance.bookHitEffect, transform.position, Quaternion.identity);
             }
             else if (obj.CompareTag(ConstData.GlassTag) || obj.CompareTag(ConstData.BoLiTag))
             {
-                Transform effect = ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
+                ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
             }
             else if (obj.CompareTag(ConstData.SceneItemTag))
             {
-                Transform effect = ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
+                ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
                 if (obj.transform.GetComponent<SceneItem>() != null)
                 {
                     obj.transform.GetComponent<SceneItem>().SetDead();
@@ -120,14 +120,14 @@ public class LiudanFire : MonoBehaviour
             }
             else if (obj.CompareTag(ConstData.ETower))
             {                
-                Transform effect = ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
+                ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
                 // The ElectricTower component is expected on the collider's parent, not on the
                 // collider itself.
                 obj.transform.parent.transform.GetComponent<ElectricTower>().SetElectircActive();
             }
             else if (obj.CompareTag(ConstData.Windmill))
             {                
-                Transform effect = ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
+                ResourcePool.Instance.Spawn(GameManager.instance.LiudanbulletHoleEffect, transform.position, Quaternion.identity);
                 obj.transform.GetComponent<Windmill>().SetRotate();
             }
             else

@@ -147,7 +147,6 @@ public class Player : RoleBase
         CheckPlayerMove();
         if (curRoleMoveState == RoleMoveState.Move && targetTf != null)
         {
-            Vector3 targetDir = (targetTf.position - curTransform.position).normalized;
             // MoveTowards never overshoots, so the player stops exactly at targetTf; at speed 4
             // and 0.02 s per frame, for example, it moves at most 0.08 units per frame.
             curTransform.position = Vector3.MoveTowards(curTransform.position, targetTf.position, curMoveSpeed * Time.deltaTime);

@@ -32,7 +32,7 @@ public class PlayerManager : MonoBehaviour
     {
         UIManager.mInstance.CloseUI(EnumUIType.PanelLoading);
         UIManager.mInstance.OpenUI(EnumUIType.GamePanel);
-        GameObject obj = Instantiate(playerPre, getCreatPos().position, getCreatPos().rotation);
+        Instantiate(playerPre, getCreatPos().position, getCreatPos().rotation);
     }
 
 

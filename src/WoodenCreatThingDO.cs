@@ -31,7 +31,7 @@ public class WoodenCreatThingDO : MonoBehaviour
         this.transform.GetComponent<Image>().color = startColor;
         this.transform.DOScale(scalePathStart, doScaleTime);
         // FastBeyond360 lets rotatePath exceed 360 degrees for full turns.
-        var doS = this.transform.DOLocalRotate(rotatePath, doRotateTime, RotateMode.FastBeyond360).SetEase(Ease.Linear).SetLoops(3).OnComplete(() =>
+        this.transform.DOLocalRotate(rotatePath, doRotateTime, RotateMode.FastBeyond360).SetEase(Ease.Linear).SetLoops(3).OnComplete(() =>
         {
             this.transform.DOScale(scalePathEnd, 0.05f).SetLoops(2, LoopType.Yoyo);
         });
