@@ -30,7 +30,7 @@ public class ConfigData : MonoBehaviour
                 obj.name = typeof(ConfigData).ToString();
             }
         }
-        return _instance as ConfigData;
+        return _instance;
     }
 
     void Awake()
@@ -183,8 +183,7 @@ public class ConfigData : MonoBehaviour
 
     public Dictionary<string, Dictionary<string, string>> ReadTxt(string path)
     {
-        Object ob = Resources.Load(path, typeof(TextAsset));
-        TextAsset asset = (TextAsset)ob;
+        TextAsset asset = (TextAsset)Resources.Load(path, typeof(TextAsset));
         Dictionary<string, Dictionary<string, string>> datas = new Dictionary<string, Dictionary<string, string>>();
         string[] line = asset.text.TrimEnd().Split("\r"[0]);
         if (line.Length > 0)

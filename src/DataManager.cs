@@ -492,8 +492,8 @@ public class DataManager : MonoBehaviour
 		_savePlayers.selectGunIs = PlayerPrefs.GetInt("SaveSelectGunIs", 0);
 		_savePlayers.selectGunIs2 = PlayerPrefs.GetInt("SaveSelectGunIs2", -1);
 		SignDate = PlayerPrefs.GetInt("SignDate", 0);
-		blood = PlayerPrefs.GetFloat("blood", (float)ConfigData.Instance().roleConfigData[Instance.curPlayerI][Instance._savePlayers.level].life);
-		_savePlayers.curHp = PlayerPrefs.GetFloat("CurHp", (float)ConfigData.Instance().roleConfigData[Instance.curPlayerI][Instance._savePlayers.level].life);
+		blood = PlayerPrefs.GetFloat("blood", ConfigData.Instance().roleConfigData[Instance.curPlayerI][Instance._savePlayers.level].life);
+		_savePlayers.curHp = PlayerPrefs.GetFloat("CurHp", ConfigData.Instance().roleConfigData[Instance.curPlayerI][Instance._savePlayers.level].life);
 		_savePlayers.curEp = PlayerPrefs.GetFloat("CurEp", 0);
 		_savePlayers.lastEp = PlayerPrefs.GetFloat("LastEp", 0);
 		if (isTest) {
@@ -722,7 +722,6 @@ public class DataManager : MonoBehaviour
 	public bool JudgeTimeIsMoreOneDay(string lastTime) {
 		System.DateTime now = System.DateTime.Now;
 		long ticksNowTime = now.Ticks;
-		string signTimeStr = now.Ticks.ToString();
 		long lastTimeNum = long.Parse(lastTime);
 		long missTime = ticksNowTime - lastTimeNum;
 		if (missTime > 864000000000L)// 1天=864000000000 ticks，1分=600000000 ticks，1小时=36000000000 ticks
@@ -832,7 +831,6 @@ public class DataManager : MonoBehaviour
 	public bool JudgeTimeIsMoreMinit(string lastTime, long time, Text TimeText, bool isShowTimeout = false, Text TimeText2 = null, Text TimeText3 = null, Text TimeText4 = null, Text TimeText5 = null) {
 		System.DateTime now = System.DateTime.Now;
 		long ticksNowTime = now.Ticks;
-		string signTimeStr = now.Ticks.ToString();
 		long lastTimeNum = long.Parse(lastTime);
 		mistiming3 = (ticksNowTime - lastTimeNum);
 		if (mistiming3 > time)// 1天=864000000000 ticks，1分=600000000 ticks，1小时=36000000000 ticks

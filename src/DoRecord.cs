@@ -44,7 +44,7 @@ public class DoRecord : MonoBehaviour
 	/// <returns>The remain count.</returns>
 	public int GetRemainCount()
 	{
-		return recordDataList == null ? 0 : recordDataList.Count;;
+		return recordDataList == null ? 0 : recordDataList.Count;
 	}
 	
 	private void InstantiatePrefab( int prefabId)

@@ -138,7 +138,7 @@ public class Pool : MonoBehaviour {
         {
             // Objects made here get no PoolSign, so SetRecycleOrDestroy destroys them instead of
             // recycling them.
-            GameObject newObj = Instantiate(obj, position, rotation) as GameObject;
+            GameObject newObj = Instantiate(obj, position, rotation);
 
             if (parentTF != null)
             {
@@ -231,7 +231,7 @@ public class Pool : MonoBehaviour {
         /// </summary>
         public void SetAddObj(bool isRTF)
         {
-            GameObject obj = Instantiate(Obj) as GameObject;
+            GameObject obj = Instantiate(Obj);
             obj.AddComponent<PoolSign>().spawnParentTF = spawnParentTF;
             // Instantiate already names the copy "Name(Clone)", so the third object becomes
             // "Name(Clone)2".
@@ -246,7 +246,7 @@ public class Pool : MonoBehaviour {
         /// </summary>
         GameObject SetFixMissObj(int SpawnObjsI, bool isRTF)
         {
-            GameObject obj = Instantiate(Obj) as GameObject;
+            GameObject obj = Instantiate(Obj);
             obj.AddComponent<PoolSign>().spawnParentTF = spawnParentTF;
             obj.name = obj.name + SpawnObjsI;
             obj.transform.SetParent(spawnParentTF, !isRTF);
