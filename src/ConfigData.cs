@@ -41,9 +41,9 @@ public class ConfigData : MonoBehaviour
 
     public void loadConfigData()
     {
-        roleConfigData = GetRoleDicConfig(ReadXML<Hero_Data>.ReadElements("ConfigData/Hero_Data"));
-        enemyConfigdata = GetEnemyDicConf(ReadXML<Monster_Data>.ReadElements("ConfigData/Monster_Data"));
-        gunConfigData = GetEquipDicConfig(ReadXML<Gun_Data>.ReadElements("ConfigData/Gun_Data"));
+        roleConfigData = GetRoleDicConfig(ReadXML<Hero_Data>.ReadElements(ConstData.RoleCofigDataPath));
+        enemyConfigdata = GetEnemyDicConf(ReadXML<Monster_Data>.ReadElements(ConstData.EnemyCofigDataPath));
+        gunConfigData = GetEquipDicConfig(ReadXML<Gun_Data>.ReadElements(ConstData.GunCofigDataPath));
     }
 
     /// <summary>
