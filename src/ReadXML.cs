@@ -30,8 +30,8 @@ public static class ReadXML<T> where T : class
     private static XElement LoadXML()
     {
         if (path == null) return null;
-        TextAsset target = (TextAsset)Resources.Load(path);
-        XElement root = XElement.Parse(target.text);
+        TextAsset textAsset = (TextAsset)Resources.Load(path);
+        XElement root = XElement.Parse(textAsset.text);
         return root;
     }
 
