@@ -30,7 +30,7 @@ public class ConfigData : MonoBehaviour
                 obj.name = typeof(ConfigData).ToString();
             }
         }
-        return _instance as ConfigData;
+        return _instance;
     }
 
     void Awake()
@@ -41,9 +41,9 @@ public class ConfigData : MonoBehaviour
 
     public void loadConfigData()
     {
-        roleConfigData = GetRoleDicConfig(ReadXML<Hero_Data>.ReadElements("ConfigData/Hero_Data"));
-        enemyConfigdata = GetEnemyDicConf(ReadXML<Monster_Data>.ReadElements("ConfigData/Monster_Data"));
-        gunConfigData = GetEquipDicConfig(ReadXML<Gun_Data>.ReadElements("ConfigData/Gun_Data"));
+        roleConfigData = GetRoleDicConfig(ReadXML<Hero_Data>.ReadElements(ConstData.RoleCofigDataPath));
+        enemyConfigdata = GetEnemyDicConf(ReadXML<Monster_Data>.ReadElements(ConstData.EnemyCofigDataPath));
+        gunConfigData = GetEquipDicConfig(ReadXML<Gun_Data>.ReadElements(ConstData.GunCofigDataPath));
     }
 
     /// <summary>
@@ -183,8 +183,7 @@ public class ConfigData : MonoBehaviour
 
     public Dictionary<string, Dictionary<string, string>> ReadTxt(string path)
     {
-        Object ob = Resources.Load(path, typeof(TextAsset));
-        TextAsset asset = (TextAsset)ob;
+        TextAsset asset = (TextAsset)Resources.Load(path, typeof(TextAsset));
         Dictionary<string, Dictionary<string, string>> datas = new Dictionary<string, Dictionary<string, string>>();
         string[] line = asset.text.TrimEnd().Split("\r"[0]);
         if (line.Length > 0)
