@@ -378,15 +378,15 @@ public class ChoiceLevelPanel : MonoBehaviour
 	{
 		if (DataManager.Instance.isBuyVip && DataManager.Instance._savePlayers.selectGunIs2 >= 0)
 		{
-			gunNameText2.gameObject.SetActive(value: true);
+			gunNameText2.gameObject.SetActive(true);
 			warningIsShow2 = true;
-			WenHao.gameObject.SetActive(value: false);
+			WenHao.gameObject.SetActive(false);
 			usingText.text = "USEING";
 		}
 		else
 		{
-			WenHao.gameObject.SetActive(value: true);
-			gunNameText2.gameObject.SetActive(value: false);
+			WenHao.gameObject.SetActive(true);
+			gunNameText2.gameObject.SetActive(false);
 			warningIsShow2 = false;
 			usingText.text = "UNUSED";
 		}
@@ -399,12 +399,12 @@ public class ChoiceLevelPanel : MonoBehaviour
 
 	public void SetGunsIsCanShowRedPoint()
 	{
-		gunsRedPoint.SetActive(value: false);
+		gunsRedPoint.SetActive(false);
 		for (int i = 0; i < DataManager.Instance._savePlayers.haveGuns.Length; i++)
 		{
 			if ((DataManager.Instance._savePlayers.haveGuns[i].payDiamond < DataManager.Instance.diamondNum || DataManager.Instance._savePlayers.haveGuns[i].payGold < DataManager.Instance.goldNum) && DataManager.Instance._savePlayers.level >= DataManager.Instance._savePlayers.haveGuns[i].roleLimit && !DataManager.Instance._savePlayers.haveGuns[i].isHave)
 			{
-				gunsRedPoint.SetActive(value: true);
+				gunsRedPoint.SetActive(true);
 			}
 		}
 	}
@@ -493,19 +493,19 @@ public class ChoiceLevelPanel : MonoBehaviour
 		ShowRecommend();
 		if (DataManager.Instance.OnlineAwardCount == 0)
 		{
-			onLineReward.gameObject.SetActive(value: false);
+			onLineReward.gameObject.SetActive(false);
 		}
 		if (DataManager.Instance.JudgeTimeIsMoreOneDay(DataManager.Instance.lastOnlineTime))
 		{
 			DataManager.Instance.OnlineAwardCount = 1;
-			onLineReward.gameObject.SetActive(value: true);
+			onLineReward.gameObject.SetActive(true);
 		}
-		taskRedPoint.SetActive(value: false);
+		taskRedPoint.SetActive(false);
 		for (int i = 0; i < DataManager.Instance.choiseTasks.Count; i++)
 		{
 			if (DataManager.Instance.choiseTasks[i].isFinishi)
 			{
-				taskRedPoint.SetActive(value: true);
+				taskRedPoint.SetActive(true);
 			}
 		}
 	}
@@ -514,7 +514,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 	{
 		if (DataManager.Instance.isBuyMouthCard)
 		{
-			mouthCardBtn.gameObject.SetActive(value: false);
+			mouthCardBtn.gameObject.SetActive(false);
 		}
 		if (DataManager.Instance.isBuyGunsBag)
 		{
@@ -522,17 +522,17 @@ public class ChoiceLevelPanel : MonoBehaviour
 		}
 		if (DataManager.Instance.isBuyVip)
 		{
-			VipBtn.gameObject.SetActive(value: false);
-			snipeVIPPlayBtn.gameObject.SetActive(value: false);
+			VipBtn.gameObject.SetActive(false);
+			snipeVIPPlayBtn.gameObject.SetActive(false);
 		}
 		if (DataManager.Instance.shareFacebook == 1)
 		{
-			faceBookBtn.gameObject.SetActive(value: false);
+			faceBookBtn.gameObject.SetActive(false);
 		}
 		DataManager.Instance.ShowResidueTime();
 		WaitForTimeDOClick();
 		SetGunsIsCanShowRedPoint();
-		DataManager.Instance.JudgeTimeIsMoreMinit(DataManager.Instance.laetInEndlessTime, 2400000000L, timeCutText, isShowTimeout: false, timeCutText1, timeCutText2, timeCutText3, timeCutText4);
+		DataManager.Instance.JudgeTimeIsMoreMinit(DataManager.Instance.laetInEndlessTime, 2400000000L, timeCutText, false, timeCutText1, timeCutText2, timeCutText3, timeCutText4);
 		DataManager.Instance.ShowResidueTime(discountTimeStr);
 		for (int i = 0; i < DataManager.Instance._savePlayers.haveGuns.Length; i++)
 		{
@@ -562,25 +562,25 @@ public class ChoiceLevelPanel : MonoBehaviour
 		}
 		else
 		{
-			discountTimeStr.gameObject.SetActive(value: false);
-			discountImg.SetActive(value: false);
-			shadowImg.SetActive(value: true);
+			discountTimeStr.gameObject.SetActive(false);
+			discountImg.SetActive(false);
+			shadowImg.SetActive(true);
 		}
 		if (DataManager.Instance.getAawardCount > 0 && DataManager.Instance.isShowTurnTableRedPoint)
 		{
-			awardRedPoint.SetActive(value: true);
+			awardRedPoint.SetActive(true);
 		}
 		else
 		{
-			awardRedPoint.SetActive(value: false);
+			awardRedPoint.SetActive(false);
 		}
 		if (DataManager.Instance.onLineTime <= 0f)
 		{
-			onlineRedPoint.SetActive(value: true);
+			onlineRedPoint.SetActive(true);
 		}
 		else
 		{
-			onlineRedPoint.SetActive(value: false);
+			onlineRedPoint.SetActive(false);
 		}
 		if (DataManager.Instance.isNeedGuide)
 		{
@@ -634,21 +634,21 @@ public class ChoiceLevelPanel : MonoBehaviour
 	{
 		if (!DataManager.Instance._savePlayers.haveGuns[13].isHave)
 		{
-			snipeGunM12.gameObject.SetActive(value: true);
-			snipeGunAWM.gameObject.SetActive(value: false);
-			moneys.gameObject.SetActive(value: false);
+			snipeGunM12.gameObject.SetActive(true);
+			snipeGunAWM.gameObject.SetActive(false);
+			moneys.gameObject.SetActive(false);
 		}
 		else if (!DataManager.Instance._savePlayers.haveGuns[12].isHave)
 		{
-			snipeGunM12.gameObject.SetActive(value: false);
-			snipeGunAWM.gameObject.SetActive(value: true);
-			moneys.gameObject.SetActive(value: false);
+			snipeGunM12.gameObject.SetActive(false);
+			snipeGunAWM.gameObject.SetActive(true);
+			moneys.gameObject.SetActive(false);
 		}
 		else
 		{
-			snipeGunM12.gameObject.SetActive(value: false);
-			snipeGunAWM.gameObject.SetActive(value: false);
-			moneys.gameObject.SetActive(value: true);
+			snipeGunM12.gameObject.SetActive(false);
+			snipeGunAWM.gameObject.SetActive(false);
+			moneys.gameObject.SetActive(true);
 		}
 	}
 
@@ -741,7 +741,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 				DataManager.Instance.ClossGuide();
 				SoundManager.self.SetPlayUIBtnSound(SoundManager.self.ClickStartGame);
 				Singleton<UIManager>.mInstance.CloseUI(EnumUIType.ChoiceLevelPanel);
-				GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GamePanel", "next");
+				GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GamePanel", "next");
 				DataManager.Instance.curSelectChapterI = curLevelID;
 				LevelManager.instance.loadGameLevel(curLevelID);
 			}
@@ -750,7 +750,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 				DataManager.Instance.myPayType = PayType.Vip;
 				Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GunsBag);
 				DataManager.Instance.uiPanels.Add(EnumUIType.GunsBag);
-				GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GunsBag", "next");
+				GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GunsBag", "next");
 			}
 		}
 		if (go == snipeVIPPlayBtn.gameObject)
@@ -760,7 +760,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 				DataManager.Instance.ClossGuide();
 				SoundManager.self.SetPlayUIBtnSound(SoundManager.self.ClickStartGame);
 				Singleton<UIManager>.mInstance.CloseUI(EnumUIType.ChoiceLevelPanel);
-				GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GamePanel", "next");
+				GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GamePanel", "next");
 				DataManager.Instance.curSelectChapterI = curLevelID;
 				LevelManager.instance.loadGameLevel(curLevelID);
 			}
@@ -769,7 +769,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 				DataManager.Instance.myPayType = PayType.Vip;
 				Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GunsBag);
 				DataManager.Instance.uiPanels.Add(EnumUIType.GunsBag);
-				GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GunsBag", "next");
+				GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GunsBag", "next");
 			}
 		}
 		if (go == snipeGunAWM.gameObject)
@@ -779,10 +779,10 @@ public class ChoiceLevelPanel : MonoBehaviour
 			{
 				return;
 			}
-			snipeGunAWMObj.SetActive(value: true);
-			snipeGunM12Obj.SetActive(value: false);
-			moneysObj.SetActive(value: false);
-			snipeBuyPanel.SetActive(value: true);
+			snipeGunAWMObj.SetActive(true);
+			snipeGunM12Obj.SetActive(false);
+			moneysObj.SetActive(false);
+			snipeBuyPanel.SetActive(true);
 		}
 		if (go == snipeGunM12.gameObject)
 		{
@@ -791,18 +791,18 @@ public class ChoiceLevelPanel : MonoBehaviour
 			{
 				return;
 			}
-			snipeGunAWMObj.SetActive(value: false);
-			snipeGunM12Obj.SetActive(value: true);
-			moneysObj.SetActive(value: false);
-			snipeBuyPanel.SetActive(value: true);
+			snipeGunAWMObj.SetActive(false);
+			snipeGunM12Obj.SetActive(true);
+			moneysObj.SetActive(false);
+			snipeBuyPanel.SetActive(true);
 		}
 		if (go == moneys.gameObject)
 		{
 			snipeGunI = 3;
-			snipeBuyPanel.SetActive(value: true);
-			snipeGunAWMObj.SetActive(value: false);
-			snipeGunM12Obj.SetActive(value: false);
-			moneysObj.SetActive(value: true);
+			snipeBuyPanel.SetActive(true);
+			snipeGunAWMObj.SetActive(false);
+			snipeGunM12Obj.SetActive(false);
+			moneysObj.SetActive(true);
 		}
 		if (go == yesBuyBtn.gameObject)
 		{
@@ -810,7 +810,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 		}
 		if (go == noBuyBtn.gameObject)
 		{
-			snipeBuyPanel.SetActive(value: false);
+			snipeBuyPanel.SetActive(false);
 		}
 	}
 
@@ -820,12 +820,12 @@ public class ChoiceLevelPanel : MonoBehaviour
 		DataManager.Instance.myPayType = PayType.MouthCard;
 		Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GunsBag);
 		DataManager.Instance.uiPanels.Add(EnumUIType.GunsBag);
-		GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GunsBag", "next");
+		GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GunsBag", "next");
 	}
 
 	public void SetExitSnipePanel()
 	{
-		SnipePanel.SetActive(value: false);
+		SnipePanel.SetActive(false);
 	}
 
 	public void SetBuySnipeRecoumend(int id)
@@ -837,7 +837,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 			{
 				DataManager.Instance.diamondNum -= DataManager.Instance._savePlayers.haveGuns[12].payDiamond;
 				DataManager.Instance._savePlayers.haveGuns[12].isHave = true;
-				snipeBuyPanel.SetActive(value: false);
+				snipeBuyPanel.SetActive(false);
 				DataManager.Instance.awardtype = AwardType.GetGun;
 				DataManager.Instance.gunsp = 1;
 				Singleton<UIManager>.mInstance.OpenUI(EnumUIType.AwardPagePanel);
@@ -847,7 +847,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 			{
 				Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GoldLackPagePanel);
 				DataManager.Instance.uiPanels.Add(EnumUIType.GoldLackPagePanel);
-				GMGSDK.SendPageLog(isOpen: false, "GunStorePagePanel", "GoldLackPagePanel", "next");
+				GMGSDK.SendPageLog(false, "GunStorePagePanel", "GoldLackPagePanel", "next");
 			}
 			break;
 		case 2:
@@ -855,7 +855,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 			{
 				DataManager.Instance.diamondNum -= DataManager.Instance._savePlayers.haveGuns[13].payDiamond;
 				DataManager.Instance._savePlayers.haveGuns[13].isHave = true;
-				snipeBuyPanel.SetActive(value: false);
+				snipeBuyPanel.SetActive(false);
 				DataManager.Instance.awardtype = AwardType.GetGun;
 				DataManager.Instance.gunsp = 3;
 				Singleton<UIManager>.mInstance.OpenUI(EnumUIType.AwardPagePanel);
@@ -865,7 +865,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 			{
 				Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GoldLackPagePanel);
 				DataManager.Instance.uiPanels.Add(EnumUIType.GoldLackPagePanel);
-				GMGSDK.SendPageLog(isOpen: false, "GunStorePagePanel", "GoldLackPagePanel", "next");
+				GMGSDK.SendPageLog(false, "GunStorePagePanel", "GoldLackPagePanel", "next");
 			}
 			break;
 		case 3:
@@ -876,7 +876,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 				{
 					DataManager.Instance.diamondNum += 8500;
 					DataManager.Instance.goldNum += 70000;
-					snipeBuyPanel.SetActive(value: false);
+					snipeBuyPanel.SetActive(false);
 					DataManager.Instance.awardtype = AwardType.MoneyBag;
 					Singleton<UIManager>.mInstance.OpenUI(EnumUIType.AwardPagePanel);
 					DataManager.Instance.uiPanels.Add(EnumUIType.AwardPagePanel);
@@ -899,7 +899,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 		Singleton<UIManager>.mInstance.CloseUI(EnumUIType.ChoiceLevelPanel);
 		Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GoldAndDiamondShopPanel);
 		DataManager.Instance.uiPanels.Add(EnumUIType.GoldAndDiamondShopPanel);
-		GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GunsBag", "next");
+		GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GunsBag", "next");
 	}
 
 	public void SetVip()
@@ -908,7 +908,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 		DataManager.Instance.myPayType = PayType.Vip;
 		Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GunsBag);
 		DataManager.Instance.uiPanels.Add(EnumUIType.GunsBag);
-		GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GunsBag", "next");
+		GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GunsBag", "next");
 	}
 
 	public void BuyGunsBag()
@@ -920,7 +920,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 			DataManager.Instance.myPayType = PayType.GUNBAG;
 			Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GunsBag);
 			DataManager.Instance.uiPanels.Add(EnumUIType.GunsBag);
-			GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GunsBag", "next");
+			GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GunsBag", "next");
 		}
 	}
 
@@ -933,21 +933,21 @@ public class ChoiceLevelPanel : MonoBehaviour
 			DataManager.Instance.myPayType = PayType.Diamond0_99;
 			Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GunsBag);
 			DataManager.Instance.uiPanels.Add(EnumUIType.GunsBag);
-			GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GunsBag", "next");
+			GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GunsBag", "next");
 		}
 		else if (!DataManager.Instance.isBuyVip)
 		{
 			DataManager.Instance.myPayType = PayType.Vip;
 			Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GunsBag);
 			DataManager.Instance.uiPanels.Add(EnumUIType.GunsBag);
-			GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GunsBag", "next");
+			GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GunsBag", "next");
 		}
 		else if (!DataManager.Instance.isBuyGunsBag)
 		{
 			DataManager.Instance.myPayType = PayType.GUNBAG;
 			Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GunsBag);
 			DataManager.Instance.uiPanels.Add(EnumUIType.GunsBag);
-			GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GunsBag", "next");
+			GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GunsBag", "next");
 		}
 	}
 
@@ -956,7 +956,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 		if (!DataManager.Instance.isShowPrase)
 		{
 			DataManager.Instance.isShowPrase = true;
-			praisepage.SetActive(value: true);
+			praisepage.SetActive(true);
 		}
 	}
 
@@ -980,7 +980,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 	public void SetRecommend()
 	{
 		SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[1]);
-		recommendPage.gameObject.SetActive(value: true);
+		recommendPage.gameObject.SetActive(true);
 	}
 
 	private void ShowRecommend()
@@ -1013,9 +1013,9 @@ public class ChoiceLevelPanel : MonoBehaviour
 		}
 		else
 		{
-			discountTimeStr.gameObject.SetActive(value: false);
-			discountImg.SetActive(value: false);
-			shadowImg.SetActive(value: true);
+			discountTimeStr.gameObject.SetActive(false);
+			discountImg.SetActive(false);
+			shadowImg.SetActive(true);
 		}
 	}
 
@@ -1076,13 +1076,13 @@ public class ChoiceLevelPanel : MonoBehaviour
 			if (isSuccess)
 			{
 				DataManager.Instance.shareFacebook = 1;
-				faceBookBtn.gameObject.SetActive(value: false);
+				faceBookBtn.gameObject.SetActive(false);
 				DataManager.Instance.awardtype = AwardType.WatchVideoGetDiamond;
 				DataManager.Instance.gunsp = 1;
 				DataManager.Instance.awardNum = 30;
 				Singleton<UIManager>.mInstance.OpenUI(EnumUIType.AwardPagePanel);
 				DataManager.Instance.uiPanels.Add(EnumUIType.AwardPagePanel);
-				GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "AwardPagePanel", "next");
+				GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "AwardPagePanel", "next");
 				DataManager.Instance.SetSaveData();
 			}
 		});
@@ -1153,11 +1153,11 @@ public class ChoiceLevelPanel : MonoBehaviour
 		{
 			if (i == pageID - 1)
 			{
-				dragIndexImg[i].SetActive(value: true);
+				dragIndexImg[i].SetActive(true);
 			}
 			else
 			{
-				dragIndexImg[i].SetActive(value: false);
+				dragIndexImg[i].SetActive(false);
 			}
 		}
 		SetBaseInfo();
@@ -1205,11 +1205,11 @@ public class ChoiceLevelPanel : MonoBehaviour
 		{
 			if (i == pageID - 1)
 			{
-				dragIndexImg[i].SetActive(value: true);
+				dragIndexImg[i].SetActive(true);
 			}
 			else
 			{
-				dragIndexImg[i].SetActive(value: false);
+				dragIndexImg[i].SetActive(false);
 			}
 		}
 		SetBaseInfo();
@@ -1222,43 +1222,43 @@ public class ChoiceLevelPanel : MonoBehaviour
 		{
 		case 1:
 			pages.localPosition = new Vector3(1366f, 0f, 0f);
-			dragIndexImg[0].SetActive(value: true);
-			dragIndexImg[1].SetActive(value: false);
-			dragIndexImg[2].SetActive(value: false);
-			dragIndexImg[3].SetActive(value: false);
-			dragIndexImg[4].SetActive(value: false);
+			dragIndexImg[0].SetActive(true);
+			dragIndexImg[1].SetActive(false);
+			dragIndexImg[2].SetActive(false);
+			dragIndexImg[3].SetActive(false);
+			dragIndexImg[4].SetActive(false);
 			break;
 		case 2:
 			pages.localPosition = new Vector3(683f, 0f, 0f);
-			dragIndexImg[0].SetActive(value: false);
-			dragIndexImg[1].SetActive(value: true);
-			dragIndexImg[2].SetActive(value: false);
-			dragIndexImg[3].SetActive(value: false);
-			dragIndexImg[4].SetActive(value: false);
+			dragIndexImg[0].SetActive(false);
+			dragIndexImg[1].SetActive(true);
+			dragIndexImg[2].SetActive(false);
+			dragIndexImg[3].SetActive(false);
+			dragIndexImg[4].SetActive(false);
 			break;
 		case 3:
 			pages.localPosition = new Vector3(0f, 0f, 0f);
-			dragIndexImg[0].SetActive(value: false);
-			dragIndexImg[1].SetActive(value: false);
-			dragIndexImg[2].SetActive(value: true);
-			dragIndexImg[3].SetActive(value: false);
-			dragIndexImg[4].SetActive(value: false);
+			dragIndexImg[0].SetActive(false);
+			dragIndexImg[1].SetActive(false);
+			dragIndexImg[2].SetActive(true);
+			dragIndexImg[3].SetActive(false);
+			dragIndexImg[4].SetActive(false);
 			break;
 		case 4:
 			pages.localPosition = new Vector3(-683f, 0f, 0f);
-			dragIndexImg[0].SetActive(value: false);
-			dragIndexImg[1].SetActive(value: false);
-			dragIndexImg[2].SetActive(value: false);
-			dragIndexImg[3].SetActive(value: true);
-			dragIndexImg[4].SetActive(value: false);
+			dragIndexImg[0].SetActive(false);
+			dragIndexImg[1].SetActive(false);
+			dragIndexImg[2].SetActive(false);
+			dragIndexImg[3].SetActive(true);
+			dragIndexImg[4].SetActive(false);
 			break;
 		case 5:
 			pages.localPosition = new Vector3(-1366f, 0f, 0f);
-			dragIndexImg[0].SetActive(value: false);
-			dragIndexImg[1].SetActive(value: false);
-			dragIndexImg[2].SetActive(value: false);
-			dragIndexImg[3].SetActive(value: false);
-			dragIndexImg[4].SetActive(value: true);
+			dragIndexImg[0].SetActive(false);
+			dragIndexImg[1].SetActive(false);
+			dragIndexImg[2].SetActive(false);
+			dragIndexImg[3].SetActive(false);
+			dragIndexImg[4].SetActive(true);
 			break;
 		}
 	}
@@ -1338,7 +1338,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 	{
 		if (isEveryShow)
 		{
-			videoPage.SetActive(value: true);
+			videoPage.SetActive(true);
 		}
 		else
 		{
@@ -1361,28 +1361,28 @@ public class ChoiceLevelPanel : MonoBehaviour
 		yield return new WaitForSeconds(time);
 		if (SetProbability(35))
 		{
-			videoPage.SetActive(value: true);
+			videoPage.SetActive(true);
 		}
 	}
 
 	public void SetPlayGame()
 	{
-		if (curLevelID == DataManager.Instance.awardLevelId && DataManager.Instance.JudgeTimeIsMoreMinit(DataManager.Instance.laetInEndlessTime, 2400000000L, timeCutText, isShowTimeout: false))
+		if (curLevelID == DataManager.Instance.awardLevelId && DataManager.Instance.JudgeTimeIsMoreMinit(DataManager.Instance.laetInEndlessTime, 2400000000L, timeCutText, false))
 		{
 			DataManager.Instance.ClossGuide();
-			awardTip.SetActive(value: true);
+			awardTip.SetActive(true);
 			DataManager.Instance.isNext = true;
 		}
 		else if (curLevelID == DataManager.Instance.snipeId)
 		{
-			SnipePanel.SetActive(value: true);
+			SnipePanel.SetActive(true);
 		}
 		else if (curLevelID != DataManager.Instance.awardLevelId)
 		{
 			DataManager.Instance.ClossGuide();
 			SoundManager.self.SetPlayUIBtnSound(SoundManager.self.ClickStartGame);
 			Singleton<UIManager>.mInstance.CloseUI(EnumUIType.ChoiceLevelPanel);
-			GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GamePanel", "next");
+			GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GamePanel", "next");
 			DataManager.Instance.curSelectChapterI = curLevelID;
 			LevelManager.instance.loadGameLevel(curLevelID);
 		}
@@ -1401,13 +1401,13 @@ public class ChoiceLevelPanel : MonoBehaviour
 		DataManager.Instance.laetInEndlessTime = nowSignTime;
 		DataManager.Instance.SetLaetInEndlessTime();
 		DataManager.Instance.ClossGuide();
-		awardTip.SetActive(value: false);
+		awardTip.SetActive(false);
 		DataManager.Instance.awardtype = AwardType.WatchVideoGetGold;
 		DataManager.Instance.awardNum = 600;
 		DataManager.Instance.gunsp = 4;
 		Singleton<UIManager>.mInstance.OpenUI(EnumUIType.AwardPagePanel);
 		DataManager.Instance.uiPanels.Add(EnumUIType.AwardPagePanel);
-		GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "AwardPagePanel", "next");
+		GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "AwardPagePanel", "next");
 	}
 
 	public void Failue()
@@ -1417,19 +1417,19 @@ public class ChoiceLevelPanel : MonoBehaviour
 		case AdPlayResultCode.FINISHED:
 			break;
 		case AdPlayResultCode.LIMIT_REACHED:
-			tip = GameManager.instance.UIPool.SetSpawn(DataManager.Instance.tipObj, new Vector3(1f, 1f, 1f), Quaternion.identity, base.transform);
+			tip = GameManager.instance.UIPool.SetSpawn(DataManager.Instance.tipObj, new Vector3(1f, 1f, 1f), Quaternion.identity, transform);
 			tip.transform.localScale = new Vector3(1f, 1f, 1f);
 			tip.transform.localPosition = new Vector3(0f, 160f, 0f);
 			tip.GetComponent<TipText>().tip.text = "Video has reached its limit. Come back tomorrow!";
 			return;
 		default:
-			tip = GameManager.instance.UIPool.SetSpawn(DataManager.Instance.tipObj, new Vector3(1f, 1f, 1f), Quaternion.identity, base.transform);
+			tip = GameManager.instance.UIPool.SetSpawn(DataManager.Instance.tipObj, new Vector3(1f, 1f, 1f), Quaternion.identity, transform);
 			tip.transform.localScale = new Vector3(1f, 1f, 1f);
 			tip.transform.localPosition = new Vector3(0f, 160f, 0f);
 			tip.GetComponent<TipText>().tip.text = "Video failed to load!";
 			return;
 		}
-		tip = GameManager.instance.UIPool.SetSpawn(DataManager.Instance.tipObj, new Vector3(1f, 1f, 1f), Quaternion.identity, base.transform);
+		tip = GameManager.instance.UIPool.SetSpawn(DataManager.Instance.tipObj, new Vector3(1f, 1f, 1f), Quaternion.identity, transform);
 		tip.transform.localScale = new Vector3(1f, 1f, 1f);
 		tip.transform.localPosition = new Vector3(0f, 160f, 0f);
 		tip.GetComponent<TipText>().tip.text = "Video failed to load!";
@@ -1439,14 +1439,14 @@ public class ChoiceLevelPanel : MonoBehaviour
 	{
 		System.DateTime now = System.DateTime.Now;
 		DataManager.Instance.ClossGuide();
-		awardTip.SetActive(value: false);
+		awardTip.SetActive(false);
 		nowSignTimeNum = now.Ticks;
 		nowSignTime = now.Ticks.ToString();
 		DataManager.Instance.laetInEndlessTime = nowSignTime;
 		DataManager.Instance.ClossGuide();
 		SoundManager.self.SetPlayUIBtnSound(SoundManager.self.ClickStartGame);
 		Singleton<UIManager>.mInstance.CloseUI(EnumUIType.ChoiceLevelPanel);
-		GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GamePanel", "next");
+		GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GamePanel", "next");
 		DataManager.Instance.curSelectChapterI = curLevelID;
 		LevelManager.instance.loadGameLevel(curLevelID);
 		DataManager.Instance.SetLaetInEndlessTime();
@@ -1459,7 +1459,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 		Singleton<UIManager>.mInstance.CloseUI(DataManager.Instance.uiPanels[DataManager.Instance.uiPanels.Count - 1]);
 		DataManager.Instance.uiPanels.Remove(DataManager.Instance.uiPanels[DataManager.Instance.uiPanels.Count - 1]);
 		Singleton<UIManager>.mInstance.OpenUI(EnumUIType.PanelMain);
-		GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "PanelMain", "back");
+		GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "PanelMain", "back");
 	}
 
 	public void SetSevenDaySign()
@@ -1467,7 +1467,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 		SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[1]);
 		Singleton<UIManager>.mInstance.OpenUI(EnumUIType.SevenDaySignInPagePanel);
 		DataManager.Instance.uiPanels.Add(EnumUIType.SevenDaySignInPagePanel);
-		GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "SevenDaySignInPagePanel", "next");
+		GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "SevenDaySignInPagePanel", "next");
 	}
 
 	public void SetTurntable()
@@ -1476,7 +1476,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 		Singleton<UIManager>.mInstance.CloseUI(EnumUIType.ChoiceLevelPanel);
 		Singleton<UIManager>.mInstance.OpenUI(EnumUIType.TurntablePanel);
 		DataManager.Instance.uiPanels.Add(EnumUIType.TurntablePanel);
-		GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "TurntablePanel", "next");
+		GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "TurntablePanel", "next");
 	}
 
 	public void ChoiceGun()
@@ -1489,7 +1489,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 		Singleton<UIManager>.mInstance.CloseUI(EnumUIType.ChoiceLevelPanel);
 		Singleton<UIManager>.mInstance.OpenUI(EnumUIType.GunStorePagePanel);
 		DataManager.Instance.uiPanels.Add(EnumUIType.GunStorePagePanel);
-		GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "GunStorePagePanel", "next");
+		GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "GunStorePagePanel", "next");
 	}
 
 	public void SetTask()
@@ -1498,7 +1498,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 		Singleton<UIManager>.mInstance.CloseUI(EnumUIType.ChoiceLevelPanel);
 		Singleton<UIManager>.mInstance.OpenUI(EnumUIType.TaskPanel);
 		DataManager.Instance.uiPanels.Add(EnumUIType.TaskPanel);
-		GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "TaskPanel", "next");
+		GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "TaskPanel", "next");
 	}
 
 	public void OnlineRewardEvent()
@@ -1518,7 +1518,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 			DataManager.Instance.gunsp = 4;
 			Singleton<UIManager>.mInstance.OpenUI(EnumUIType.AwardPagePanel);
 			DataManager.Instance.uiPanels.Add(EnumUIType.AwardPagePanel);
-			GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "AwardPagePanel", "next");
+			GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "AwardPagePanel", "next");
 			DataManager.Instance.lastOnlineTime = nowSignTime;
 			DataManager.Instance.OnlineAwardCount = 2;
 			break;
@@ -1528,7 +1528,7 @@ public class ChoiceLevelPanel : MonoBehaviour
 			DataManager.Instance.gunsp = 0;
 			Singleton<UIManager>.mInstance.OpenUI(EnumUIType.AwardPagePanel);
 			DataManager.Instance.uiPanels.Add(EnumUIType.AwardPagePanel);
-			GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "AwardPagePanel", "next");
+			GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "AwardPagePanel", "next");
 			DataManager.Instance.lastOnlineTime = nowSignTime;
 			DataManager.Instance.OnlineAwardCount = 3;
 			break;
@@ -1538,9 +1538,9 @@ public class ChoiceLevelPanel : MonoBehaviour
 			DataManager.Instance.awardNum = 25;
 			Singleton<UIManager>.mInstance.OpenUI(EnumUIType.AwardPagePanel);
 			DataManager.Instance.uiPanels.Add(EnumUIType.AwardPagePanel);
-			GMGSDK.SendPageLog(isOpen: false, "ChoiceLevelPanel", "AwardPagePanel", "next");
+			GMGSDK.SendPageLog(false, "ChoiceLevelPanel", "AwardPagePanel", "next");
 			DataManager.Instance.OnlineAwardCount = 0;
-			onLineReward.gameObject.SetActive(value: false);
+			onLineReward.gameObject.SetActive(false);
 			DataManager.Instance.lastOnlineTime = nowSignTime;
 			break;
 		}
@@ -1551,33 +1551,33 @@ public class ChoiceLevelPanel : MonoBehaviour
 
 	public void SetNomoreLevelTitle()
 	{
-		levelTitle.SetActive(value: true);
-		endlessTitle.SetActive(value: false);
-		awardTitle.SetActive(value: false);
-		snipeTitle.SetActive(value: false);
+		levelTitle.SetActive(true);
+		endlessTitle.SetActive(false);
+		awardTitle.SetActive(false);
+		snipeTitle.SetActive(false);
 	}
 
 	public void SetEndlessTitle()
 	{
-		levelTitle.SetActive(value: false);
-		endlessTitle.SetActive(value: true);
-		awardTitle.SetActive(value: false);
-		snipeTitle.SetActive(value: false);
+		levelTitle.SetActive(false);
+		endlessTitle.SetActive(true);
+		awardTitle.SetActive(false);
+		snipeTitle.SetActive(false);
 	}
 
 	public void SetAwardTitle()
 	{
-		levelTitle.SetActive(value: false);
-		endlessTitle.SetActive(value: false);
-		awardTitle.SetActive(value: true);
-		snipeTitle.SetActive(value: false);
+		levelTitle.SetActive(false);
+		endlessTitle.SetActive(false);
+		awardTitle.SetActive(true);
+		snipeTitle.SetActive(false);
 	}
 
 	public void SetSnipeLevelTitle()
 	{
-		levelTitle.SetActive(value: false);
-		endlessTitle.SetActive(value: false);
-		awardTitle.SetActive(value: false);
-		snipeTitle.SetActive(value: true);
+		levelTitle.SetActive(false);
+		endlessTitle.SetActive(false);
+		awardTitle.SetActive(false);
+		snipeTitle.SetActive(true);
 	}
 }
