@@ -199,9 +199,7 @@ public class WinPanel : MonoBehaviour
             {
                 continueBtn.gameObject.SetActive(true);
                 DataManager.Instance.snipeLevelId += 1;
-                DateTime dt = DateTime.Now;
-                long ticks = dt.Ticks;
-                DataManager.Instance.lastPlaySnipelevel = ticks.ToString();
+                DataManager.Instance.lastPlaySnipelevel = DateTime.Now.Ticks.ToString();
             }
             if (DataManager.Instance.snipeLevelId > DataManager.Instance.maxSnipeLevelNum)
             {
@@ -551,8 +549,6 @@ public class WinPanel : MonoBehaviour
         DataManager.Instance.SetLoadData();
         goldAward.text = (awardNumber * 4) + string.Empty;
         time = DateTime.Now;
-        long ticks = time.Ticks;
-        string tickstr = ticks.ToString();
     }
     //失败的回调
     public void Failue()
