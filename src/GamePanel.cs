@@ -716,7 +716,6 @@ public class GamePanel : MonoBehaviour
 
             string numString = num.ToString();
             char[] values = numString.ToCharArray();
-            int numberCount = numString.Length;
             for (int i = 0; i < values.Length; i++)
             {
                 int number = values[i] - 48;
@@ -869,7 +868,6 @@ public class GamePanel : MonoBehaviour
     {
         string numString = num.ToString();
         char[] values = numString.ToCharArray();
-        int numberCount = numString.Length;
         for (int i = 0; i < values.Length; i++)
         {
             int number = values[i] - 48;
