@@ -657,14 +657,14 @@ public class GunStorePagePanel : MonoBehaviour
 
         Singleton<UIManager>.mInstance.CloseUI(EnumUIType.TaskPanel);
         DataManager.Instance.ADPos = -6;
-        Singleton<UIManager>.mInstance.PanelAction.Add(new System.Action(SetBack));
+        Singleton<UIManager>.mInstance.PanelAction.Add(SetBack);
     }
 
     private void OnDisable()
     {
         if (Singleton<UIManager>.mInstance.PanelAction.Count > 0)
         {
-            Singleton<UIManager>.mInstance.PanelAction.Remove(new System.Action(SetBack));
+            Singleton<UIManager>.mInstance.PanelAction.Remove(SetBack);
         }
 
 

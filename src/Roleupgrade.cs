@@ -159,10 +159,10 @@ public class Roleupgrade : MonoBehaviour
         {
             bloodBG.SetActive(true);
         }
-        beforLife.text = string.Concat(life, "");
+        beforLife.text = life + "";
         if (curRoleLV <= 11)
         {
-            upLife.text = string.Concat(ConfigData.Instance().roleConfigData[0][curRoleLV + 1].life, "");
+            upLife.text = ConfigData.Instance().roleConfigData[0][curRoleLV + 1].life + "";
 
         }
 
