@@ -73,7 +73,7 @@ public class HPAndEPShow : MonoBehaviour
                 curep = DataManager.Instance._savePlayers.curEp - ep;
                 DataManager.Instance._savePlayers.curEp = curep;
                 DataManager.Instance._savePlayers.level++;
-                if (DataManager.Instance._savePlayers.level > 15) DataManager.Instance._savePlayers.level = 15;
+                if (DataManager.Instance._savePlayers.level > DataManager.Instance.maxLevel) DataManager.Instance._savePlayers.level = DataManager.Instance.maxLevel;
                 ep = ConfigData.Instance().roleConfigData[DataManager.Instance.curPlayerI][DataManager.Instance._savePlayers.level].ep;
                 ShowLevelUpPanel();
                 DataManager.Instance.isLevelUp = true;
@@ -89,7 +89,7 @@ public class HPAndEPShow : MonoBehaviour
             EP.rectTransform.sizeDelta = new Vector2(lastEp / ep * 160, 5);
         }
 
-        if (DataManager.Instance._savePlayers.level >= 15 && targetExp >= 160)
+        if (DataManager.Instance._savePlayers.level >= DataManager.Instance.maxLevel && targetExp >= 160)
         {
             EP.rectTransform.sizeDelta = new Vector2(160, 5);
         }
