@@ -259,7 +259,7 @@ public class AwardPagePanel : MonoBehaviour
         // Only the done button reacts; it plays UI sound clip 2 before closing.
         if (go == doneBtn.gameObject)
         {
-            SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
+            SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[(int)QuickAudioType.MENU]);
             SetBack();
         }
     }

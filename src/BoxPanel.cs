@@ -533,7 +533,7 @@ public class BoxPanel : MonoBehaviour
 
     public void SetBack()
     {
-        SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
+        SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[(int)QuickAudioType.MENU]);
         Singleton<UIManager>.mInstance.CloseUI(EnumUIType.BoxPanel);
         DataManager.Instance.uiPanels.Remove(EnumUIType.BoxPanel);
         Singleton<UIManager>.mInstance.OpenUI(EnumUIType.TaskPanel);

@@ -54,7 +54,7 @@ public class GunsBagPanel : MonoBehaviour
 
     public void SetBack()
     {
-        SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
+        SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[(int)QuickAudioType.MENU]);
         DataManager.Instance.openReliveCutTime = true;
         Singleton<UIManager>.mInstance.CloseUI(EnumUIType.GunsBag);
         DataManager.Instance.uiPanels.Remove(EnumUIType.GunsBag);

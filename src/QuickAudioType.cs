@@ -1,6 +1,6 @@
 /*
- * Named indexes into SoundManager.uiBtnAudioClip. MENU is the back/return click (the clip the other
- * back buttons play as index 2); WIN is the game-over jingle that WinPanel plays as index 5.
+ * Named indexes into SoundManager.uiBtnAudioClip. MENU is the back/return click; WIN is the
+ * game-over jingle that WinPanel plays.
  */
 
 public enum QuickAudioType

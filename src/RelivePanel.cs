@@ -80,7 +80,7 @@ public class RelivePanel : MonoBehaviour
     }
     public void SetBack()
     {
-        SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
+        SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[(int)QuickAudioType.MENU]);
 
         Singleton<UIManager>.mInstance.CloseUI(EnumUIType.RelivePanel);
         DataManager.Instance.uiPanels.Remove(EnumUIType.RelivePanel);

@@ -56,7 +56,7 @@ public class SevensDaySignInPagePanel : MonoBehaviour
    
     public void SetBack()
     {
-        SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
+        SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[(int)QuickAudioType.MENU]);
         Singleton<UIManager>.mInstance.CloseUI(EnumUIType.SevenDaySignInPagePanel);
         DataManager.Instance.uiPanels.Remove(EnumUIType.SevenDaySignInPagePanel);
         DataManager.Instance.isNext = true;

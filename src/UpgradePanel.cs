@@ -34,7 +34,7 @@ public class UpgradePanel : MonoBehaviour
     {
         if (go == backBtn.gameObject)
         {
-            SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
+            SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[(int)QuickAudioType.MENU]);
             SetBack();
         }
 

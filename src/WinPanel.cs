@@ -302,7 +302,7 @@ public class WinPanel : MonoBehaviour
     {
         if (go == returnBtn.gameObject && isclick)
         {
-            SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
+            SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[(int)QuickAudioType.MENU]);
             SetReturnBtn();
         }
         if (go == watchVideo.gameObject && isclick)
@@ -312,7 +312,7 @@ public class WinPanel : MonoBehaviour
         }
         if (go == continueBtn.gameObject && isclick)
         {
-            SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
+            SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[(int)QuickAudioType.MENU]);
             SetContinueBtn();
         }
     }
@@ -494,7 +494,7 @@ public class WinPanel : MonoBehaviour
         /// 设置广告位置
         SetADPos();
         isclick = false;
-        SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[5]);
+        SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[(int)QuickAudioType.WIN]);
         //game over 数据埋点
         GMGSDK.SendGameOverLog(true, 1, 1000f, 2999f, 20, 100);
         StartCoroutine(WaitForClick());
