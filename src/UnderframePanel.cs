@@ -95,8 +95,6 @@ public class UnderframePanel : MonoBehaviour
 
         //记录看视频的时间
         time = DateTime.Now;
-        long ticks = time.Ticks;
-        string sec = ticks.ToString();
     }
 
     public void Failue()
